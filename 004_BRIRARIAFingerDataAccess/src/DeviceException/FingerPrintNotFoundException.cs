@@ -1,0 +1,16 @@
+namespace BRIRARIA.FingerDataAccess.DeviceException
+{
+    #region Using...
+
+    using System;
+
+    #endregion
+
+    /// <summary>
+    /// Carries only its type; there is no message or inner exception.
+    /// </summary>
+    public class FingerPrintNotFoundException : Exception
+    {
+        public FingerPrintNotFoundException() { }
+    }
+}
