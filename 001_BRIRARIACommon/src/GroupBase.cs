@@ -118,9 +118,8 @@ namespace BRIRARIA.Common
         /// <param name="group">گروه مبدا</param>
         public GroupBase(string name, GroupBase group)
         {
-            // The new group takes its name and description from the source group, and the name
-            // argument is not read in this constructor.
-            _name = group.Name;
+            // The new group takes the given name and the source group's description.
+            _name = name;
             _description = group.Description;
 
             this._members = new Collection<MemberBase>();
@@ -129,9 +128,12 @@ namespace BRIRARIA.Common
             foreach (object o in group.SelectedItems)
                 _selectedItems.Add(o);
 
-            // Subgroups and members are shared with the source rather than copied, and
-            // AddGroup/AddMember set their Owner to this new group.
-            AddFrom(group);
+            // Subgroups and members are shared with the source rather than copied, and keep
+            // the source as their Owner.
+            foreach (GroupBase g in group.SubGroups)
+                _subGroups.Add(g);
+            foreach (MemberBase m in group.Members)
+                _members.Add(m);
         }
 
         [DisplayName("(نام)")]
@@ -444,7 +446,7 @@ namespace BRIRARIA.Common
             int i = 0;
             while (true)
             {
-                string name = DisplayName + " " + i;
+                string name = MemberDisplayName + " " + i;
                 if (IndexOfMember(name) < 0)
                     return AddMember(name);
                 i++;

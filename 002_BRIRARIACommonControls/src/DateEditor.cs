@@ -153,7 +153,7 @@ namespace BRIRARIA.Common.Controls
         private void UpdateText()
         {
             if (_value != null)
-                this.Text = BRIRARIADateTime.DateToString((DateTime)_value, _includeCentury, _includeYear, _autoCorrect, _isPersianCalendar);
+                this.Text = BRIRARIADateTime.FormatDate((DateTime)_value, _includeCentury, _includeYear, _autoCorrect, _isPersianCalendar);
         }
 
         protected override void OnLeave(EventArgs e)

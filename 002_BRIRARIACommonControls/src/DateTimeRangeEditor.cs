@@ -212,11 +212,12 @@ namespace BRIRARIA.Common.Controls
         {
             get
             {
-                return BeginDateTimeEditor.IncludeYear;
+                return BeginDateTimeEditor.IncludeCentury;
             }
             set
             {
-                BeginDateTimeEditor.IncludeYear = value;
+                BeginDateTimeEditor.IncludeCentury = value;
+                EndDateTimeEditor.IncludeCentury = value;
                 if (value == true)
                 {
                     IsPersianCalendar = value;

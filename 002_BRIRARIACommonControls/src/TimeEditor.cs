@@ -100,10 +100,10 @@ namespace BRIRARIA.Common.Controls
 
         public TimeEditor()
         {
-            // The container overload does not set this mask.
             this.Mask = "00:00";
         }
         public TimeEditor(System.ComponentModel.IContainer container) 
+            : this()
         {
             container.Add(this);
         }

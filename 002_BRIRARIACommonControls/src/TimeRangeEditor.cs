@@ -209,7 +209,7 @@ namespace BRIRARIA.Common.Controls
                     //[]
                     TimeRangeTableLayoutPanel.ColumnCount = 1;
                     TimeRangeTableLayoutPanel.RowCount = 2;
-                    TimeRangeTableLayoutPanel.Controls.Add(EndTimeEditor, 1, 0);
+                    TimeRangeTableLayoutPanel.Controls.Add(EndTimeEditor, 0, 1);
                     TimeRangeTableLayoutPanel.Controls.Add(BeginTimeEditor, 0, 0);
                 }
                 else

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
+using BRIRARIA.FingerDataAccess.Models;
 
 namespace BRIRARIA.Information.Controls
 {
@@ -42,7 +42,7 @@ namespace BRIRARIA.Information.Controls
         public bool ReadOnlyPerno
         {
             get { return txtPerno.ReadOnly; }
-            set { }
+            set { txtPerno.ReadOnly = value; }
         }
 
         public bool FocusPerno
@@ -119,8 +119,6 @@ namespace BRIRARIA.Information.Controls
                         _value.Perno = perno;
                     }
                 }
-                _value.SensorUserId = _value.Perno;
-                
                 _value.CardNumber = txtCardNumber.Text;
                 _value.FirstName = txtFirstName.Text;
                 _value.LastName = txtLastName.Text;
@@ -148,6 +146,14 @@ namespace BRIRARIA.Information.Controls
                 _value.IsRelayAllowed = CheckBoxActivateRelay.Checked;
                 _value.PersonelImage = SetPersonelImage();
             }
+        }
+
+        /// <summary>
+        /// A person saved without a card number gets card number 0.
+        /// </summary>
+        public void SetZeroForCardNumber()
+        {
+            txtCardNumber.Text = "0";
         }
 
         public void UpdateCardNumber()

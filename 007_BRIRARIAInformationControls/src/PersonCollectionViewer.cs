@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
+using BRIRARIA.FingerDataAccess.Models;
 
 namespace BRIRARIA.Information.Controls
 {
     public partial class PersonCollectionViewer : UserControl
     {
         private bool _isFind = false;
-        private FingerPrintCodeFirstContext _fingerModel;
+        private FingerDataAccess.FingFaceContext _fingerModel;
         private List<Person> _selectedItems;
         /// <summary>
         /// Holds "asc", "desc" or empty. It is read only by the header-click sort.
@@ -52,8 +52,10 @@ namespace BRIRARIA.Information.Controls
             set
             {
                 // Rebinding the grid to _bindingSource matters because a header sort without a
-                // model binds the grid straight to a new list.
+                // model binds the grid straight to a new list. Unbinding first makes Mono's grid
+                // map its columns to the new list's properties again.
                 _bindingSource.DataSource = value;
+                PeopleDataGridView.DataSource = null;
                 PeopleDataGridView.DataSource = _bindingSource;
             }
         }
@@ -66,13 +68,13 @@ namespace BRIRARIA.Information.Controls
             _fingerModel = null;
         }
 
-        public PersonCollectionViewer(FingerPrintCodeFirstContext fingerInternalModel)
+        public PersonCollectionViewer(FingerDataAccess.FingFaceContext fingerInternalModel)
         {
             InitializeComponent();
             _fingerModel = fingerInternalModel;
         }
 
-        public void SetModel(FingerPrintCodeFirstContext fingerInternalModel)
+        public void SetModel(FingerDataAccess.FingFaceContext fingerInternalModel)
         {
             _fingerModel = fingerInternalModel;
         }
@@ -179,11 +181,11 @@ namespace BRIRARIA.Information.Controls
         /// <summary>
         /// فردی که در حال حاضر در کلکسیون سلکت شده است
         /// </summary>
-        public FingerDataAccess.Person SelectedItem
+        public Person SelectedItem
         {
             get
             {
-                return _bindingSource.Current as FingerDataAccess.Person;
+                return _bindingSource.Current as Person;
             }
         }
 
@@ -286,9 +288,9 @@ namespace BRIRARIA.Information.Controls
             for (int i = 0; i < PeopleDataGridView.Rows.Count; i++)
             {
                 // Every row needs a non-null value in column name. The exact test compares the
-                // cell's value object with the trimmed string, so it only hits cells holding that
-                // same string. Other cells fall through to the prefix test on their text.
-                if (PeopleDataGridView.Rows[i].Cells[name].Value.Equals(value.ToString().Trim()))
+                // cell's text with the trimmed value, so a numeric Perno matches too. Other cells
+                // fall through to the prefix test on their text.
+                if (PeopleDataGridView.Rows[i].Cells[name].Value.ToString().Equals(value.ToString().Trim()))
                 {
                     PeopleDataGridView.CurrentCell = PeopleDataGridView.Rows[i].Cells[name];
                     return i;
@@ -320,7 +322,7 @@ namespace BRIRARIA.Information.Controls
                 _similar = -1;
                 for (int i = 0; i < PeopleDataGridView.Rows.Count; i++)
                 {
-                    if (PeopleDataGridView.Rows[i].Cells[name].Value.Equals(value.ToString().Trim()))
+                    if (PeopleDataGridView.Rows[i].Cells[name].Value.ToString().Equals(value.ToString().Trim()))
                     {
                         PeopleDataGridView.CurrentCell = PeopleDataGridView.Rows[i].Cells[name];
                         // An exact match returns at once and leaves IsFind false, so the next call
@@ -434,12 +436,12 @@ namespace BRIRARIA.Information.Controls
                         // With a model, every sort reloads the full People set from the context.
                         // Persons added to or removed from the view alone are replaced by the
                         // stored set.
-                        _bindingSource.DataSource = _fingerModel.People.OrderBy(item => item.Perno).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderBy(item => item.Perno).ToList();
                         isDesc = "asc";
                     }
                     else
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderByDescending(item => item.Perno).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderByDescending(item => item.Perno).ToList();
                         isDesc = "desc";
                     }
                 }
@@ -447,12 +449,12 @@ namespace BRIRARIA.Information.Controls
                 {
                     if (isDesc == "desc")
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderBy(item => item.CardNumber.Length).ThenBy(item => item.CardNumber).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderBy(item => item.CardNumber.Length).ThenBy(item => item.CardNumber).ToList();
                         isDesc = "asc";
                     }
                     else
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderByDescending(item => item.CardNumber.Length).ThenByDescending(item => item.CardNumber).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderByDescending(item => item.CardNumber.Length).ThenByDescending(item => item.CardNumber).ToList();
                         isDesc = "desc";
                     }
                 }
@@ -460,12 +462,12 @@ namespace BRIRARIA.Information.Controls
                 {
                     if (isDesc == "desc")
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderBy(item => item.LastName).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderBy(item => item.LastName).ToList();
                         isDesc = "asc";
                     }
                     else
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderByDescending(item => item.LastName).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderByDescending(item => item.LastName).ToList();
                         isDesc = "desc";
                     }
                 }
@@ -473,12 +475,12 @@ namespace BRIRARIA.Information.Controls
                 {
                     if (isDesc == "desc")
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderBy(item => item.FirstName).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderBy(item => item.FirstName).ToList();
                         isDesc = "asc";
                     }
                     else
                     {
-                        _bindingSource.DataSource = _fingerModel.People.OrderByDescending(item => item.FirstName).ToList();
+                        _bindingSource.DataSource = _fingerModel.Persons.OrderByDescending(item => item.FirstName).ToList();
                         isDesc = "desc";
                     }
                 }

@@ -65,10 +65,6 @@ namespace Security
                     b = true;
                     break;
                 }
-                else
-                {
-                    return b;
-                }
             }
             return b;
         }

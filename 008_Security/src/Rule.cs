@@ -116,7 +116,7 @@ namespace Security
         {
             if (ContainsAction(action.Name))
             {
-                _actions.Remove(action);
+                _actions.RemoveAll(a => a.Name == action.Name);
             }
             else
             {
@@ -128,7 +128,7 @@ namespace Security
         {
             if (ContainsArea(area.Name))
             {
-                _areas.Remove(area);
+                _areas.RemoveAll(a => a.Name == area.Name);
             }
             else
             {
