@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
+using BRIRARIA.FingerDataAccess.WinKart;
 
 namespace BRIRARIA.FingerDataAccess
 {
@@ -82,7 +83,7 @@ namespace BRIRARIA.FingerDataAccess
             return values;
         }
 
-        public List<FingerPrintCodeFirstModel.Person> GetPersonsListFromWinkart(int Date)
+        public List<Models.Person> GetPersonsListFromWinkart(int Date)
         {
             var brirariaYear = new BrirariaYearDataContext(ConnectionBrirariaYear());
             var briraria = new BrirariaYearDataContext(connectionstring);
@@ -146,20 +147,20 @@ namespace BRIRARIA.FingerDataAccess
                           }
                       }
                       ).ToList();
-            var personList = new List<FingerPrintCodeFirstModel.Person>();
+            var personList = new List<Models.Person>();
             foreach (var item in values)
             {
                 try
                 {
-                    personList.Add(new FingerPrintCodeFirstModel.Person()
+                    personList.Add(new Models.Person()
                     {
                         FirstName = item.Firstname.Trim(),
                         LastName = item.LastName.Trim(),
                         CardNumber = item.Kartno,
                         Perno = Convert.ToInt64(item.PerNo),
-                        Section = new FingerPrintCodeFirstModel.Section()
+                        Section = new Models.Section()
                         {
-                            SectionName = item.Section.SectionName
+                            Name = item.Section.SectionName
                         }
                     });
                 }

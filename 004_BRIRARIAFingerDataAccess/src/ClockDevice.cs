@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess.DeviceException;
 using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
 using BrirariaClocks;
+using ProtocolType = BrirariaClocks.ProtocolType;
 
 namespace BRIRARIA.FingerDataAccess
 {
@@ -923,7 +924,7 @@ namespace BRIRARIA.FingerDataAccess
                         int templatesOfUser;
                         int allTemplatesCount;
                         Clock.GetCountOfUsersAndTemplatesStShine(out allUsers, out templatesOfUser, out allTemplatesCount);
-                        return templatesOfUser;
+                        return allTemplatesCount;
                     }
                     catch (Exception)
                     {
@@ -1455,9 +1456,9 @@ namespace BRIRARIA.FingerDataAccess
 
         public bool AddUserPic(Person person)
         {
-            MemoryStream pic;
+            MemoryStream pic = null;
             // An existing picture on the clock is kept and no upload is made.
-            var hasPic = _clock.GetUserPicture(person.Perno, out pic);
+            var hasPic = _clock.GetUserPicture(person.Perno, ref pic);
             if (hasPic)
             {
                 return true;
@@ -1579,11 +1580,11 @@ namespace BRIRARIA.FingerDataAccess
 
         private int AddSection(Section section)
         {
-            SectionRecord sect;
+            SectionRecord sect = null;
             var sectionList = _clock.GetSectionList();
             foreach (var s in sectionList)
             {
-                _clock.GetSectionInfo(s, out sect);
+                _clock.GetSectionInfo(s, ref sect);
                 if (string.CompareOrdinal(section.SectionName, sect.Name) == 0)
                 {
                     return sect.Id;
@@ -1648,8 +1649,8 @@ namespace BRIRARIA.FingerDataAccess
                         var sectionList = new List<Section>();
                         foreach (var sectionIdItem in sectionIdList)
                         {
-                            SectionRecord section;
-                            if (_clock.GetSectionInfo(sectionIdItem, out section))
+                            SectionRecord section = null;
+                            if (_clock.GetSectionInfo(sectionIdItem, ref section))
                             {
                                 var secion = new Section { SectionId = section.Id, SectionName = section.Name };
                                 sectionList.Add(secion);
@@ -1782,8 +1783,8 @@ namespace BRIRARIA.FingerDataAccess
                         {
                             try
                             {
-                                EmployeeRecord employeeRec;
-                                if (!_clock.GetUserInfoStShine(clockUserId, out employeeRec))
+                                EmployeeRecord employeeRec = null;
+                                if (!_clock.GetUserInfoStShine(clockUserId, ref employeeRec))
                                 {
                                     continue;
                                 }
@@ -2022,10 +2023,10 @@ namespace BRIRARIA.FingerDataAccess
                 // failures are skipped.
                 for (var fingerIndex = 0; fingerIndex < 10; fingerIndex++)
                 {
-                    int fingerNumber;
-                    int quality;
-                    byte[] fingerTemplate;
-                    var result = _clock.GetTemplate(perno, fingerIndex, out fingerNumber, out fingerTemplate, out quality);
+                    int fingerNumber = 0;
+                    int quality = 0;
+                    byte[] fingerTemplate = null;
+                    var result = _clock.GetTemplate(perno, fingerIndex, ref fingerNumber, ref fingerTemplate, ref quality);
                     if (result == HdlcResults.OK)
                     {
                         userTemplates.Add(fingerTemplate);
@@ -2051,7 +2052,7 @@ namespace BRIRARIA.FingerDataAccess
             }
             int firmwareVersionNumber;
             int.TryParse(_clockFirmwareVersion.Substring(4, 2), out firmwareVersionNumber);
-            int fingerNumber;
+            int fingerNumber = 0;
             if (firmwareVersionNumber >= 95)
             {
                 List<int> fingerQualities;
@@ -2066,9 +2067,9 @@ namespace BRIRARIA.FingerDataAccess
                 }
                 return userTemplates;
             }
-            int quality;
-            byte[] fingerTemplate2;
-            var result2 = _clock.GetTemplate(perno, fingerNo, out fingerNumber, out fingerTemplate2, out quality);
+            int quality = 0;
+            byte[] fingerTemplate2 = null;
+            var result2 = _clock.GetTemplate(perno, fingerNo, ref fingerNumber, ref fingerTemplate2, ref quality);
             if (result2 == HdlcResults.OK)
             {
                 userTemplates.Add(fingerTemplate2);
@@ -2100,8 +2101,8 @@ namespace BRIRARIA.FingerDataAccess
             switch (_clockType)
             {
                 case ClockDeviceType.ST_Vision:
-                    ScanState scanState;
-                    if (_clock.DeleteTemplate(personNo, fingerNo, out scanState) == HdlcResults.OK)
+                    ScanState scanState = default(ScanState);
+                    if (_clock.DeleteTemplate(personNo, fingerNo, ref scanState) == HdlcResults.OK)
                     {
                         return true;
                     }
@@ -2135,8 +2136,8 @@ namespace BRIRARIA.FingerDataAccess
                 case ClockDeviceType.ST_Vision:
                     if (fingerPrint.Person != null)
                     {
-                        ScanState scanState;
-                        _clock.DeleteTemplate(fingerPrint.Person.Value, fingerPrint.FingerNo, out scanState);
+                        ScanState scanState = default(ScanState);
+                        _clock.DeleteTemplate(fingerPrint.Person.Value, fingerPrint.FingerNo, ref scanState);
                     }
                     break;
                 case ClockDeviceType.ST_Shine:
@@ -2203,9 +2204,9 @@ namespace BRIRARIA.FingerDataAccess
                             // Templates are read in sensor mode, but deleted through the clock, so
                             // sensor mode is left first.
                             GoToConnectToSensorModeStShine(false);
-                            ScanState scanState;
-                            _clock.DeleteTemplate(Convert.ToInt32(fingerPrint.Person), fingerNo, out scanState);
-                            _clock.DeleteTemplate(Convert.ToInt32(fingerPrint.Person), fingerNo - 1, out scanState);
+                            ScanState scanState = default(ScanState);
+                            _clock.DeleteTemplate(Convert.ToInt32(fingerPrint.Person), fingerNo, ref scanState);
+                            _clock.DeleteTemplate(Convert.ToInt32(fingerPrint.Person), fingerNo - 1, ref scanState);
                             return;
                         }
                     }
@@ -2287,8 +2288,8 @@ namespace BRIRARIA.FingerDataAccess
                     {
                         // PC control is taken for the delete and always released, even on error.
                         Clock.WaitForPcControl(true);
-                        ScanState scanState;
-                        _clock.DeleteAllTemplates(0, out scanState);
+                        ScanState scanState = default(ScanState);
+                        _clock.DeleteAllTemplates(0, ref scanState);
                     }
                     finally
                     {
@@ -2381,8 +2382,8 @@ namespace BRIRARIA.FingerDataAccess
             int fingerNumber;
             List<int> fingerQualities;
             List<byte[]> fingerTemplates;
-            // An OK result is expected to carry two templates and two qualities, because indexes 0
-            // and 1 are read directly.
+            // An OK result carries one or two templates (with their qualities); the second is read
+            // only when present.
             var result = _clock.GetTemplateStVision(employeeNumber, neededFingerNumber, out fingerNumber, out fingerTemplates, out fingerQualities);
             switch (result)
             {
@@ -2419,9 +2420,9 @@ namespace BRIRARIA.FingerDataAccess
                         }
                     }
                     fingerprints.Add(firstFingerprint);
-                    var secondFingerprint = new FingerPrint();
-                    if (secondFingerprint != null)
+                    if (fingerTemplates.Count > 1)
                     {
+                        var secondFingerprint = new FingerPrint();
                         secondFingerprint.FingerNo = neededFingerNumber;
                         secondFingerprint.FingerIndex = 1;
                         secondFingerprint.Template = fingerTemplates[1];
@@ -2436,8 +2437,8 @@ namespace BRIRARIA.FingerDataAccess
                             secondFingerprint.FingerPrintType = 2;
                             secondFingerprint.FingerprintType1 = FingerprintType.ZK;
                         }
+                        fingerprints.Add(secondFingerprint);
                     }
-                    fingerprints.Add(secondFingerprint);
                     return fingerprints;
                 // Device, I/O and argument errors are raised as SensorNotReadyException. Any other
                 // non-OK result gives an empty list.
@@ -2475,10 +2476,10 @@ namespace BRIRARIA.FingerDataAccess
             // finger. The search returns as soon as the odd half of the requested finger is read.
             for (var fingerIndex = 0; fingerIndex < 10; fingerIndex++)
             {
-                int fingerNumber;
-                int quality;
-                byte[] fingerTemplate;
-                var result = _clock.GetTemplate(employeeNumber, fingerIndex, out fingerNumber, out fingerTemplate, out quality);
+                int fingerNumber = 0;
+                int quality = 0;
+                byte[] fingerTemplate = null;
+                var result = _clock.GetTemplate(employeeNumber, fingerIndex, ref fingerNumber, ref fingerTemplate, ref quality);
                 switch (result)
                 {
                     case HdlcResults.OK:

@@ -15,9 +15,10 @@ namespace BRIRARIA.FingerDataAccess
     {
         public static FingerPrintCodeFirstContext FingerprintContext;
 
+        /// <summary>Saves the item's pending changes through the shared FingerprintContext.</summary>
         public static void Update(object item)
         {
-            Update(item);
+            Update(FingerprintContext);
         }
 
         public static void Update(FingerPrintCodeFirstContext fingerDbModel)

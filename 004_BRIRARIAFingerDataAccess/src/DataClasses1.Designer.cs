@@ -1,4 +1,4 @@
-namespace BRIRARIA.FingerDataAccess {
+namespace BRIRARIA.FingerDataAccess.WinKart {
     using System.Data.Linq;
     using System.Data.Linq.Mapping;
     using System.Data;

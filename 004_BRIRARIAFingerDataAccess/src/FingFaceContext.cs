@@ -24,11 +24,12 @@ namespace BRIRARIA.FingerDataAccess
         private static string _connectionString;
         private static string _provider;
 
-        public DbSet<ClockDevice> ClockDevices { get; set; }
+        public DbSet<Models.ClockDevice> ClockDevices { get; set; }
         public DbSet<FacePrint> FacePrints { get; set; }
         public DbSet<FingerPrint> FingerPrints { get; set; }
         public DbSet<FacePrintData> FacePrintDatas { get; set; }
-        public DbSet<Person> Persons { get; set; }
+        public DbSet<Models.Person> Persons { get; set; }
+        public DbSet<PalmPrint> PalmPrints { get; set; }
         public DbSet<Section> Sections { get; set; }
         public DbSet<User> Users { get; set; }
         public DbSet<UserGroup> UserGroup { get; set; }

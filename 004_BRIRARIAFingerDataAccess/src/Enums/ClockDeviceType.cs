@@ -15,7 +15,25 @@ namespace BRIRARIA.FingerDataAccess.Enums
         Face_110 = 6,
         Face_120 = 7,
         Face_160 = 8,
-        None = 9
+        None = 9,
+        NetworkModuleOnClock = 10,
+        NetworkModuleOnDevice = 11,
+        NetworkModuleOnPc = 12,
+        NetworkModuleOnSensor = 13,
+        Face = 14,
+        FingFace = 15,
+        FaceZk = 16,
+        ZKface = 17,
+        FaceT5 = 18,
+        FaceTe9 = 19,
+        ZK = 20,
+        ZK_ENCO = 21,
+        Buyobar_2016 = 22,
+        Muprox = 23,
+        StClockZ = 24,
+        StPlus = 25,
+        StProW = 26,
+        PocketClock = 27
     }
 
     public enum DetectionType
@@ -31,7 +49,10 @@ namespace BRIRARIA.FingerDataAccess.Enums
         /// <summary>
         /// اثر انگشت و تصویر چهره
         /// </summary>
-        FingerPrintAndFacePrint = 2
+        FingerPrintAndFacePrint = 2,
+        Access = 3,
+        Time = 4,
+        SmartCardOnly = 5
     }
     /// <summary>
     /// نوع سنسور
@@ -41,13 +62,21 @@ namespace BRIRARIA.FingerDataAccess.Enums
         Suprema = 0,
         Bio = 1,
         ZK = 2,
-        None = 3
+        None = 3,
+        Fingerprint = 4,
+        Iris = 5,
+        Opthalmic = 6,
+        OpticalUMiTouch = 7,
+        FaceDevice = 8,
+        MuproxDevice = 9,
+        Palm = 10
     }
     public enum TemplateType
     {
         Finger = 0,
         Face = 1,
-        PersonalInfo = 2
+        PersonalInfo = 2,
+        Palm = 3
     }
     public enum FingerprintQuality
     {
@@ -110,7 +139,18 @@ namespace BRIRARIA.FingerDataAccess.Enums
         FaceOrCardOrPassword = 31,
         FingerPrintOrFaceOrCardOrPassword = 23,
         FingerPrintAndCarNumberOrUserId = 24,
-        FingerPrintAndCardOrPassword = 25
+        FingerPrintAndCardOrPassword = 25,
+        FingerPrintOrFace = 33,
+        FingerPrintOrPalm = 34,
+        FingerPrintAndPalm = 35,
+        FingerPrintAndPasswordAndPalm = 36,
+        FaceAndPalm = 37,
+        CardAndFingerPrintOrPasswordAndFaceOrPalm = 38,
+        CardAndFingerPrintAndPasswordAndFaceOrPalm = 39,
+        CardAndFingerPrintOrIrisOrPasswordAndFaceOrPalm = 40,
+        CardOrFingerPrintOrFaceOrPalmOrIrisOrPassword = 41,
+        Number_Or_FP = 42,
+        Palm = 43
     }
     public enum ConnectionType
     {
@@ -120,6 +160,7 @@ namespace BRIRARIA.FingerDataAccess.Enums
         /// </summary>
         IP,
         Serial,
-        Modem
+        Modem,
+        RS485
     }
 }

@@ -7,7 +7,6 @@ using System.Data.Entity.ModelConfiguration.Conventions;
 using System.Data.SqlClient;
 using System.Data.SqlServerCe;
 using System.Linq;
-using ComputerAccessWin.FingerDataAccess;
 
 namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
 {
@@ -1192,7 +1191,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                 // A leftover Clocks_ID layout is handled by dropping the first key constraint and
                 // recreating PersonClockAssign empty with Clock and Perno. Any existing
                 // assignments are lost.
-                if (lstClockId.Count > 0)
+                if (lstClockId[0] > 0)
                 {
                     result = this.Database.SqlQuery<string>(@"SELECT Constraint_Name FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE
     where table_name = 'personclockassign'").ToList();

@@ -3,10 +3,11 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using BrirariaClocks;
-using BRIRARIA.FingerDataAccess.Enums;
 
 namespace BRIRARIA.FingerDataAccess.Models
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+
     /// <summary>
     /// Clock device settings. Persons is the reverse side of Person.ClockDevices.
     /// </summary>

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using BRIRARIA.FingerDataAccess.Enums;
 
 namespace BRIRARIA.FingerDataAccess.Models
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+
     /// <summary>
     /// A face enrolment for one person on one clock model. The template itself is split across
     /// FaceprintDatas rows.

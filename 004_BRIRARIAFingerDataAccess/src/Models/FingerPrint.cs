@@ -3,10 +3,11 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
-using BRIRARIA.FingerDataAccess.Enums;
 
 namespace BRIRARIA.FingerDataAccess.Models
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+
     /// <summary>
     /// A fingerprint template stored for a person. Template may be in either of two sensor formats,
     /// so compare it together with SensorType.

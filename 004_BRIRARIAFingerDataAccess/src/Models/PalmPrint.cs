@@ -1,11 +1,12 @@
 using System;
-using BRIRARIA.FingerDataAccess.Enums;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
 using System.Data.Entity;
 
 namespace BRIRARIA.FingerDataAccess.Models
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+
     [DisplayName("اثر انگشت")]
     public class PalmPrint
     {

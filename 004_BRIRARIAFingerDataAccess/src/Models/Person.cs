@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using BRIRARIA.FingerDataAccess.Enums;
 
 namespace BRIRARIA.FingerDataAccess.Models
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+
     [Table("Person")]
     [DisplayName("پرسنل")]
     public class Person
@@ -121,6 +122,7 @@ namespace BRIRARIA.FingerDataAccess.Models
         public virtual Section Section { get; set; }
         public virtual List<FacePrint> Faceprints { get; set; }
         public virtual List<FingerPrint> FingerPrints { get; set; }
+        public virtual List<PalmPrint> PalmPrints { get; set; }
         public virtual List<ClockDevice> ClockDevices { get; set; }
 
         #region unmapped properties

@@ -1288,6 +1288,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 							catch (Exception)
 							{ }
 						}
+						_InTransferTemplate.AddRange(inTransferingFormatTemplates);
 						return _InTransferTemplate;
 					}
 					finally
@@ -1380,6 +1381,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 							catch (Exception)
 							{ }
 						}
+						_InTransferTemplate.AddRange(inTransferingFormatTemplates);
 						return _InTransferTemplate;
 					}
 					finally

@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity.Core;
 using System.Linq;
-using BRIRARIA.FingerDataAccess.Models;
 using System.Data;
 using System.Data.SqlClient;
 namespace BRIRARIA.FingerDataAccess.Other
 {
+    using BRIRARIA.FingerDataAccess.Models;
+
     /// <summary>
     /// Static helpers over a caller-supplied FingFaceContext; each call works on the context passed
     /// in, not on the shared static field.
@@ -15,9 +16,10 @@ namespace BRIRARIA.FingerDataAccess.Other
     {
         public static FingFaceContext FingerprintContext;
 
+        /// <summary>Saves the item's pending changes through the shared FingerprintContext.</summary>
         public static void Update(object item)
         {
-            Update(item);
+            Update(FingerprintContext);
         }
 
         /// <summary>
@@ -174,9 +176,9 @@ namespace BRIRARIA.FingerDataAccess.Other
             Person result;
             try
             {
-                    // Loads all persons with related data and matches in memory; any exception,
-                    // including a bad include path, yields null instead of propagating.
-                    result = fingerDBModel.Persons.Include("FingerPrints").Include("ClockSettings").AsEnumerable()
+                    // Loads all persons with related data and matches in memory; any exception
+                    // yields null instead of propagating.
+                    result = fingerDBModel.Persons.Include("FingerPrints").Include("ClockDevices").AsEnumerable()
                         .FirstOrDefault(person => person.Perno == id);
             }
             catch (Exception)
@@ -194,7 +196,7 @@ namespace BRIRARIA.FingerDataAccess.Other
             {
                     // Each stored card number is converted per row, so one non-numeric value
                     // anywhere makes the whole lookup return null.
-                    result = fingerDBModel.Persons.Include("FingerPrints").Include("ClockSettings").AsEnumerable()
+                    result = fingerDBModel.Persons.Include("FingerPrints").Include("ClockDevices").AsEnumerable()
                         .FirstOrDefault(person => Convert.ToInt64(person.CardNumber) == Convert.ToInt64(CardNumber));
             }
             catch (Exception)

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO.Ports;
 using System.ComponentModel;
-using BRIRARIA.FingerDataAccess.Factory;
-using BRIRARIA.FingerDataAccess.Models;
 using BrirariaClocks;
-using Logging;
 using Timer = System.Windows.Forms.Timer;
 
 namespace BRIRARIA.FingerDataAccess.Other
 {
+    using BRIRARIA.FingerDataAccess.Models;
+
     /// <summary>
     /// Tracks per clock two fingerprint lists: current (what the clock is known to hold) and target
     /// (what it should hold). Syncing adds target minus current and deletes current minus target.
@@ -98,7 +97,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 
             switch (clock.Model)
             {
-                case Enums.ClockDeviceType.BRIRARIA:
+                case Enums.ClockDeviceType.NetworkModuleOnClock:
                     // BRIRARIA models take the protocol-based constructor; all others are built from
                     // model and sensor type alone.
                     return new ClockDeviceControl(connection, clock.ProtocolType, clock.TrtAddress, protocolType, clock.ChangeBaudrate);
@@ -231,7 +230,7 @@ namespace BRIRARIA.FingerDataAccess.Other
                     break;
                 }
                 finger.Template = device.Sensor.GetUserTemplate(item.UserId, (int)item.SubID);
-                finger.Person.Perno = item.UserId;
+                finger.Person = new Person { Perno = item.UserId };
                 finger.FingerIndex = item.SubID;
                 finger.SensorType = Enums.SensorType.Suprema;
 
@@ -287,7 +286,7 @@ namespace BRIRARIA.FingerDataAccess.Other
                 }
                 FingerPrint finger = new FingerPrint();
                 finger.Template = values[fingerCounter];
-                finger.Person.Perno = id;
+                finger.Person = new Person { Perno = id };
                 finger.FingerIndex = fingerCounter;
                 finger.SensorType = Enums.SensorType.Suprema;
                 result.Add(finger);

@@ -6,11 +6,12 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Drawing;
 using System.Text;
 using BrirariaClocks;
-using BRIRARIA.FingerDataAccess.Enums;
-using BRIRARIA.FingerDataAccess.Models;
 
 namespace BRIRARIA.FingerDataAccess.Other
 {
+    using BRIRARIA.FingerDataAccess.Enums;
+    using BRIRARIA.FingerDataAccess.Models;
+
     /// <summary>
     /// Carries one template (fingerprint, face or personal data) between a clock and the database,
     /// together with grid flags such as HaveToBeSaved, HaveToBeDeleted and HasError. The
@@ -62,6 +63,9 @@ namespace BRIRARIA.FingerDataAccess.Other
         [MaxLength(8000)]
         public byte[] TemplateFing { get; set; }
         public string TemplateFingString { get; set; }
+        [MaxLength(8000)]
+        public byte[] TemplatePalm { get; set; }
+        public string TemplatePalmString { get; set; }
         [DisplayName("کیفیت")]
         public int? Quality { get; set; }
         public byte[] Image { get; set; }
