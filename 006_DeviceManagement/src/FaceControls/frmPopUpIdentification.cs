@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CommonClasses;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerRepositoryControls;
 
@@ -16,7 +15,7 @@ namespace FaceControls
         /// <summary>
         /// متغییر برای نگهداری نوع تشخص 
         /// </summary>
-        public IdentificationMode helpIdentification = IdentificationMode.Number;
+        public IdentificationMode helpIdentification = IdentificationMode.CardOnly;
    
         /// <summary>
         /// متغییر برای نگهداری نوع متد ایجاد چک 
@@ -54,23 +53,23 @@ namespace FaceControls
             }
             else if (rbnIdentificationFace.Checked)
             {
-                // Face alone maps to FP with method type 0. This is also the result when the
+                // Face alone maps to FingerPrintOnly with method type 0. This is also the result when the
                 // dialog opens unchanged, because this radio button is checked by default in the
                 // designer.
-                helpIdentification = IdentificationMode.FP;
+                helpIdentification = IdentificationMode.FingerPrintOnly;
                 helpOpenDoorType = 0;
                 helpICheckMethodType = 0;
             }
             else if (rbnIdentificationCard.Checked)
             {
-                // Card alone maps to Number with method type 4.
-                helpIdentification = IdentificationMode.Number;
+                // Card alone maps to CardOnly with method type 4.
+                helpIdentification = IdentificationMode.CardOnly;
                 helpOpenDoorType = 4;
                 helpICheckMethodType = 4;
             }
             // The dialog closes without setting DialogResult, so OK and Cancel look the same to
             // the caller. The caller can tell them apart only by the field values. Cancel leaves
-            // the defaults: Number, 0 and 0.
+            // the defaults: CardOnly, 0 and 0.
             this.Close();
         }
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace DeviceManagement.Controls
+namespace DeviceManagement.MessageBoxes
 {
     /// <summary>
     /// Modal dialog that answers Yes or No. Setting DialogResult on a form shown with ShowDialog
@@ -16,7 +16,7 @@ namespace DeviceManagement.Controls
             this.InitializeComponent();
         }
 
-        internal static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
         {
             BRIRARIAMessageBoxYesNo f = new BRIRARIAMessageBoxYesNo();
             f.Text = caption;
@@ -89,7 +89,7 @@ namespace DeviceManagement.Controls
             // 
             this.NoButton.DialogResult = System.Windows.Forms.DialogResult.No;
             resources.ApplyResources(this.NoButton, "NoButton");
-            this.NoButton.Image = global::MainResource.close36x361;
+            this.NoButton.Image = global::DeviceManagement.Controls.MainResource.close36x361;
             this.NoButton.Name = "NoButton";
             this.NoButton.UseVisualStyleBackColor = true;
             // 
@@ -97,7 +97,7 @@ namespace DeviceManagement.Controls
             // 
             this.YesButton.DialogResult = System.Windows.Forms.DialogResult.Yes;
             resources.ApplyResources(this.YesButton, "YesButton");
-            this.YesButton.Image = global::MainResource.accept36x361;
+            this.YesButton.Image = global::DeviceManagement.Controls.MainResource.accept36x361;
             this.YesButton.Name = "YesButton";
             this.YesButton.UseVisualStyleBackColor = true;
             this.YesButton.KeyUp += new System.Windows.Forms.KeyEventHandler(this.YesButton_KeyUp);

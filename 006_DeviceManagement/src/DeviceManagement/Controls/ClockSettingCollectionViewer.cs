@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
 using BRIRARIA.FingerDataAccess.Models;
 
 namespace DeviceManagement.Controls
@@ -220,10 +223,13 @@ namespace DeviceManagement.Controls
                     _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.ConnectionString).ToList() : list.OrderByDescending(c => c.ConnectionString).ToList();                    
                     break;
                 case 3: //ClockDeviceType
-                    _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.SerialNumber).ToList() : list.OrderByDescending(c => c.SerialNumber).ToList();                    
+                    _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.Model.ToString()).ToList() : list.OrderByDescending(c => c.Model.ToString()).ToList();
                     break;
                 case 4: //ClockSerial    
-                    _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.IsActive).ToList() : list.OrderByDescending(c => c.IsActive).ToList();                    
+                    _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.SerialNumber).ToList() : list.OrderByDescending(c => c.SerialNumber).ToList();                    
+                    break;
+                case 5: //IsActive
+                    _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.IsActive).ToList() : list.OrderByDescending(c => c.IsActive).ToList();
                     break;
             }
             _isDesc = _isDesc.Equals(true) ? false : true;

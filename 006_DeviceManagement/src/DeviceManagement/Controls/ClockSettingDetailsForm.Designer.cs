@@ -289,7 +289,7 @@ namespace DeviceManagement.Controls
             // AutoDetectButton
             // 
             resources.ApplyResources(this.AutoDetectButton, "AutoDetectButton");
-            this.AutoDetectButton.Image = global::BrirariaControls.MainResource.history36x362;
+            this.AutoDetectButton.Image = global::DeviceManagement.Controls.MainResource.history36x362;
             this.AutoDetectButton.Name = "AutoDetectButton";
             this.AutoDetectButton.UseVisualStyleBackColor = true;
             this.AutoDetectButton.Click += new System.EventHandler(this.AutoDetectButtonClick);

@@ -4,12 +4,12 @@ using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using CommonClasses;
 using BRIRARIA.Common;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
-using BRIRARIA.Localization;
 using BrirariaClocks;
 using Suprema;
 using Clock = BrirariaClocks.Clock;
@@ -65,7 +65,7 @@ namespace DeviceManagement.Controls
         {
             switch (Clock.ConnectionType)
             {
-                case ConnectionType.TCPIP:
+                case ConnectionType.IP:
                     Device = new Clock(ConnectionFactory.CreateTCPIPConnection(
                         Clock.Ip,
                         1001,
@@ -80,7 +80,7 @@ namespace DeviceManagement.Controls
                         Clock.TrtAddress,
                         ProtocolType.OK);
                     break;
-                case ConnectionType.RS232:
+                case ConnectionType.Serial:
                     Device = new Clock(ConnectionFactory.CreateSerialConnection(
                         Clock.SerialPort,
                         Clock.BaudRate,
@@ -92,7 +92,7 @@ namespace DeviceManagement.Controls
                         Clock.TrtAddress,
                         ProtocolType.OK);
                     break;
-                case ConnectionType.MODEM:
+                case ConnectionType.Modem:
                     Device = new Clock(ConnectionFactory.CreateModemConnection(
                         Clock.SerialPort,
                         Clock.BaudRate,
@@ -304,7 +304,7 @@ namespace DeviceManagement.Controls
         /// </summary>
         private void ConnectToSensorButtonClick(object sender, EventArgs e)
         {
-            if (Clock.ConnectionType == ConnectionType.MODEM)
+            if (Clock.ConnectionType == ConnectionType.Modem)
             {
                 MessageBox.Show(MainResource.ModemConnectionNotSupported);
                 return;

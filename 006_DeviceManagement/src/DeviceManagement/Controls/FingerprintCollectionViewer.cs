@@ -470,24 +470,27 @@ namespace DeviceManagement.Controls
             {
                 case 0:
                     _bindingSource.DataSource =
-                        _isDesc ? (fingerprints.OrderBy(f => f.CardNumber)).ToList() : (fingerprints.OrderByDescending(f => f.CardNumber)).ToList();
+                        _isDesc ? (fingerprints.OrderBy(f => f.Id)).ToList() : (fingerprints.OrderByDescending(f => f.Id)).ToList();
                     break;
-
                 case 1:
                     _bindingSource.DataSource =
-                        _isDesc ? (fingerprints.OrderBy(f => f.FingerIndex)).ToList() : (fingerprints.OrderByDescending(f => f.FingerIndex)).ToList();
+                        _isDesc ? (fingerprints.OrderBy(f => f.PersonId)).ToList() : (fingerprints.OrderByDescending(f => f.PersonId)).ToList();
                     break;
                 case 2:
                     _bindingSource.DataSource =
-                        _isDesc ? (fingerprints.OrderBy(f => f.FingerNumber)).ToList() : (fingerprints.OrderByDescending(f => f.FingerNumber)).ToList();
+                        _isDesc ? (fingerprints.OrderBy(f => f.CardNumber)).ToList() : (fingerprints.OrderByDescending(f => f.CardNumber)).ToList();
                     break;
                 case 3:
                     _bindingSource.DataSource =
-                        _isDesc ? (fingerprints.OrderBy(f => f.Person == null ? String.Empty : f.Person.ToString())).ToList() : (fingerprints.OrderByDescending(f => f.Person == null ? String.Empty : f.Person.ToString())).ToList();
+                        _isDesc ? (fingerprints.OrderBy(f => f.FingerNumber)).ToList() : (fingerprints.OrderByDescending(f => f.FingerNumber)).ToList();
                     break;
                 case 4:
                     _bindingSource.DataSource =
-                        _isDesc ? (fingerprints.OrderBy(f => f.Person)).ToList() : (fingerprints.OrderByDescending(f => f.Person)).ToList();
+                        _isDesc ? (fingerprints.OrderBy(f => f.FingerIndex)).ToList() : (fingerprints.OrderByDescending(f => f.FingerIndex)).ToList();
+                    break;
+                case 5:
+                    _bindingSource.DataSource =
+                        _isDesc ? (fingerprints.OrderBy(f => f.PersonName)).ToList() : (fingerprints.OrderByDescending(f => f.PersonName)).ToList();
                     break;
                 default:
                     break;

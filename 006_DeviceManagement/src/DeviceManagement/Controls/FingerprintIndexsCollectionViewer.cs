@@ -160,8 +160,7 @@ namespace DeviceManagement.Controls
             DataGridView.Columns.Clear();
 
             DataGridView.Columns.Add("FingerNumber", "شماره");
-            // Columns 0 and 1 both show FingerIndex.
-            DataGridView.Columns[0].DataPropertyName = "FingerIndex";
+            DataGridView.Columns[0].DataPropertyName = "FingerNumber";
 
             DataGridView.Columns.Add("FingerIndex", "ایندکس");
             DataGridView.Columns[1].DataPropertyName = "FingerIndex";

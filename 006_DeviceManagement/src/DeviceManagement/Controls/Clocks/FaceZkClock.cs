@@ -1,5 +1,7 @@
 using BrirariaClocks;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
@@ -39,7 +41,7 @@ namespace DeviceManagement.Controls.Clocks
         public string FirmWareVersion { get; set; }
         public string Model { get; set; }
         public int ClockSensorAvailableCount { get; set; }
-        public SensorType ClockSensorType { get; set; }
+        public BrirariaClocks.SensorType ClockSensorType { get; set; }
         public RotateImageMode RotateTemplateMode { get; set; }
         public SensorEnrollMode SensorEnrollMode { get; set; }
         /// <summary>
@@ -439,7 +441,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                     // Finger rows read from the clock without template bytes are filled in before
                     // saving.
-                    if (record.TemplateType == TemplateType.FingerPrint && record.TemplateFing == null)
+                    if (record.TemplateType == TemplateType.Finger && record.TemplateFing == null)
                     {
                         var result = GetFingerPrintTemplate(ref record);
                     }
@@ -485,7 +487,7 @@ namespace DeviceManagement.Controls.Clocks
                 return false;
             }
 
-            if (newInTransferingFormatTemplate.TemplateType == TemplateType.FacePrint && _clockSetting.DetectionType == DetectionType.Finger)
+            if (newInTransferingFormatTemplate.TemplateType == TemplateType.Face && _clockSetting.DetectionType == DetectionType.FingerPrint)
             {
                 var tempKeyValuePair = new KeyValuePair<long, MessageType>(newInTransferingFormatTemplate.PersonId,
                            MessageType.ErrorCanNotAddFacePrintToThisDevice);
@@ -493,7 +495,7 @@ namespace DeviceManagement.Controls.Clocks
 
                 return false;
             }
-            if (newInTransferingFormatTemplate.TemplateType == TemplateType.FingerPrint && _clockSetting.DetectionType == DetectionType.Face)
+            if (newInTransferingFormatTemplate.TemplateType == TemplateType.Finger && _clockSetting.DetectionType == DetectionType.FacePrint)
             {
                 KeyValuePair<long, MessageType> tempKeyValuePair;
                 if (newInTransferingFormatTemplate.CardNumber == "0" || newInTransferingFormatTemplate.CardNumber == string.Empty)
@@ -507,13 +509,13 @@ namespace DeviceManagement.Controls.Clocks
                 tempKeyValuePair = new KeyValuePair<long, MessageType>(newInTransferingFormatTemplate.PersonId,
                     MessageType.ErrorCanNotAddFingerPrintToThisDeviceJustCanAddPersonInfoAndCardNumber);
                 MessageBoxManager.Messages.Add(tempKeyValuePair);
-                newInTransferingFormatTemplate.TemplateType = TemplateType.JustCardNumberAndPersonInfo;
+                newInTransferingFormatTemplate.TemplateType = TemplateType.PersonalInfo;
                 newInTransferingFormatTemplate.FingerIndex = -1;
                 newInTransferingFormatTemplate.FingerNumber = -1;
                 newInTransferingFormatTemplate.TemplateFing = null;
                 newInTransferingFormatTemplate.TemplateFingString = null;
                 newInTransferingFormatTemplate.Quality = 0;
-                newInTransferingFormatTemplate.Identification = IdentificationMode.CardNumber;
+                newInTransferingFormatTemplate.Identification = IdentificationMode.CardOnly;
             }
 
 
@@ -586,8 +588,8 @@ namespace DeviceManagement.Controls.Clocks
             };
 
             // Any face data marks the user as covered, so the card-only row below is added only
-            // for users with no faces. FaceData is read here before the null check below.
-            if (stFaceUserInfo.FaceData.Count > 0)
+            // for users with no faces.
+            if (stFaceUserInfo.FaceData != null && stFaceUserInfo.FaceData.Count > 0)
             {
                 findByCardNumber = true;
             }
@@ -617,7 +619,7 @@ namespace DeviceManagement.Controls.Clocks
                             faceTransferingFormatTemplate.TemplateFace.Add(facePrintData);
                         }
 
-                        faceTransferingFormatTemplate.TemplateType = TemplateType.FacePrint;
+                        faceTransferingFormatTemplate.TemplateType = TemplateType.Face;
 
                         transferingFormatTemplateList.Add(faceTransferingFormatTemplate);
                     }
@@ -633,7 +635,7 @@ namespace DeviceManagement.Controls.Clocks
                     Person = person,
                     CardNumber = stFaceUserInfo.CardNumber,
                     DeviceModel = tempClockDeviceType,
-                    TemplateType = TemplateType.JustCardNumberAndPersonInfo,
+                    TemplateType = TemplateType.PersonalInfo,
                     FingerIndex = -1,
                     FingerNumber = -1
                 };
@@ -792,14 +794,14 @@ namespace DeviceManagement.Controls.Clocks
                 SensorType = tempraryRecordInTransferingFormatTemplate.SensorType
             };
 
-            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.FingerPrint)
+            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Finger)
             {
                 // Finds the highest FingerIndex already stored for this person and finger number.
                 // If it is 3, the copy gets 4. With none stored, the incoming index is kept.
                 var maxFingerIndex =
                     DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Where(t =>
                             t.PersonId == recordInTransferingFormatTemplate.PersonId &&
-                            t.TemplateType == TemplateType.FingerPrint &&
+                            t.TemplateType == TemplateType.Finger &&
                             t.FingerNumber == recordInTransferingFormatTemplate.FingerNumber)
                         .OrderBy(c => c.FingerNumber)
                         .ThenBy(n => n.FingerIndex).LastOrDefault();
@@ -819,7 +821,7 @@ namespace DeviceManagement.Controls.Clocks
                     recordInTransferingFormatTemplate.FingerIndex = maxFingerIndex.FingerIndex + 1;
                 }
             }
-            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.FacePrint)
+            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Face)
             {
                 var rangeTransferingFormatTemplate =
                     DataBaseTemplates.InTransferingFormatTemplatesInDataBase.LastOrDefault(
@@ -827,7 +829,7 @@ namespace DeviceManagement.Controls.Clocks
                             inTransferingFormatTemplate.PersonId == recordInTransferingFormatTemplate.PersonId &&
                             inTransferingFormatTemplate.DeviceModel ==
                             recordInTransferingFormatTemplate.DeviceModel &&
-                            inTransferingFormatTemplate.TemplateType == TemplateType.FacePrint);
+                            inTransferingFormatTemplate.TemplateType == TemplateType.Face);
 
                 if (rangeTransferingFormatTemplate != null)
                 {
@@ -844,7 +846,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                 }
             }
-            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.JustCardNumberAndPersonInfo)
+            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.PersonalInfo)
             {
                 // A card-only row is rejected if the person has any stored record of any type.
                 if (DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Any(t => t.PersonId == recordInTransferingFormatTemplate.PersonId))
@@ -862,6 +864,29 @@ namespace DeviceManagement.Controls.Clocks
             return recordInTransferingFormatTemplate;
         }
 
+
+        /// <summary>
+        /// Deletes every user the clock lists.
+        /// </summary>
+        public bool DeleteAll()
+        {
+            var users = new List<StFaceUserInfo>();
+            _faceDevice.GetUserListAsync(ref users);
+            return users.All(user => _faceDevice.DeleteUser(user.Id));
+        }
+
+        /// <summary>
+        /// This device keeps no finger templates, so only a row that already holds one succeeds.
+        /// </summary>
+        public bool GetFingerPrintTemplate(ref InTransferingFormatTemplate inTransferingFormatTemplate)
+        {
+            return inTransferingFormatTemplate.TemplateFing != null;
+        }
+
+        public void SendTemplatesToDataBaseStartTask(List<InTransferingFormatTemplate> templatesList)
+        {
+            Task.Factory.StartNew(() => SendTemplatesToDataBase(templatesList, CancellationToken.None));
+        }
 
         public EventHandler<ProgressBarEventArgs> SetProgressBarEventHandler { get; set; }
         public EventHandler IncreaseProgressBarEventHandler { get; set; }

@@ -10,6 +10,8 @@ using System.Windows.Forms;
 using DeviceManagement.Controls.Messages;
 using DeviceManagement.Controls.Other;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
@@ -47,7 +49,7 @@ namespace DeviceManagement.Controls.Clocks
         public string FirmWareVersion { get; set; }
         public string Model { get; set; }
         public int ClockSensorAvailableCount { get; set; }
-        public SensorType ClockSensorType { get; set; }
+        public BrirariaClocks.SensorType ClockSensorType { get; set; }
         public RotateImageMode RotateTemplateMode { get; set; }
         public SensorEnrollMode SensorEnrollMode { get; set; }
         public void Disconnect()
@@ -243,7 +245,7 @@ namespace DeviceManagement.Controls.Clocks
                         SetNameButton = iGot.SetNameButton,
                         LastScanErrorState = iGot.LastScanErrorState
                     };
-                    if (_clockSetting.DumpingBasedOn == DumpingBasedOn.AccountingCode)
+                    if (_clockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                     {
                         if (newInTransferingFormatTemplate.Person.Perno.ToString() != newInTransferingFormatTemplate.Person.CardNumber)
                         {
@@ -299,7 +301,7 @@ namespace DeviceManagement.Controls.Clocks
                         byte[] imageBytes = GetPersonelImage(newInTransferingFormatTemplate.Person.Perno);
                         newInTransferingFormatTemplate.Person.PersonelImage = (imageBytes);
                     }
-                    if (newInTransferingFormatTemplate.TemplateType == TemplateType.Fingerprint && newInTransferingFormatTemplate.TemplateFing == null)
+                    if (newInTransferingFormatTemplate.TemplateType == TemplateType.Finger && newInTransferingFormatTemplate.TemplateFing == null)
                     {
                         bool b = GetFingerPrintTemplate(ref newInTransferingFormatTemplate);
                     }
@@ -310,6 +312,39 @@ namespace DeviceManagement.Controls.Clocks
                 }
             }
             MessageBoxManager.CopyTemplatesToPcError();
+        }
+
+        /// <summary>
+        /// Deletes every user the clock lists.
+        /// </summary>
+        public bool DeleteAll()
+        {
+            var users = new List<StFaceFingerUserInfo>();
+            _faceFingerDevice.GetUserListAsync(ref users);
+            return users.All(user => _faceFingerDevice.DeleteUser(user.Id));
+        }
+
+        /// <summary>
+        /// Reads the person's template for the row's finger number back from the clock's user list.
+        /// </summary>
+        public bool GetFingerPrintTemplate(ref InTransferingFormatTemplate inTransferingFormatTemplate)
+        {
+            var users = new List<StFaceFingerUserInfo>();
+            _faceFingerDevice.GetUserListAsync(ref users);
+            var perno = inTransferingFormatTemplate.Person.Perno;
+            var fingerNumber = inTransferingFormatTemplate.FingerNumber;
+            var finger = users.Where(user => user.Id == perno && user.FingerData != null)
+                .SelectMany(user => user.FingerData).FirstOrDefault(f => f.FingerIndex == fingerNumber);
+            if (finger == null)
+                return false;
+            inTransferingFormatTemplate.TemplateFingString = finger.Template;
+            inTransferingFormatTemplate.TemplateFing = InTransferingFormatTemplate.GetBytes(finger.Template);
+            return true;
+        }
+
+        public void SendTemplatesToDataBaseStartTask(List<InTransferingFormatTemplate> templatesList)
+        {
+            Task.Factory.StartNew(() => SendTemplatesToDataBase(templatesList, CancellationToken.None));
         }
 
         public EventHandler<ProgressBarEventArgs> ProgressBarChangEventHandler { get; set; }
@@ -328,7 +363,7 @@ namespace DeviceManagement.Controls.Clocks
             bool haveFing = false;
             bool haveCard = false;
             Person personToTransfer;
-            if (dumpingBasedOn == DumpingBasedOn.AccountingCode)
+            if (dumpingBasedOn == DumpingBasedOn.CardNumber)
                 personToTransfer = FingFaceContext.Persons.FirstOrDefault(p => p.CardNumber == stFaceUserInfo.Id.ToString());
             else
                 personToTransfer = FingFaceContext.Persons.FirstOrDefault(p => p.Perno == stFaceUserInfo.Id);
@@ -355,11 +390,11 @@ namespace DeviceManagement.Controls.Clocks
             };
             personToTransfer = person;
 
-            if (stFaceUserInfo.FaceData.Count > 0)
+            if (stFaceUserInfo.FaceData != null && stFaceUserInfo.FaceData.Count > 0)
             {
                 haveFace = true;
             }
-            if (stFaceUserInfo.FingerData.Count > 0)
+            if (stFaceUserInfo.FingerData != null && stFaceUserInfo.FingerData.Count > 0)
             {
                 haveFing = true;
             }
@@ -385,7 +420,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                     inTransferingFormatTemplate.TemplateType = TemplateType.Face;
                     inTransferingFormatTemplate.Identification = DetectIdentificationMode(haveFace, haveFing, haveCard);
-                    inTransferingFormatTemplate.SensorType = SensorType.FaceDevice;
+                    inTransferingFormatTemplate.SensorType = BRIRARIA.FingerDataAccess.Enums.SensorType.FaceDevice;
                     inTransferingFormatTemplateList.Add(inTransferingFormatTemplate);
                 }
 
@@ -400,7 +435,7 @@ namespace DeviceManagement.Controls.Clocks
                             CardNumber = stFaceUserInfo.CardNumber,
                             DeviceModel = deviceModel
                         };
-                        newTemplate.TemplateType = TemplateType.Fingerprint;
+                        newTemplate.TemplateType = TemplateType.Finger;
                         newTemplate.TemplateFingString = stUserInfoFingerData.Template;
                         newTemplate.TemplateFing = InTransferingFormatTemplate.GetBytes(stUserInfoFingerData.Template);
                         newTemplate.FingerNumber = stUserInfoFingerData.FingerIndex;
@@ -408,7 +443,7 @@ namespace DeviceManagement.Controls.Clocks
                         newTemplate.Identification = DetectIdentificationMode(haveFace, haveFing, haveCard);
                         if (_clockSetting.Model == ClockDeviceType.Muprox)
                         {
-                            newTemplate.SensorType = SensorType.MuproxDevice;
+                            newTemplate.SensorType = BRIRARIA.FingerDataAccess.Enums.SensorType.MuproxDevice;
                         }
                         inTransferingFormatTemplateList.Add(newTemplate);
                     }
@@ -422,7 +457,7 @@ namespace DeviceManagement.Controls.Clocks
                     CardNumber = stFaceUserInfo.CardNumber,
                     DeviceModel = deviceModel
                 };
-                newTemplate.TemplateType = TemplateType.AccessCard;
+                newTemplate.TemplateType = TemplateType.PersonalInfo;
                 newTemplate.FingerIndex = -1;
                 newTemplate.FingerNumber = -1;
                 newTemplate.Identification = DetectIdentificationMode(haveFace, haveFing, haveCard);
@@ -434,11 +469,11 @@ namespace DeviceManagement.Controls.Clocks
         private IdentificationMode DetectIdentificationMode(bool haveFace, bool haveFing, bool haveCard)
         {
             if (haveCard && haveFace && haveFing)
-                return IdentificationMode.CardOrFingerPrintOrFaceOrPassword;
+                return IdentificationMode.FingerPrintOrFaceOrCardOrPassword;
             else if (haveFing && haveCard)
-                return IdentificationMode.FingerPrintOnlyOrCard;
+                return IdentificationMode.FingerPrintOrCard;
             else if (haveFace && haveCard)
-                return IdentificationMode.FaceOnlyOrCard;
+                return IdentificationMode.FaceOrCard;
             else if (haveFing && haveFace)
                 return IdentificationMode.FingerPrintOrFace;
             else if (haveFing)
@@ -456,7 +491,7 @@ namespace DeviceManagement.Controls.Clocks
                 case ZkVerifyStyle.CardOnly:
                     return IdentificationMode.CardOnly;
                 case ZkVerifyStyle.CardAndFingerAndPassword:
-                    return IdentificationMode.CardAndFingerPrintAndPassword;
+                    return IdentificationMode.FingerPrintAndPasswordAndCard;
                 case ZkVerifyStyle.CardAndFingerOrPasswordAndFaceOrPalm:
                     return IdentificationMode.CardAndFingerPrintOrPasswordAndFaceOrPalm;
                 case ZkVerifyStyle.CardAndFingerAndPasswordAndFaceOrPalm:
@@ -466,11 +501,11 @@ namespace DeviceManagement.Controls.Clocks
                 case ZkVerifyStyle.FingerOrFace:
                     return IdentificationMode.FingerPrintOrFace;
                 case ZkVerifyStyle.FingerAndPasswordAndFace:
-                    return IdentificationMode.FingerPrintAndPasswordAndFace;
+                    return IdentificationMode.FingerPrintAndFaceAndPassword;
                 case ZkVerifyStyle.FaceOrCard:
-                    return IdentificationMode.FaceOnlyOrCard;
+                    return IdentificationMode.FaceOrCard;
                 case ZkVerifyStyle.CardOrFingerOrPasswordOrFaceOrPalm:
-                    return IdentificationMode.CardOrFingerPrintOrFaceOrPassword;
+                    return IdentificationMode.FingerPrintOrFaceOrCardOrPassword;
                 case ZkVerifyStyle.CardOrFingerOrPasswordOrFaceOrPalmOrIris:
                     return IdentificationMode.CardOrFingerPrintOrFaceOrPalmOrIrisOrPassword;
                 case ZkVerifyStyle.FingerOrPalm:
@@ -494,11 +529,11 @@ namespace DeviceManagement.Controls.Clocks
                 case ZkVerifyStyle.CardAndFingerOrPasswordAndFaceOrPalmOrIris:
                     return IdentificationMode.CardAndFingerPrintOrIrisOrPasswordAndFaceOrPalm;
                 case ZkVerifyStyle.Open:
-                    return IdentificationMode.Open;
+                    return IdentificationMode.None;
                 case ZkVerifyStyle.FingerOrCard:
-                    return IdentificationMode.FingerPrintOnlyOrCard;
+                    return IdentificationMode.FingerPrintOrCard;
                 default:
-                    return IdentificationMode.Open;
+                    return IdentificationMode.None;
             }
         }
 
@@ -512,21 +547,21 @@ namespace DeviceManagement.Controls.Clocks
                 case IdentificationMode.CardOrPassword: return ZkVerifyStyle.CardOrPassword;
                 case IdentificationMode.CardOnly: return ZkVerifyStyle.CardOnly;
                 case IdentificationMode.FaceOnly: return ZkVerifyStyle.FaceOrPalm;
-                case IdentificationMode.FingerPrintOnlyOrCard: return ZkVerifyStyle.FingerOrCard;
+                case IdentificationMode.FingerPrintOrCard: return ZkVerifyStyle.FingerOrCard;
                 case IdentificationMode.FingerPrintOrPalm: return ZkVerifyStyle.FingerOrPalm;
                 case IdentificationMode.FaceAndPalm: return ZkVerifyStyle.FaceAndPalm;
                 case IdentificationMode.FingerPrintAndFace: return ZkVerifyStyle.FingerAndFace;
                 case IdentificationMode.FingerPrintAndPalm: return ZkVerifyStyle.FingerAndPalm;
                 case IdentificationMode.FingerPrintAndPasswordAndPalm: return ZkVerifyStyle.FingerAndPasswordAndPalm;
-                case IdentificationMode.CardAndFingerPrintAndPassword: return ZkVerifyStyle.CardAndFingerAndPassword;
+                case IdentificationMode.FingerPrintAndPasswordAndCard: return ZkVerifyStyle.CardAndFingerAndPassword;
                 case IdentificationMode.CardAndFingerPrintOrPasswordAndFaceOrPalm: return ZkVerifyStyle.CardAndFingerOrPasswordAndFaceOrPalm;
                 case IdentificationMode.CardAndFingerPrintAndPasswordAndFaceOrPalm: return ZkVerifyStyle.CardAndFingerAndPasswordAndFaceOrPalm;
                 case IdentificationMode.FingerPrintOrFace: return ZkVerifyStyle.FingerOrFace;
-                case IdentificationMode.FingerPrintAndPasswordAndFace: return ZkVerifyStyle.FingerAndPasswordAndFace;
-                case IdentificationMode.FaceOnlyOrCard: return ZkVerifyStyle.FaceOrCard;
-                case IdentificationMode.CardOrFingerPrintOrFaceOrPassword: return ZkVerifyStyle.CardOrFingerOrPasswordOrFaceOrPalm;
-                case IdentificationMode.Open: return ZkVerifyStyle.Open;
-                case IdentificationMode.CardAndFingerPrintOrIrisOrPasswordAndFaceOrPalm: return ZkVerifyStyle.CardAndFingerAndPassword;
+                case IdentificationMode.FingerPrintAndFaceAndPassword: return ZkVerifyStyle.FingerAndPasswordAndFace;
+                case IdentificationMode.FaceOrCard: return ZkVerifyStyle.FaceOrCard;
+                case IdentificationMode.FingerPrintOrFaceOrCardOrPassword: return ZkVerifyStyle.CardOrFingerOrPasswordOrFaceOrPalm;
+                case IdentificationMode.None: return ZkVerifyStyle.Open;
+                case IdentificationMode.CardAndFingerPrintOrIrisOrPasswordAndFaceOrPalm: return ZkVerifyStyle.CardAndFingerOrPasswordAndFaceOrPalmOrIris;
                 default: return ZkVerifyStyle.CardOrFingerOrPasswordOrFaceOrPalmOrIris;
             }
         }
@@ -534,7 +569,7 @@ namespace DeviceManagement.Controls.Clocks
         private bool CheckCanAddToDeviceAndProduceNewMessage(
             ref InTransferingFormatTemplate newInTransferingFormatTemplate)
         {
-            if (_clockSetting.DumpingBasedOn == DumpingBasedOn.AccountingCode && (newInTransferingFormatTemplate.CardNumber == "0"
+            if (_clockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber && (newInTransferingFormatTemplate.CardNumber == "0"
                 || newInTransferingFormatTemplate.CardNumber == string.Empty))
             {
                 var message = new KeyValuePair<long, MessageType>(newInTransferingFormatTemplate.PersonId,
@@ -542,7 +577,7 @@ namespace DeviceManagement.Controls.Clocks
                 MessageBoxManager.Messages.Add(message);
                 return false;
             }
-            if (newInTransferingFormatTemplate.TemplateType == TemplateType.Fingerprint
+            if (newInTransferingFormatTemplate.TemplateType == TemplateType.Finger
                 && _clockSetting.DetectionType == DetectionType.SmartCardOnly)
             {
                 if (newInTransferingFormatTemplate.CardNumber == "0"
@@ -558,7 +593,7 @@ namespace DeviceManagement.Controls.Clocks
                     var message = new KeyValuePair<long, MessageType>(newInTransferingFormatTemplate.PersonId,
                         MessageType.ErrorCanNotAddFingerPrintToThisDeviceJustCanAddPersonInfoAndCardNumber);
                     MessageBoxManager.Messages.Add(message);
-                    newInTransferingFormatTemplate.TemplateType = TemplateType.AccessCard;
+                    newInTransferingFormatTemplate.TemplateType = TemplateType.PersonalInfo;
                     newInTransferingFormatTemplate.FingerIndex = -1;
                     newInTransferingFormatTemplate.FingerNumber = -1;
                     newInTransferingFormatTemplate.TemplateFing = null;
@@ -616,9 +651,9 @@ namespace DeviceManagement.Controls.Clocks
                 SensorType = tempraryRecordInTransferingFormatTemplate.SensorType
             };
 
-            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Fingerprint)
+            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Finger)
             {
-                var iGot = DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Where(t => t.PersonId == recordInTransferingFormatTemplate.PersonId && t.TemplateType == TemplateType.Fingerprint && t.FingerNumber == recordInTransferingFormatTemplate.FingerNumber).OrderBy(c => c.FingerNumber).ThenBy(n => n.FingerIndex).LastOrDefault();
+                var iGot = DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Where(t => t.PersonId == recordInTransferingFormatTemplate.PersonId && t.TemplateType == TemplateType.Finger && t.FingerNumber == recordInTransferingFormatTemplate.FingerNumber).OrderBy(c => c.FingerNumber).ThenBy(n => n.FingerIndex).LastOrDefault();
                 if (iGot != null)
                 {
                     if (iGot.FingerIndex > 8)
@@ -651,7 +686,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                 }
             }
-            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.AccessCard)
+            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.PersonalInfo)
             {
                 var iGotAccessCard =
                     DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Any(

@@ -4,6 +4,7 @@ using DeviceManagement.Controls.Other;
 using System.Threading;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Other;
 using BRIRARIA.FingerDataAccess.Models;
 using BrirariaClocks;

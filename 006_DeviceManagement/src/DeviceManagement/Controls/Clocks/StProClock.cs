@@ -8,6 +8,9 @@ using System.Collections.Concurrent;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
 using BRIRARIA.FingerDataAccess.Other;
 using DeviceManagement.Controls.Messages;
 using DeviceManagement.Controls.Other;
@@ -26,8 +29,8 @@ namespace DeviceManagement.Controls.Clocks
         private Clock _clock;
         private Connection _connection;
         private FingFaceContext _fingFaceContext;
-        public DeviceType DeviceType { get; }
-        public bool Connected { get; }
+        public DeviceType DeviceType => DeviceType.StPro;
+        public bool Connected => _connection.Connected;
         public ClockStates ClockState { get; set; }
 
         public int TotalCapacity { get; set; }
@@ -37,7 +40,7 @@ namespace DeviceManagement.Controls.Clocks
         public string Model { get; set; }
         public int ClockSensorAvailableCount { get; set; }
 
-        public SensorType ClockSensorType { get; set; }
+        public BrirariaClocks.SensorType ClockSensorType { get; set; }
         public RotateImageMode RotateTemplateMode { get; set; }
         public SensorEnrollMode SensorEnrollMode { get; set; }
 
@@ -54,8 +57,7 @@ namespace DeviceManagement.Controls.Clocks
         /// </summary>
         Dictionary<TaskType, Task> _taskList = new Dictionary<TaskType, Task>();
         /// <summary>
-        /// Keyed by task id, but read by position (ElementAt) using the count taken before the
-        /// entry was added.
+        /// Keyed by task id; each task is handed its own token.
         /// </summary>
         Dictionary<int, CancellationTokenSource> _cancellationTokenList = new Dictionary<int, CancellationTokenSource>();
 
@@ -177,7 +179,7 @@ namespace DeviceManagement.Controls.Clocks
                     return true;
 
                 // The user id serves as both personnel number and card number.
-                var person = new Person { Perno = item.UserId, CardNumber = item.UserId.ToString(), IdentificationMode = IdentificationMode.FP };
+                var person = new Person { Perno = item.UserId, CardNumber = item.UserId.ToString(), IdentificationMode = IdentificationMode.FingerPrintOnly };
                 var inTransferingFormatTemplate = new InTransferingFormatTemplate
                 {
                     Person = person,
@@ -313,12 +315,9 @@ namespace DeviceManagement.Controls.Clocks
 
         public void SendTemplatesToDataBaseStartTask(List<InTransferingFormatTemplate> templatesList)
         {
-            // The count is taken before this task's token is added, so it is the position the
-            // worker later uses to find its own token.
-            int cancelIndex = _cancellationTokenList.Count();
             CancellationTokenSource cancelTokenSource = new System.Threading.CancellationTokenSource();
             CancellationToken _cancellationToken = cancelTokenSource.Token;
-            var task = new Task(() => SendTemplatesToDataBase(templatesList, cancelIndex));
+            var task = new Task(() => SendTemplatesToDataBase(templatesList, _cancellationToken));
             _taskList.Add(TaskType.CopyTemplatesToPc, task);
             _cancellationTokenList.Add(task.Id, cancelTokenSource);
             // Cancelled through DisposeAllRunningTasks.
@@ -329,7 +328,7 @@ namespace DeviceManagement.Controls.Clocks
         /// Cancellation is checked before and after each record. When it throws
         /// OperationCanceledException, the end-of-progress event is not raised.
         /// </summary>
-        public void SendTemplatesToDataBase(List<InTransferingFormatTemplate> templatesList, int tokenIndex)
+        public void SendTemplatesToDataBase(List<InTransferingFormatTemplate> templatesList, CancellationToken token)
         {
             SetProgressBar(templatesList.Count);
 
@@ -337,7 +336,7 @@ namespace DeviceManagement.Controls.Clocks
 
             foreach (var tempraryRecordInTransferingFormatTemplate in templatesList)
             {
-                _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                token.ThrowIfCancellationRequested();
 
                 // A null result means the record was a duplicate or over the limit; a warning was
                 // queued for it, it is skipped, and progress still advances.
@@ -351,7 +350,7 @@ namespace DeviceManagement.Controls.Clocks
                         recordInTransferingFormatTemplate.Person.PersonelImage = personelImage;
                     }
 
-                    if (recordInTransferingFormatTemplate.TemplateType == TemplateType.ST_TEMPLATEFINGER && recordInTransferingFormatTemplate.TemplateFing == null)
+                    if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Finger && recordInTransferingFormatTemplate.TemplateFing == null)
                     {
                         var answer = GetFingerPrintTemplate(ref recordInTransferingFormatTemplate);
                     }
@@ -366,7 +365,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                 }
 
-                _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                token.ThrowIfCancellationRequested();
                 IncreaseProgressBar();
             }
             // Shows the warnings queued during the duplicate checks.
@@ -452,11 +451,11 @@ namespace DeviceManagement.Controls.Clocks
                 SensorType = tempraryRecordInTransferingFormatTemplate.SensorType
             };
 
-            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.ST_TEMPLATEFINGER)
+            if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Finger)
             {
                 // Takes the highest finger index already stored for this person and finger number.
                 var templatesAllreadyExist = (from t in DataBaseTemplates.InTransferingFormatTemplatesInDataBase
-                                              where t.PersonId == recordInTransferingFormatTemplate.PersonId && t.TemplateType == TemplateType.ST_TEMPLATEFINGER
+                                              where t.PersonId == recordInTransferingFormatTemplate.PersonId && t.TemplateType == TemplateType.Finger
                                               && t.FingerNumber == recordInTransferingFormatTemplate.FingerNumber
                                               orderby t.FingerNumber, t.FingerIndex
                                               select t).LastOrDefault();
@@ -477,13 +476,13 @@ namespace DeviceManagement.Controls.Clocks
                     recordInTransferingFormatTemplate.FingerIndex = templatesAllreadyExist.FingerIndex + 1;
                 }
             }
-            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.ST_TEMPLATEFACE)
+            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Face)
             {
                 var templatesAllreadyExist = (from inTransferingFormatTemplate
                                               in DataBaseTemplates.InTransferingFormatTemplatesInDataBase
                                               where inTransferingFormatTemplate.PersonId == recordInTransferingFormatTemplate.PersonId
                                               && inTransferingFormatTemplate.DeviceModel == recordInTransferingFormatTemplate.DeviceModel
-                                              && inTransferingFormatTemplate.TemplateType == TemplateType.ST_TEMPLATEFACE
+                                              && inTransferingFormatTemplate.TemplateType == TemplateType.Face
                                               select inTransferingFormatTemplate).LastOrDefault();
 
                 if (templatesAllreadyExist != null)
@@ -491,7 +490,7 @@ namespace DeviceManagement.Controls.Clocks
                     // An existing face for the same person and model blocks the record only on
                     // StProW and StVision; other models accept a further face.
                     if (recordInTransferingFormatTemplate.DeviceModel == ClockDeviceType.StProW ||
-                    recordInTransferingFormatTemplate.DeviceModel == ClockDeviceType.StVision)
+                    recordInTransferingFormatTemplate.DeviceModel == ClockDeviceType.ST_Vision)
                     {
                         var messageItem = new KeyValuePair<long, MessageType>(recordInTransferingFormatTemplate.PersonId, MessageType.ErrorExistedFaceOnDatabase);
                         MessageBoxManager.Messages.Add(messageItem);
@@ -500,7 +499,7 @@ namespace DeviceManagement.Controls.Clocks
                     }
                 }
             }
-            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.ST_TEMPLATEPERSONINFO)
+            else if (recordInTransferingFormatTemplate.TemplateType == TemplateType.PersonalInfo)
             {
                 // Any stored record of this person, of any type, blocks the person-info record.
                 if (DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Any(t => t.PersonId == recordInTransferingFormatTemplate.PersonId))
@@ -512,6 +511,72 @@ namespace DeviceManagement.Controls.Clocks
             }
 
             return recordInTransferingFormatTemplate;
+        }
+
+        public bool DeleteAll()
+        {
+            ScanState scanState = default(ScanState);
+            return _clock.DeleteAllTemplates(0, ref scanState) == HdlcResults.Success;
+        }
+
+        /// <summary>
+        /// Deletes every template the sensor holds for the user.
+        /// </summary>
+        public bool DeleteUser(long personId)
+        {
+            // From the last index down, so the indexes still to delete do not move.
+            foreach (var userId in _clock.Sensor.GetUserIDList().Where(u => u.UserId == personId).OrderByDescending(u => u.SubID).ToList())
+                _clock.Sensor.DeleteTemplate(personId, userId.SubID);
+            return true;
+        }
+
+        public bool DeleteFingerTemplate(long personId, int fingerIndex)
+        {
+            return _clock.Sensor.DeleteTemplate(personId, fingerIndex).ScanState == ScanState.Deleted;
+        }
+
+        /// <summary>
+        /// The sensor keeps no face templates, so deleting one always reports failure.
+        /// </summary>
+        public bool DeleteFaceTemplate(long personId, int faceIndex)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Null when the clock holds no picture for the person.
+        /// </summary>
+        public byte[] GetPersonelImage(long personelNumber)
+        {
+            var stream = new System.IO.MemoryStream();
+            return _clock.GetUserPicture(personelNumber, ref stream) ? stream.ToArray() : null;
+        }
+
+        /// <summary>
+        /// Enrolls one finger template on the sensor under the person id, rotated the same way
+        /// GetUserTemplate rotates what it reads. Other template types have nothing to enroll.
+        /// </summary>
+        public bool SendToDevice(InTransferingFormatTemplate inTransferingFormatTemplate)
+        {
+            if (inTransferingFormatTemplate.TemplateType != TemplateType.Finger || inTransferingFormatTemplate.TemplateFing == null)
+                return false;
+            var template = (byte[])inTransferingFormatTemplate.TemplateFing.Clone();
+            if (ShouldTemplateRotate(RotateTemplateMode, Model, ClockSensorType.ToString()))
+                new Suprema.UFMatcher().RotateTemplate(template, template.Length);
+            var scanState = _clock.Sensor.EnrollByTemplate(inTransferingFormatTemplate.PersonId, template, EnrollOptions.SaveTemplateHigh).ScanState;
+            return scanState == ScanState.Scanned;
+        }
+
+        public void ReciveTemplatesFromDataBase(List<InTransferingFormatTemplate> templatesList, CancellationToken token)
+        {
+            SetProgressBar(templatesList.Count);
+            foreach (var inTransferingFormatTemplate in templatesList)
+            {
+                token.ThrowIfCancellationRequested();
+                SendToDevice(inTransferingFormatTemplate);
+                IncreaseProgressBar();
+            }
+            ProgressBarEnd();
         }
 
         public EventHandler<ProgressBarEventArgs> SetProgressBarEventHandler { get; set; }

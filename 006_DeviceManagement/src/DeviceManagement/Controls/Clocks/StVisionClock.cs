@@ -9,8 +9,9 @@ using BRIRARIA.FingerDataAccess.Other;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using Suprema;
-using DeviceManagement.Classes;
 
 namespace DeviceManagement.Controls.Clocks
 {
@@ -228,9 +229,9 @@ namespace DeviceManagement.Controls.Clocks
                             InClockName = employeeRecc.FirstName + " " + employeeRecc.LastName,
                             FullName = employeeRecc.FirstName + " " + employeeRecc.LastName,
                             CheckMethodType = 0,
-                            IdentificationMode = BRIRARIA.FingerDataAccess.Enums.IdentificationMode.FingerFaceCard,
+                            IdentificationMode = BRIRARIA.FingerDataAccess.Enums.IdentificationMode.FingerPrintOrFaceOrCardOrPassword,
                             Section = sec.FirstOrDefault(section => section.Id == employeeRecc.SectionId),
-                            Authority = (int?)0,
+                            Authority = 0,
                             CardNumberHex = string.Empty,
                             Description = string.Empty,
                             Faceprints = null,
@@ -256,11 +257,11 @@ namespace DeviceManagement.Controls.Clocks
                                 {
                                     Person = person,
                                     Id = 0,
-                                    TemplateType = TemplateType.FingerPrint,
+                                    TemplateType = TemplateType.Finger,
                                     FingerNumber = j + 1,
                                     FingerIndex = fingerIndex,
                                     
-                                    DeviceModel = ClockDeviceType.R2_FP,
+                                    DeviceModel = ClockDeviceType.ST_PROR2,
                                     TemplateFingString = string.Empty,
                                     TemplateFing = null,
                                     HasError = false,
@@ -268,7 +269,7 @@ namespace DeviceManagement.Controls.Clocks
                                     HaveToBeSaved = false,
                                     PersonName = person.FirstName + " " + person.LastName,
                                     Quality = 0,
-                                    Identification = IdentificationMode.FingerFaceCard,
+                                    Identification = IdentificationMode.FingerPrintOrFaceOrCardOrPassword,
                                     Image = null,
                                     TemplateFace = null
                                 };
@@ -288,13 +289,13 @@ namespace DeviceManagement.Controls.Clocks
                             {
                                 Person = person,
                                 Id = 0,
-                                TemplateType = TemplateType.UserNoTemplates,
+                                TemplateType = TemplateType.PersonalInfo,
                                 PersonId = person.Perno,
                                 CardNumber = person.CardNumber,
                                 FingerNumber = -1,
                                 FingerIndex = -1,
                                 
-                                DeviceModel = ClockDeviceType.R2_FP,
+                                DeviceModel = ClockDeviceType.ST_PROR2,
                                 TemplateFingString = string.Empty,
                                 TemplateFing = null,
                                 HasError = false,
@@ -302,7 +303,7 @@ namespace DeviceManagement.Controls.Clocks
                                 HaveToBeSaved = false,
                                 PersonName = person.FirstName + " " + person.LastName,
                                 Quality = 0,
-                                Identification = IdentificationMode.FingerFaceCard
+                                Identification = IdentificationMode.FingerPrintOrFaceOrCardOrPassword
                             };
                             users.Add(inTransferingFormatTemplatereciveTemplate);
                             fingerIndex++;
@@ -414,7 +415,7 @@ namespace DeviceManagement.Controls.Clocks
             employeeRec.Templates = new List<TemplateRecord>();
             var fingerIndex = 0;
 
-            if (inTransferingFormatTemplate.TemplateType == TemplateType.FingerPrint && inTransferingFormatTemplate.TemplateFing != null)
+            if (inTransferingFormatTemplate.TemplateType == TemplateType.Finger && inTransferingFormatTemplate.TemplateFing != null)
             {
                 byte quality = 0;
                 byte[] image = new byte[0];
@@ -489,6 +490,87 @@ namespace DeviceManagement.Controls.Clocks
             }
         }
         #endregion
+
+        #region Delete Template
+
+        /// <summary>
+        /// Deletes each of the clock's ten template positions of the person, from the last down.
+        /// </summary>
+        public bool DeleteUser(long personId)
+        {
+            if (!InPcMode)
+                InPcMode = _clock.WaitForPcControl(true);
+            for (int i = 9; i >= 0; i--)
+                _clock.Sensor.DeleteTemplate(personId, i);
+            return true;
+        }
+
+        public bool DeleteFingerTemplate(long personId, int fingerIndex)
+        {
+            if (!InPcMode)
+                InPcMode = _clock.WaitForPcControl(true);
+            return _clock.Sensor.DeleteTemplate(personId, fingerIndex).ScanState == ScanState.Deleted;
+        }
+
+        /// <summary>
+        /// This clock keeps no face templates, so deleting one always reports failure.
+        /// </summary>
+        public bool DeleteFaceTemplate(long personId, int faceIndex)
+        {
+            return false;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Null when the clock holds no picture for the person.
+        /// </summary>
+        public byte[] GetPersonelImage(long personelNumber)
+        {
+            var stream = new System.IO.MemoryStream();
+            return _clock.GetUserPicture(personelNumber, ref stream) ? stream.ToArray() : null;
+        }
+
+        public void ReciveTemplatesFromDataBase(List<InTransferingFormatTemplate> templatesList, CancellationToken token)
+        {
+            SetProgressBar(templatesList.Count);
+            foreach (var inTransferingFormatTemplate in templatesList)
+            {
+                token.ThrowIfCancellationRequested();
+                SendToDevice(inTransferingFormatTemplate);
+                IncreaseProgressBar();
+            }
+            ProgressBarEnd();
+        }
+
+        /// <summary>
+        /// Fills in the template bytes (and the picture when the settings move it) of each clock
+        /// row and queues it for saving to the database.
+        /// </summary>
+        public void SendTemplatesToDataBase(List<InTransferingFormatTemplate> templatesList, CancellationToken token)
+        {
+            SetProgressBar(templatesList.Count);
+            foreach (var item in templatesList)
+            {
+                token.ThrowIfCancellationRequested();
+                var record = item;
+                if (record.TemplateType == TemplateType.Finger && record.TemplateFing == null)
+                    GetFingerPrintTemplate(ref record);
+                if (_clockSetting.MoveEmployeeImage)
+                    record.Person.PersonelImage = GetPersonelImage(record.Person.Perno);
+                lock (DataBaseTemplates.DataBaseTemplatesLock)
+                {
+                    DataBaseTemplates.AddToSaveList(record);
+                }
+                IncreaseProgressBar();
+            }
+            ProgressBarEnd();
+        }
+
+        public void SendTemplatesToDataBaseStartTask(List<InTransferingFormatTemplate> templatesList)
+        {
+            Task.Factory.StartNew(() => SendTemplatesToDataBase(templatesList, CancellationToken.None));
+        }
 
         #region Event
 

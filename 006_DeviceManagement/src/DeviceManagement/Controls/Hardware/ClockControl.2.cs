@@ -5,21 +5,10 @@ using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DeviceManagement.Controls.Design;
-using DeviceManagement.Controls.Events;
-using DeviceManagement.Controls.ItemTemplates;
-using DeviceManagement.Controls.Update;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
-using BRIRARIA.FingerDataAccess.Models.Context;
-using BRIRARIA.FingerDataAccess.Models.SearchOptions;
 using BRIRARIA.FingerDataAccess.Other;
 using BrirariaClocks;
-using BrirariaClocks.Resources;
-using BrirariaClocks.StandardEnrolDevices.Sensors;
-using BrirariaClocks.TangibleDevices;
-using BrirariaClocks.TangibleDevices.Clocks;
-using BrirariaClocks.TangibleDevices.StandardEnrolDevices;
 using Suprema;
 
 namespace DeviceManagement.Controls.Hardware
@@ -97,7 +86,7 @@ namespace DeviceManagement.Controls.Hardware
             btnOk.Click -= ReconnectClick;
             if (ClockSetting.DetectionType == DetectionType.Access)
                 ConnectAndPrepareClock();
-            else if (ClockSetting.DetectionType == DetectionType.Time || ClockSetting.DetectionType == DetectionType.Face)
+            else if (ClockSetting.DetectionType == DetectionType.Time || ClockSetting.DetectionType == DetectionType.FacePrint)
                 ConnectAndPrepareClockFace();
         }
         #endregion Event Handlers
@@ -124,14 +113,14 @@ namespace DeviceManagement.Controls.Hardware
         {
 
             // An ophthalmic sensor uses the V9 protocol, and every other sensor uses V8.
-            ProtocolType trtClockProtocolType = _clockSetting.SensorType == SensorType.Opthalmic ? ProtocolType.StandardV9 : ProtocolType.StandardV8;
+            ProtocolType trtClockProtocolType = _clockSetting.SensorType == BRIRARIA.FingerDataAccess.Enums.SensorType.Opthalmic ? ProtocolType.StandardV9 : ProtocolType.StandardV8;
             // A network module on the device always gets fixed 5000 timeouts in place of the
             // configured ones.
             int writeTimeout = (_clockSetting.Model.Equals(ClockDeviceType.NetworkModuleOnDevice)) ? 5000 : _clockSetting.WriteTimeout;
             int writeReadTimeout = (_clockSetting.Model.Equals(ClockDeviceType.NetworkModuleOnDevice)) ? 5000 : _clockSetting.ReadTimeout;
             switch (_clockSetting.ConnectionType)
             {
-                case ConnectionType.Tcpip:
+                case ConnectionType.IP:
 
                     _connection = ConnectionFactory.CreateTCPIPConnection(_clockSetting.Ip, _clockSetting.TcpPort,
                                                                           _clockSetting.WaitBeforeRead, writeReadTimeout,
@@ -216,7 +205,7 @@ namespace DeviceManagement.Controls.Hardware
                 {
                     // Only used to test whether the value fits in 32 bits. On overflow the record
                     // is marked with an error instead of being rejected.
-                    int perno = Convert.ToInt32(fingerprint.Person);
+                    int perno = Convert.ToInt32(fingerprint.Person.CardNumber);
                 }
                 catch (OverflowException)
                 {
@@ -295,7 +284,7 @@ namespace DeviceManagement.Controls.Hardware
                 _deleteAllFingerprints = true;
                 UpdateControlButtonsAbility(null, null, null, Changed);
             }
-            else if (_clockSetting.DetectionType == DetectionType.Time || _clockSetting.DetectionType == DetectionType.Face)
+            else if (_clockSetting.DetectionType == DetectionType.Time || _clockSetting.DetectionType == DetectionType.FacePrint)
             {
                 _clockRecords.Clear();
                 // Also stops any record loading that is still running.
@@ -678,9 +667,8 @@ namespace DeviceManagement.Controls.Hardware
                     else
                     {
                         // Background mode only: steps the bar once per tenth of the listed records
-                        // loaded. With fewer than 10 listed records the divisor is zero, so the
-                        // modulo yields NaN and the bar never moves.
-                        if ((float)(InDeviceInTransferingFormatTemplates.Count - _mustLoadUserTemplates.Count) % (InDeviceInTransferingFormatTemplates.Count / 10) == 0)
+                        // loaded, or once per record when fewer than 10 are listed.
+                        if ((InDeviceInTransferingFormatTemplates.Count - _mustLoadUserTemplates.Count) % Math.Max(1, InDeviceInTransferingFormatTemplates.Count / 10) == 0)
                         {
                             if (progressBar.Value < progressBar.Maximum)
                                 this.Invoke(

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CommonClasses;
 using BRIRARIA.FingerDataAccess.Models;
-using BRIRARIA.FingerDataAccess.ModelWrappers;
 using DeviceManagement.Controls.Other;
 using DeviceManagement.Controls.Hardware;
 using System.Data.Entity;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using Suprema;
 using System.ComponentModel;
 using System.Threading;
@@ -17,7 +17,6 @@ using BRIRARIA.FingerDataAccess.Other;
 using BrirariaClocks;
 using System.Drawing;
 using System.IO.Ports;
-using Clock1000;
 
 namespace DeviceManagement.Controls.Hardware
 {
@@ -112,7 +111,7 @@ namespace DeviceManagement.Controls.Hardware
             {
                 // StVision needs PC control taken for the whole batch and released in finally,
                 // even on error.
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                     ClockDeviceControl.Clock.WaitForPcControl(true);
 
                 while (true)
@@ -151,12 +150,12 @@ namespace DeviceManagement.Controls.Hardware
             }
             finally
             {
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                     ClockDeviceControl.Clock.WaitForPcControl(false);
 
                 // StShine PC mode is released only if held; the flag keeps the result so it is not
                 // released twice.
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
                     if (ClockDeviceControl.IsClockInPcMode)
                         ClockDeviceControl.IsClockInPcMode = !ClockDeviceControl.Clock.WaitForPcControlStShine(false);
             }
@@ -203,10 +202,10 @@ namespace DeviceManagement.Controls.Hardware
             try
             {
 
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                    ClockDeviceControl.Clock.WaitForPcControl(true);
 
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
                     if (!ClockDeviceControl.IsClockInPcMode)
                         ClockDeviceControl.IsClockInPcMode = ClockDeviceControl.Clock.WaitForPcControlStShine(true);
                 while (true)
@@ -264,12 +263,12 @@ namespace DeviceManagement.Controls.Hardware
             { }
             finally
             {
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                 {
                     ClockDeviceControl.Clock.WaitForPcControl(false);
                 }
 
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
                 {
                     // StShine session handling runs before PC mode is released.
                     ClockDeviceControl.Clock.WaitForPcControlStShineWithoutOpenSession();
@@ -284,9 +283,9 @@ namespace DeviceManagement.Controls.Hardware
         /// </summary>
         public void RefreshDgVsensorForExportTypeCard()
         {
-            if(this.ClockSetting.Model == ClockDeviceType.StVision)
+            if(this.ClockSetting.Model == ClockDeviceType.ST_Vision)
             {
-                if(this.ClockSetting.DumpingBasedOn == DumpingBasedOn.Card)
+                if(this.ClockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                 {
                     foreach (InTransferingFormatTemplate inTransferingFormatRow in this.InDeviceInTransferingFormatTemplates)
                     {
@@ -318,7 +317,7 @@ namespace DeviceManagement.Controls.Hardware
             {
                 case ClockDeviceType.StPlus:
                     case ClockDeviceType.PocketClock:
-                case ClockDeviceType.StShine:
+                case ClockDeviceType.ST_Shine:
                     return CopyTemplateToPcForStPro(mainFingerprint);
                 default:
                     CopyTemplateToPcForStVision(mainFingerprint);
@@ -345,7 +344,7 @@ namespace DeviceManagement.Controls.Hardware
             // whose state is OK.
             _mustCopy2DeviceFingerprints.ForEach(fp => fp.LastScanErrorState = ScanState.OK);
 
-            if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+            if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
             {
                 if (ClockDeviceControl.IsClockInPcMode)
                     ClockDeviceControl.IsClockInPcMode = !ClockDeviceControl.Clock.WaitForPcControlStShine(false);
@@ -354,8 +353,8 @@ namespace DeviceManagement.Controls.Hardware
                 // PC mode is released and before it is taken again below.
                 AddUpdateAllUsersForStShine();
             }
-            if (!ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision) &&
-                !ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+            if (!ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision) &&
+                !ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
             {
                 // Groups the pending fingerprints by person, ordered by finger number and index,
                 // so the stored templates of each person are read from the clock only once.
@@ -450,12 +449,12 @@ namespace DeviceManagement.Controls.Hardware
             {
                 var enrollDoubleTemplate = 1;
 
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                 {
                     ClockDeviceControl.Clock.WaitForPcControl(true);
                 }
 
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
                 {
                     if (!ClockDeviceControl.IsClockInPcMode)
                         ClockDeviceControl.IsClockInPcMode = ClockDeviceControl.Clock.WaitForPcControlStShine(true);
@@ -488,11 +487,11 @@ namespace DeviceManagement.Controls.Hardware
                     try
                     {
 
-                        if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                        if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                         {
                             enrollDoubleTemplate = CopyUserToDeviceForStVision2(user);
                         }
-                        else if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StShine))
+                        else if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Shine))
                         {
                             if (fingerprint.FingerPrint.Template != null)
                             {
@@ -557,7 +556,7 @@ namespace DeviceManagement.Controls.Hardware
             finally
             {
                 _inCopyUserTemplatesToDevice = false;
-                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.StVision))
+                if (ClockDeviceControl.ClockType.Equals(ClockDeviceType.ST_Vision))
                     ClockDeviceControl.Clock.WaitForPcControl(false);
 
                 // Set in finally so the database view reloads even after a failure or

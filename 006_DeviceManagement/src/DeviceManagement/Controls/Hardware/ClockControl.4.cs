@@ -4,15 +4,12 @@ using System.Windows.Forms;
 using System.Linq;
 using DeviceManagement.Controls.Clocks;
 using BRIRARIA.FingerDataAccess;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
-using ZkEco = DeviceManagement.Controls.Clocks.ZkEco;
 using BrirariaClocks;
 using System.ComponentModel;
-using S_Fingerprint_Controls.Classes;
-using SupremaTcp = DeviceManagement.Controls.Clocks.SupremaTcp;
-using BiometricClock = DeviceManagement.Controls.Clocks.BiometricClock;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
 namespace DeviceManagement.Controls.Hardware
@@ -157,7 +154,7 @@ namespace DeviceManagement.Controls.Hardware
                         }
 
                     }
-                    else if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonID)
+                    else if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                     {
                         // An empty, null or "0" card number falls back to the Perno, on both the
                         // person and the row.
@@ -365,7 +362,7 @@ namespace DeviceManagement.Controls.Hardware
                                     CopyUserTemplateToPc(inTransferingFormatTemplate, fingerNumber);
                                     try
                                     {
-                                        if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonID)
+                                        if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                                         {
                                             // After the copy, in PersonID mode, the row's person
                                             // becomes the VirtualPersonsList entry whose Perno
@@ -455,8 +452,36 @@ namespace DeviceManagement.Controls.Hardware
             UpdateControlButtonsAbility(null, null, null, true);
         }
 
+        /// <summary>
+        /// In the two-template enroll modes a finger's templates are kept in pairs, so the partner
+        /// row of each selected row is selected too: the row above when the selected row's finger
+        /// index is odd, the row below otherwise, when it holds the same person and finger number
+        /// and its finger index differs by exactly one. Row order in the grid therefore decides
+        /// which partner rows are found.
+        /// </summary>
         private void ChangeSelected()
         {
+            var rows = InTransferingFormatTemplateCollectionViewer1.Rows;
+            var selected = InTransferingFormatTemplateCollectionViewer1.SelectedItems;
+            // When every row is already selected there is nothing to add.
+            if (selected.Count == rows.Count)
+                return;
+            // Indexes are gathered first and selected afterwards, because setting Selected inside
+            // the loop would change SelectedItems while it is being indexed.
+            var listofIndex = new List<int>();
+            foreach (DataGridViewRow row in selected)
+            {
+                var template = row.DataBoundItem as InTransferingFormatTemplate;
+                if (template == null) continue;
+                int partner = template.FingerIndex % 2 != 0 ? row.Index - 1 : row.Index + 1;
+                if (partner < 0 || partner >= rows.Count) continue;
+                var other = rows[partner].DataBoundItem as InTransferingFormatTemplate;
+                if (other != null && other.PersonId == template.PersonId && other.FingerNumber == template.FingerNumber &&
+                    Math.Abs(other.FingerIndex - template.FingerIndex) == 1)
+                    listofIndex.Add(partner);
+            }
+            foreach (int index in listofIndex)
+                rows[index].Selected = true;
         }
 
         public void CopyUserTemplatesToDevice(List<FingerPrint> fingerprintsFromFrmFManagement)
@@ -468,7 +493,7 @@ namespace DeviceManagement.Controls.Hardware
                 var fingerPrintToCopy = new FingerPrint();
                 try
                 {
-                    if ((ClockSetting.Model == ClockDeviceType.Buyobar_2016 || ClockSetting.Model == ClockDeviceType.ZK_ENCO) && ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonID)
+                    if ((ClockSetting.Model == ClockDeviceType.Buyobar_2016 || ClockSetting.Model == ClockDeviceType.ZK_ENCO) && ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                     {
                         // A card number of "0" or empty is replaced with the Perno text so that
                         // the conversion below can parse it. A null card number is not replaced
@@ -499,7 +524,7 @@ namespace DeviceManagement.Controls.Hardware
                         person.PersonelImage = f.Person.PersonelImage;
                         if (f.Person.CardNumber != null && string.Compare(f.Person.CardNumber, "") != 0)
                         {
-                            fingerPrintToCopy.Person.Perno = Convert.ToInt64(f.Person.CardNumber);
+                            person.Perno = Convert.ToInt64(f.Person.CardNumber);
                         }
                         else
                         {
@@ -578,12 +603,12 @@ namespace DeviceManagement.Controls.Hardware
                         counterPerno++;
                         if (string.Compare(o.Person.CardNumber, "0") == 0)
                         {
-                            o.Person.CardNumber = o.Person.ToString();
+                            o.Person.CardNumber = o.Person.Perno.ToString();
                         }
                         if (_clockSetting.Model.Equals(ClockDeviceType.Buyobar_2016) ||
                             _clockSetting.Model.Equals(ClockDeviceType.ZK_ENCO))
                         {
-                            if (_clockSetting.DumpingBasedOn == DumpingBasedOn.PersonID)
+                            if (_clockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                             {
                                 if (string.Compare(o.Person.CardNumber, string.Empty) != 0 &&
                                     o.Person.CardNumber != null)
@@ -615,7 +640,7 @@ namespace DeviceManagement.Controls.Hardware
                     if (_clockSetting.Model.Equals(ClockDeviceType.Buyobar_2016) ||
                         _clockSetting.Model.Equals(ClockDeviceType.ZK_ENCO))
                     {
-                        if (_clockSetting.DumpingBasedOn == DumpingBasedOn.PersonID)
+                        if (_clockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                         {
                             // There is no try around this parse and no check for an empty value. A
                             // card number that is not numeric throws out of the method and stops

@@ -4,23 +4,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using DeviceManagement.Controls.BaseClases;
 using DeviceManagement.Controls.Other;
 using System.Windows.Forms;
-using DeviceManagement.Controls.Other.ActionResults;
-using DeviceManagement.Controls.Other.Singletons;
-using DeviceManagement.Controls.Other.CommonClasses;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
-using BRIRARIA.SShareCommonLib.CommonClasses;
-using BRIRARIA.WCF.Proxy;
 using BrirariaClocks;
 using BRIRARIA.FingerDataAccess;
 using System.IO;
 using BRIRARIA.FingerDataAccess.Enums;
-using BRIRARIA.Globals;
-using FunctionsLibrary;
-using BRIRARIA.SShareCommonLib.CommonClasses.CustomEventargs;
 using System.Linq;
 using Suprema;
 
@@ -57,9 +48,9 @@ namespace DeviceManagement.Controls.Hardware
         {
             try
             {
-                // This only waits, pumping messages, until the clock leaves its manual state. All
+                // This only waits, pumping messages, until the clock is no longer busy. All
                 // device work is left to RunWorkerCompleted, which runs back on the UI thread.
-                while (ClockState != Statics.ClockManualState.Nothing)
+                while (ClockState == ClockState.Busy)
                 {
                     Application.DoEvents();
                 }
@@ -384,11 +375,11 @@ namespace DeviceManagement.Controls.Hardware
                     // The device is queried by personnel number or by card number, depending on
                     // the setting. Any other setting leaves an empty FingerPrint, which has no
                     // template and is skipped below.
-                    if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonnelBased)
+                    if (ClockSetting.DumpingBasedOn == DumpingBasedOn.PersonalCode)
                     {
                         fn = ClockDeviceControl.GetFingerPrintForStVision(mainFingerprint.Person.Perno, mainFingerprint.FingerNumber, _clockSetting.MoveFingerprintImage);
                     }
-                    else if (ClockSetting.DumpingBasedOn == DumpingBasedOn.CardNumberBased)
+                    else if (ClockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                     {
                         // A card number that is not numeric throws here. The catch below swallows
                         // it, and the fingerprint is skipped.
@@ -543,7 +534,7 @@ namespace DeviceManagement.Controls.Hardware
                 FingerNumber = mainFingerprint.FingerNumber,
                 Image = null,
                 Person = mainFingerprint.Person,
-                SensorType = ClockSetting.SensorType.Equals(SensorType.Iris) ? SensorType.Iris : SensorType.Fingerprint,
+                SensorType = ClockSetting.SensorType.Equals(BRIRARIA.FingerDataAccess.Enums.SensorType.Iris) ? BRIRARIA.FingerDataAccess.Enums.SensorType.Iris : BRIRARIA.FingerDataAccess.Enums.SensorType.Fingerprint,
             };
 
             tr = FingerPrintToInTransferingFormatTemplate(Fingerprint);

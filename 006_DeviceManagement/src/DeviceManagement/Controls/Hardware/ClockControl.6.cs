@@ -13,6 +13,9 @@ using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
 using BrirariaClocks;
 using TemplateType = BRIRARIA.FingerDataAccess.Enums.TemplateType;
 
@@ -150,14 +153,14 @@ namespace DeviceManagement.Controls.Hardware
                 writeTimeOut = 10000;
                 readTimeOut = 10000;
             }
-            else if (_clockSetting.Model == ClockDeviceType.StVision)
+            else if (_clockSetting.Model == ClockDeviceType.ST_Vision)
             {
                 writeTimeOut = 5000;
                 readTimeOut = 5000;
             }
             switch (_clockSetting.ConnectionType)
             {
-                case ConnectionType.TcpIp:
+                case ConnectionType.IP:
                     // The TCP port is always 1001 here; it is not taken from the settings.
                     _connection = new TCPIPConnection(_clockSetting.Ip,
                                                       1001,
@@ -168,7 +171,7 @@ namespace DeviceManagement.Controls.Hardware
                         Password = _clockSetting.ClockPassword
                     };
                     break;
-                case ConnectionType.Physical:
+                case ConnectionType.Serial:
                     _connection = ConnectionFactory.CreateSerialConnection(_clockSetting.SerialPort,
                                                                            _clockSetting.BaudRate,
                                                                            Parity.None,
@@ -200,9 +203,9 @@ namespace DeviceManagement.Controls.Hardware
                 _faceDevice = new FaceZkClock(_clockPararmeter);
             else if (_clockSetting.Model == ClockDeviceType.FingFace)
                 _faceDevice = new FingFaceZkClock(_clockPararmeter);
-            else if (_clockSetting.Model == ClockDeviceType.StVision)
+            else if (_clockSetting.Model == ClockDeviceType.ST_Vision)
                 _faceDevice = new StVisionClock(_clockPararmeter);
-            else if (_clockSetting.Model == ClockDeviceType.StPro)
+            else if (_clockSetting.Model == ClockDeviceType.ST_PRO)
                 _faceDevice = new StProClock(_clockPararmeter);
             // The device raises progress and button events from its own thread; the handlers must
             // marshal to the UI, as UpdateControlButtonsAbility2 does.
@@ -532,7 +535,7 @@ namespace DeviceManagement.Controls.Hardware
 
         #region تبادل اطلاعات از دستگاه به سیستم
 
-        private void CopyTemplatesToPc(int tokenIndex)
+        private void CopyTemplatesToPc(CancellationToken token)
         {
             
             try
@@ -548,7 +551,7 @@ namespace DeviceManagement.Controls.Hardware
                 {
                     // Cancellation is checked before and after each user, so a cancel takes effect
                     // between users and never in the middle of one.
-                    _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                    token.ThrowIfCancellationRequested();
                     // A null result means this template is not copied; it still counts toward the
                     // progress bar.
                     var userCodeInPc = CheckExistedTemplatesAndSetIndex(template);
@@ -561,7 +564,7 @@ namespace DeviceManagement.Controls.Hardware
                             var img = _faceDevice.GetPersonelImage(userCodeInPc.Person.Perno);
                             userCodeInPc.Person.PersonelImage = img;
                         }
-                        if (userCodeInPc.TemplateType == TemplateType.FingerPrint &&
+                        if (userCodeInPc.TemplateType == TemplateType.Finger &&
                             userCodeInPc.TemplateFing == null)
                         {
                             // The template is fetched only for fingerprint users whose data did
@@ -578,7 +581,7 @@ namespace DeviceManagement.Controls.Hardware
                             }));
                         }
                     }
-                    _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                    token.ThrowIfCancellationRequested();
                     IncreaseProgressBar();
                 }
                 // This call runs after every copy that ends without an exception, not only after a

@@ -8,11 +8,10 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Threading.Tasks;
 using DeviceManagement.Controls.Clocks;
-using DeviceManagement.Controls.Forms;
-using DeviceManagement.Controls.Instruments;
 using DeviceManagement.Controls.Messages;
 using DeviceManagement.Controls.Other;
 using BRIRARIA.FingerDataAccess;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
@@ -111,7 +110,7 @@ namespace DeviceManagement.Controls.Hardware
                     }
                 }
             }
-            else if (recordTemplate.TemplateType == TemplateType.PersonInfo)
+            else if (recordTemplate.TemplateType == TemplateType.PersonalInfo)
             {
                 // Person info is rejected when the person has any template in the database at all,
                 // whether finger, face or info.
@@ -170,12 +169,12 @@ namespace DeviceManagement.Controls.Hardware
             // Deletes run before sends. Deleting a template that is still waiting to be saved only
             // drops it from the copy queue, so it is never sent.
             if (_mustDeleteFromClock.Count > 0)
-                DeleteTemplateFromDevice(worker);
+                DeleteTemplateFromDevice(worker, e);
             if (_mustCopyToClock.Count > 0)
-                SendTemplatesToDevice(worker);
+                SendTemplatesToDevice(worker, e);
         }
 
-        private void DeleteTemplateFromDevice(BackgroundWorker worker)
+        private void DeleteTemplateFromDevice(BackgroundWorker worker, DoWorkEventArgs e)
         {
             worker.ReportProgress(0);
             if (InvokeRequired)
@@ -192,7 +191,7 @@ namespace DeviceManagement.Controls.Hardware
             int progress = 0;
             foreach (var template in _mustDeleteFromClock)
             {
-                if (CheckCancellationPending(worker, null, ClockState.Disconnected)) return;
+                if (CheckCancellationPending(worker, e, ClockState.Disconnected)) return;
                 worker.ReportProgress(++progress);
                 try
                 {
@@ -202,7 +201,7 @@ namespace DeviceManagement.Controls.Hardware
                         _mustCopyToClock.Remove(template);
                         deleted = true;
                     }
-                    else if (template.TemplateType == TemplateType.PersonInfo)
+                    else if (template.TemplateType == TemplateType.PersonalInfo)
                     {
                         deleted = _faceDevice.DeleteUser(template.Person.Perno);
                     }
@@ -224,7 +223,7 @@ namespace DeviceManagement.Controls.Hardware
                         {
                             Invoke((MethodInvoker)delegate
                             {
-                                if (template.TemplateType == TemplateType.PersonInfo)
+                                if (template.TemplateType == TemplateType.PersonalInfo)
                                 {
                                     InDeviceInTransferingFormatTemplates.Remove(template);
                                 }
@@ -243,7 +242,7 @@ namespace DeviceManagement.Controls.Hardware
                                     }
                                     else
                                     {
-                                        template.TemplateType = TemplateType.PersonInfo;
+                                        template.TemplateType = TemplateType.PersonalInfo;
                                         template.Quality = 0;
                                         template.FingerIndex = -1;
                                         template.FingerNumber = -1;
@@ -259,13 +258,13 @@ namespace DeviceManagement.Controls.Hardware
                         {
                             // This path always converts finger and face rows to PersonInfo,
                             // without checking whether the person has other rows.
-                            if (template.TemplateType == TemplateType.PersonInfo)
+                            if (template.TemplateType == TemplateType.PersonalInfo)
                             {
                                 InDeviceInTransferingFormatTemplates.Remove(template);
                             }
                             else if (template.TemplateType == TemplateType.Finger || template.TemplateType == TemplateType.Face)
                             {
-                                template.TemplateType = TemplateType.PersonInfo;
+                                template.TemplateType = TemplateType.PersonalInfo;
                                 template.Quality = 0;
                                 template.FingerIndex = -1;
                                 template.FingerNumber = -1;
@@ -322,6 +321,7 @@ namespace DeviceManagement.Controls.Hardware
             // The handlers are detached so the same BackgroundWorker can later be started with a
             // different DoWork.
             backgroundWorker.DoWork -= DoApplyDatas;
+            backgroundWorker.ProgressChanged -= DoApplyDatasProgressChanged;
             backgroundWorker.RunWorkerCompleted -= DoApplyDatasCompleted;
             // Releases the wait loop in CopyTemplatesToDevice.
             _clockBusyFace = false;
@@ -336,9 +336,11 @@ namespace DeviceManagement.Controls.Hardware
             InTransferingFormatTemplateCollectionViewer1.DataSource = InDeviceInTransferingFormatTemplates;
             SetClockButtonsState(false);
             UpdateControlButtonsAbility(null, null, null, false);
+            // The host (closing the management form) waits for this, as for the legacy apply.
+            ApplyingChangesCompleted?.Invoke(this, EventArgs.Empty);
         }
 
-        private void SendTemplatesToDevice(BackgroundWorker worker)
+        private void SendTemplatesToDevice(BackgroundWorker worker, DoWorkEventArgs e)
         {
             try
             {
@@ -359,7 +361,7 @@ namespace DeviceManagement.Controls.Hardware
                 foreach (var mustCopyTemplate in _mustCopyToClock)
                 {
                     stepCounter++;
-                    if (CheckCancellationPending(worker, null, ClockState.Disconnected)) return;
+                    if (CheckCancellationPending(worker, e, ClockState.Disconnected)) return;
                     bool sent = _faceDevice.SendToDevice(mustCopyTemplate);
                     if (sent)
                     {
@@ -384,7 +386,7 @@ namespace DeviceManagement.Controls.Hardware
                                 }
                                 // A sent PersonInfo row is removed when the person already has
                                 // other rows, because those rows now carry the person data.
-                                if (inDeviceTemplate.TemplateType == TemplateType.PersonInfo)
+                                if (inDeviceTemplate.TemplateType == TemplateType.PersonalInfo)
                                 {
                                     Invoke((MethodInvoker)delegate { InDeviceInTransferingFormatTemplates.Remove(inDeviceTemplate); });
                                 }
@@ -396,7 +398,7 @@ namespace DeviceManagement.Controls.Hardware
                                         // cases: it is a bare PersonInfo row, it is a face and a
                                         // face was sent, or it is a finger with the same finger
                                         // number and index as the one sent.
-                                        bool replaced = existedTemplate.TemplateType == TemplateType.PersonInfo
+                                        bool replaced = existedTemplate.TemplateType == TemplateType.PersonalInfo
                                             || (existedTemplate.TemplateType == inDeviceTemplate.TemplateType
                                                 && (existedTemplate.TemplateType == TemplateType.Face
                                                     || (existedTemplate.TemplateType == TemplateType.Finger
@@ -480,7 +482,7 @@ namespace DeviceManagement.Controls.Hardware
             _progressBarCounter++;
             // While the running total is below 1 percent, the bar stays at 0.
             if(_progressBarCounter*_progressBarUnitCount >= 1f)
-                _progressBarAddedValue = (int)(counter * _progressBarUnitCount);
+                _progressBarAddedValue = (int)(_progressBarCounter * _progressBarUnitCount);
             else
                 _progressBarAddedValue = 0;
 
@@ -498,7 +500,7 @@ namespace DeviceManagement.Controls.Hardware
         {
             _progressBarCounter++;
             if (_progressBarCounter * _progressBarUnitCount >= 1f)
-                _progressBarAddedValue = (int)(counter * _progressBarUnitCount);
+                _progressBarAddedValue = (int)(_progressBarCounter * _progressBarUnitCount);
             else
                 _progressBarAddedValue = 0;
 
@@ -545,11 +547,9 @@ namespace DeviceManagement.Controls.Hardware
             // cancel any running task of the same type
             CancelSingleTask(TaskType.CopyTemplatesToPc);
 
-            // cancelIndex is the count taken before this task's token is added.
-            int cancelIndex = _cancellationTokenList.Count;
             var cancellationTokenSource = new CancellationTokenSource();
             var token = cancellationTokenSource.Token;
-            var task = new Task(() => CopyTemplatesToPc(cancelIndex));
+            var task = new Task(() => CopyTemplatesToPc(token));
 
             _taskList.Add(TaskType.CopyTemplatesToPc, task);
             _cancellationTokenList.Add(task.Id, cancellationTokenSource);
@@ -560,15 +560,13 @@ namespace DeviceManagement.Controls.Hardware
         private void SendTemplatesToDataBaseStartTask(List<InTransferingFormatTemplate> list)
         {
             // cancel any running task of the same type
-            CancelSingleTask(TaskType.CopyTemplatesToPc);
+            CancelSingleTask(TaskType.SaveToDataBase);
 
-            int cancelIndex = _cancellationTokenList.Count;
             var cancellationTokenSource = new CancellationTokenSource();
             var token = cancellationTokenSource.Token;
-            // Unlike the other start methods, this task receives the cancellation token.
             var task = new Task(() => _faceDevice.SendTemplatesToDataBase(list, token));
 
-            _taskList.Add(TaskType.CopyTemplatesToPc, task);
+            _taskList.Add(TaskType.SaveToDataBase, task);
             _cancellationTokenList.Add(task.Id, cancellationTokenSource);
 
             task.Start();

@@ -59,20 +59,20 @@ namespace DeviceManagement.Controls.Hardware
 
         /// <summary>
         /// Checks run from most to fewest data kinds, so the order decides the result. Face and
-        /// card give CardOrFace. Face and finger without a card give FingerPrintAndFace. No data at
-        /// all falls through to CardWithoutFingerPrintAndFace.
+        /// card give FaceOrCard. Face and finger without a card give FingerPrintAndFace. No data at
+        /// all falls through to CardOnly.
         /// </summary>
         private IdentificationMode DetectIdentificationMode(bool haveFace, bool haveFing, bool haveCard)
         {
             //tashkhise mode be nesbat vesayele tahvili edi////
-            if (haveCard && haveFace && haveFing) return IdentificationMode.CardFaceAndFingerPrint;
-            else if (haveFing && haveCard) return IdentificationMode.CardAndFingerPrint;
-            else if (haveFace && haveCard) return IdentificationMode.CardOrFace;
+            if (haveCard && haveFace && haveFing) return IdentificationMode.FingerPrintAndFaceAndCard;
+            else if (haveFing && haveCard) return IdentificationMode.FingerPrintAndCard;
+            else if (haveFace && haveCard) return IdentificationMode.FaceOrCard;
             else if (haveFing && haveFace) return IdentificationMode.FingerPrintAndFace;
-            else if (haveFing && !haveCard) return IdentificationMode.FingerPrint;
-            else if (haveFace && !haveCard) return IdentificationMode.FaceWithoutCardNumber;
-            else if (haveCard && !haveFing && !haveFace) return IdentificationMode.CardWithoutFingerPrintAndFace;
-            else return IdentificationMode.CardWithoutFingerPrintAndFace;
+            else if (haveFing && !haveCard) return IdentificationMode.FingerPrintOnly;
+            else if (haveFace && !haveCard) return IdentificationMode.FaceOnly;
+            else if (haveCard && !haveFing && !haveFace) return IdentificationMode.CardOnly;
+            else return IdentificationMode.CardOnly;
         }
 
         /// <summary>

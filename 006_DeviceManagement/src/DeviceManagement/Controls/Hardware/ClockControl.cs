@@ -10,14 +10,14 @@ using System.Windows.Forms;
 using DeviceManagement.Controls.Clocks;
 using DeviceManagement.Controls.Other;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
 using BrirariaClocks;
 using Suprema;
 using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
-using FaceDevice = BRIRARIA.FingerDataAccess.Models.FaceDevice;
-using FaceDeviceType = BRIRARIA.FingerDataAccess.Enums.FaceDeviceType;
 using Sensor = BrirariaClocks.Sensor;
 using PictureBox = System.Windows.Forms.PictureBox;
 using Rectangle = System.Drawing.Rectangle;
@@ -50,7 +50,7 @@ namespace DeviceManagement.Controls.Hardware
         // clock info 
         private string _clockFirmwareVersion;
         private ClockState _clockState;
-        private SensorType _clockSensorType;
+        private BrirariaClocks.SensorType _clockSensorType;
         private string _clockSensorVer;
         private int _clockSensorEnrolledCount;
         private int _clockSensorAvailableCount;
@@ -191,7 +191,7 @@ namespace DeviceManagement.Controls.Hardware
             InDeviceInTransferingFormatTemplates.ListChanged += _fingerprints_ListChanged;
             InTransferingFormatTemplateCollectionViewer1.CellPainting += DevicefingerPrintCollectionViewerCellPainting;
             InTransferingFormatTemplateCollectionViewer1.ColumnHeader += InTransferingFormatTemplateCollectionViewer1_ColumnHeader;
-
+            _clockRecords = new BindingList<StFaceEmployeeInfoRecord>();
         }
 
         public ClockControl(ClockDevice clockSetting, BindingList<InTransferingFormatTemplate> InTransferingFormatTemplates)
@@ -209,9 +209,9 @@ namespace DeviceManagement.Controls.Hardware
 
         private void _fingerprints_ListChanged(object sender, ListChangedEventArgs e)
         {
-            // The same test feeds all three arguments, so every button state depends only on
-            // whether the list has any rows.
-            UpdateControlButtonsAbility(InDeviceInTransferingFormatTemplates.Any(), InDeviceInTransferingFormatTemplates.Any(), InDeviceInTransferingFormatTemplates.Any());
+            // The same test feeds the first three arguments, so those button states depend only on
+            // whether the list has any rows; the Apply button is left as it is.
+            UpdateControlButtonsAbility(InDeviceInTransferingFormatTemplates.Any(), InDeviceInTransferingFormatTemplates.Any(), InDeviceInTransferingFormatTemplates.Any(), null);
         }
 
         private void InTransferingFormatTemplateCollectionViewer1_ColumnHeader(object sender, DataGridViewCellMouseEventArgs e)
@@ -561,7 +561,158 @@ namespace DeviceManagement.Controls.Hardware
 
         private void DoConnectAndPrepareClock(object sender, DoWorkEventArgs e)
         {
-          
+            var worker = sender as BackgroundWorker;
+            if (worker == null)
+                return;
+
+            if (ClockDeviceControl == null)
+                CreateClock();
+            // Every failure below ends with _clockState set to Disconnected and _isDeviceIoError
+            // set, and the completed handler then offers to reconnect. Only the
+            // electricity-adapter and user-read failures keep the device's own message; other
+            // errors show a fixed text.
+            try
+            {
+                _bkWorkerErrorMsg = string.Empty;
+                // Resources are looked up on this thread, so it needs the control's culture before
+                // any MainResource text is read.
+                Thread.CurrentThread.CurrentUICulture = _culture;
+                _bkWorkerCurrentStateMsg = MainResource.ConnectingToClockStr;
+                worker.ReportProgress(1);
+                // Over a modem the link is already dialled, so only stale input is dropped. Other
+                // links connect and then disconnect, which leaves the clock released before
+                // TestConnection runs below.
+                if (_clockSetting.ConnectionType == ConnectionType.Modem)
+                {
+                    _connection.ClearInputBuffer(false);
+                }
+                else
+                {
+                    ClockDeviceControl.Clock.Connect();
+                    ClockDeviceControl.Disconnect();
+                }
+
+                if (ClockDeviceControl.TestConnection())
+                {
+                    _clockState = ClockState.Connected;
+                    _bkWorkerCurrentStateMsg = MainResource.DetectingClockStr;
+                    worker.ReportProgress(2);
+                    _clockType = ClockDeviceControl.GetModel();
+                    worker.ReportProgress(3);
+                    // Before this point the link is not counted as usable, so a cancel here leaves
+                    // the clock Disconnected. Cancels after the sensor step leave it Connected.
+                    if (CheckCancellationPending(worker, e, ClockState.Disconnected))
+                        return;
+                    _clockFirmwareVersion = ClockDeviceControl.Clock.GetFirmwareVersion();
+                    worker.ReportProgress(4);
+                    if (CheckCancellationPending(worker, e, ClockState.Disconnected))
+                        return;
+                    _bkWorkerCurrentStateMsg = MainResource.ConnectiongToClockFingerprintSensorStr;
+                    worker.ReportProgress(5);
+                    var result = ClockDeviceControl.ConnectAndPrepareClock();
+                    // One retry through TryConnectToSensor. If that also fails, the sensor error
+                    // branch below sets Disconnected.
+                    if (!result)
+                    {
+                        if (CheckCancellationPending(worker, e, ClockState.Disconnected))
+                            return;
+                        _bkWorkerCurrentStateMsg = MainResource.ConnectiongToClockFingerprintSensorErrorTryingStr;
+                        worker.ReportProgress(5);
+                        result = ClockDeviceControl.TryConnectToSensor();
+                    }
+                    // These are read whether or not the sensor connected, so step 9 always has an
+                    // enroll mode to show.
+                    _rotateImageMode = ClockDeviceControl.GetClockRotateImageMode();
+                    _enrollMode = ClockDeviceControl.GetClockEnrollMode();
+                    _isLoading = false;
+                    if (CheckCancellationPending(worker, e, ClockState.Connected))
+                        return;
+                    if (result)
+                    {
+                        _bkWorkerCurrentStateMsg = MainResource.DetectingPreparingClockFingerprintSensorStr;
+                        worker.ReportProgress(6);
+                        ClockDeviceControl.PrepareSensor();
+                        _clockSensorType = ClockDeviceControl.GetSensorType();
+                        _sensorType = _clockSensorType.ToString();
+                        _clockSensorVer = ClockDeviceControl.GetSensorVersion();
+                        worker.ReportProgress(7);
+                        if (CheckCancellationPending(worker, e, ClockState.Connected))
+                            return;
+                        _clockSensorEnrolledCount = ClockDeviceControl.GetEnrolledFigerPrintTemplateCount();
+                        // With nothing enrolled there is nothing to load, so the fingerprints
+                        // count as loaded.
+                        if (_clockSensorEnrolledCount == 0)
+                            _fingersLoaded = true;
+                        worker.ReportProgress(8);
+                        _clockSensorAvailableCount = ClockDeviceControl.GetAvailableFingerPrintTemplatesCount();
+                        worker.ReportProgress(9);
+                        if (CheckCancellationPending(worker, e, ClockState.Connected))
+                            return;
+                        _bkWorkerCurrentStateMsg = MainResource.LoadingSensorUsersStr;
+                        worker.ReportProgress(10);
+                        // Users are loaded only once per load request. _mustLoadTemplates is
+                        // cleared at step 11, so a reconnect does not reload unless it is set
+                        // again.
+                        if (_mustLoadTemplates)
+                        {
+                            List<InTransferingFormatTemplate> usersList;
+                            try
+                            {
+                                usersList = ClockDeviceControl.GetUser(_fingerprintModel, out helpList);
+                                _bkWorkerErrorMsg = string.Empty;
+                            }
+                            catch (BRIRARIA.FingerDataAccess.DeviceException.DeviceUserException duex)
+                            {
+                                // A user-read failure returns without cancelling. The completed
+                                // handler sees the error text and offers a reconnect.
+                                _bkWorkerErrorMsg = string.Format("{0} ", duex.Message);
+                                _isDeviceIoError = true;
+                                _clockState = ClockState.Disconnected;
+                                return;
+                            }
+                            catch (Exception)
+                            {
+                                _bkWorkerErrorMsg = string.Format("{0} {1}", MainResource.UnknownError, MainResource.LoadingSensorUsersStr);
+                                _isDeviceIoError = true;
+                                _clockState = ClockState.Disconnected;
+                                return;
+                            }
+                            if (CheckCancellationPending(worker, e, ClockState.Connected))
+                                return;
+                            // The list is rebuilt here on the worker thread. It is copied into the
+                            // bound list only at step 11, on the UI thread.
+                            _bkWorkerTempfingerprintList.Clear();
+                            _bkWorkerTempfingerprintList.AddRange(usersList);
+                            worker.ReportProgress(11);
+                            _mustLoadTemplates = false;
+                        }
+                    }
+                    else
+                    {
+                        _bkWorkerErrorMsg = MainResource.ErrorInConnectingClockFingerprintSensorStr;
+                        _isDeviceIoError = true;
+                        _clockState = ClockState.Disconnected;
+                    }
+                }
+                else
+                {
+                    _bkWorkerErrorMsg = MainResource.ErrorInConnectingClockStr;
+                    _isDeviceIoError = true;
+                    _clockState = ClockState.Disconnected;
+                }
+            }
+            catch (BRIRARIA.FingerDataAccess.DeviceException.ElectricityAdapterIsNotConnectedException ex)
+            {
+                _bkWorkerErrorMsg = ex.Message;
+                _isDeviceIoError = true;
+                _clockState = ClockState.Disconnected;
+            }
+            catch (Exception)
+            {
+                _bkWorkerErrorMsg = MainResource.ErrorInConnectingClockStr;
+                _isDeviceIoError = true;
+                _clockState = ClockState.Disconnected;
+            }
         }
 
         private void CleareBuffer()
@@ -569,7 +720,7 @@ namespace DeviceManagement.Controls.Hardware
             // The two-second pause comes before the input buffer is cleared.
             Thread.Sleep(2000);
             if (_connection.Connected)
-                _connection.ClearInputBuffer(_clockSetting.ConnectionType != ConnectionType.TCP);//Faghat BaSerial Golabi Pak Kardan Buffer Felan Bar Esase +Baladi nabidam.
+                _connection.ClearInputBuffer(_clockSetting.ConnectionType != ConnectionType.IP);//Faghat BaSerial Golabi Pak Kardan Buffer Felan Bar Esase +Baladi nabidam.
         }
 
         private bool CheckCancellationPending(BackgroundWorker worker, DoWorkEventArgs e, ClockState clockState)

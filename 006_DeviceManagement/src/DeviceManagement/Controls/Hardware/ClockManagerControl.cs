@@ -2,10 +2,11 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
-using FrequentFunctions;
+using DeviceManagement.MessageBoxes;
 
 namespace DeviceManagement.Controls.Hardware
 {
@@ -166,7 +167,7 @@ namespace DeviceManagement.Controls.Hardware
 
             // Finger and Face devices take only the in-transfer templates; other detection types
             // also get the database context and stored fingerprints.
-            if (clockSetting.DetectionType == DetectionType.Finger || clockSetting.DetectionType == DetectionType.Face)
+            if (clockSetting.DetectionType == DetectionType.FingerPrint || clockSetting.DetectionType == DetectionType.FacePrint)
                 clockControl = new ClockControl(clockSetting, InTransferingFormatTemplatesInDb)
                 {
                     Dock = DockStyle.Fill

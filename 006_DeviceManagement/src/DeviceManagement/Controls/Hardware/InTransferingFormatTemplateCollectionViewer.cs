@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess.Other;
-using FrequentFunctions;
 
 namespace DeviceManagement.Controls.Hardware
 {

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BrirariaClocks;
+using BRIRARIA.FingerDataAccess;
+using BRIRARIA.FingerDataAccess.Enums;
+using BRIRARIA.FingerDataAccess.Models;
+using BRIRARIA.FingerDataAccess.Other;
+using DeviceManagement.Controls;
+using DeviceManagement.Controls.Clocks;
+using DeviceManagement.Controls.Hardware;
+using Xunit;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
+using ProtocolType = BrirariaClocks.ProtocolType;
+
+namespace DeviceManagement.Tests
+{
+    /// <summary>
+    /// The clock classes against the simulated device at 127.0.0.x, ClockControl's template
+    /// conversions and the template grid's find and selection.
+    /// </summary>
+    public class DeviceControlsTests : IDisposable
+    {
+        private readonly string _dbPath = Path.Combine(Path.GetTempPath(), "dm-controls-" + Guid.NewGuid().ToString("N") + ".sdf");
+
+        public DeviceControlsTests()
+        {
+            // The clocks build their own FingFaceContext, which takes the connection the program
+            // opened first.
+            new FingFaceContext("data source=" + _dbPath + ";", "System.Data.SqlServerCe.4.0").Dispose();
+        }
+
+        public void Dispose()
+        {
+            File.Delete(_dbPath);
+        }
+
+        private static InTransferingFormatTemplate Finger(long perno, int fingerNumber, params byte[] template)
+        {
+            return new InTransferingFormatTemplate
+            {
+                Person = new Person { Perno = perno, CardNumber = perno.ToString(), FirstName = "P" + perno, LastName = "L" },
+                TemplateType = TemplateType.Finger,
+                FingerNumber = fingerNumber,
+                TemplateFing = template
+            };
+        }
+
+        private static IClock StPro(string ip)
+        {
+            var setting = new ClockDevice { Ip = ip, ConnectionType = ConnectionType.IP, ProtocolType = ProtocolType.ST_PROTOCOL_TYPE_AUTO, TrtAddress = 1 };
+            return new StProClock(new ClockPararmeter { Connection = new TCPIPConnection(ip, 1001, 1000, 1000), ClockDevice = setting });
+        }
+
+        [Fact]
+        public void StProClock_SendsReadsBackAndDeletesTemplates()
+        {
+            IClock clock = StPro("127.0.0.61");
+            Assert.True(clock.TestConnection());
+            clock.GetDeviceInfo();
+            Assert.Equal(DeviceType.StPro, clock.DeviceType);
+
+            Assert.True(clock.SendToDevice(Finger(15, 1, 1, 2, 3)));
+            Assert.True(clock.SendToDevice(Finger(15, 2, 4, 5, 6)));
+            Assert.True(clock.SendToDevice(Finger(16, 1, 7, 8)));
+            Assert.False(clock.SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = 17 }, TemplateType = TemplateType.PersonalInfo }));
+
+            var users = new List<InTransferingFormatTemplate>();
+            var ended = false;
+            Assert.True(clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.ST_PRO));
+            Assert.Equal(new long[] { 15, 15, 16 }, users.Select(u => u.PersonId).OrderBy(id => id));
+
+            // The list carries no template bytes; they are read one at a time.
+            var second = users.Single(u => u.PersonId == 15 && u.FingerIndex == 1);
+            Assert.Null(second.TemplateFing);
+            Assert.True(clock.GetFingerPrintTemplate(ref second));
+            Assert.Equal(new byte[] { 4, 5, 6 }, second.TemplateFing);
+
+            Assert.True(clock.DeleteFingerTemplate(15, 0));
+            Assert.False(clock.DeleteFingerTemplate(15, 5));
+            Assert.True(clock.DeleteUser(16));
+            clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.ST_PRO);
+            var left = Assert.Single(users);
+            Assert.True(clock.GetFingerPrintTemplate(ref left));
+            Assert.Equal(new byte[] { 4, 5, 6 }, left.TemplateFing);
+            clock.Dispose();
+        }
+
+        [Fact]
+        public void StProClock_AwayFromThisMachineDoesNotConnect()
+        {
+            Assert.False(StPro("10.1.2.3").TestConnection());
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            var end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void ClockControl_ListsTheClocksTemplatesAndAppliesCopies()
+        {
+            IClock device = StPro("127.0.0.62");
+            device.TestConnection();
+            device.GetDeviceInfo();
+            device.SendToDevice(Finger(5, 1, 1, 2));
+            var setting = new ClockDevice { Name = "st", Ip = "127.0.0.62", Model = ClockDeviceType.ST_PRO, ConnectionType = ConnectionType.IP, ProtocolType = ProtocolType.ST_PROTOCOL_TYPE_AUTO };
+            using (var form = new Form())
+            {
+                var clockControl = new ClockControl(setting, new BindingList<InTransferingFormatTemplate>()) { Dock = DockStyle.Fill };
+                form.Controls.Add(clockControl);
+                form.Show();
+                WaitFor(() => clockControl.ClockState == ClockState.Connected);
+                Assert.Equal(5, Assert.Single(clockControl.InDeviceInTransferingFormatTemplates).PersonId);
+
+                var applied = false;
+                clockControl.ApplyingChangesCompleted += (sender, e) => applied = true;
+                clockControl.CopyTemplatesToDevice(new List<InTransferingFormatTemplate> { Finger(6, 2, 7, 7, 7) });
+                clockControl.ApplyChanges();
+                WaitFor(() => applied);
+                Assert.True(applied);
+            }
+            var users = new List<InTransferingFormatTemplate>();
+            var ended = false;
+            device.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.ST_PRO);
+            Assert.Equal(new long[] { 5, 6 }, users.Select(u => u.PersonId).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void ClockControl_ConvertsBetweenFingerPrintAndTransferFormat()
+        {
+            var person = new Person { Perno = 42, CardNumber = "4200", IdentificationMode = IdentificationMode.FingerPrintOnly };
+            var fingerPrint = new FingerPrint { Person = person, FingerNumber = 3, FingerIndex = 1, Template = new byte[] { 9, 8 }, Quality = 70, PersonName = "A B" };
+
+            var template = ClockControl.FingerPrintToInTransferingFormatTemplate(fingerPrint);
+            Assert.Equal(42, template.PersonId);
+            Assert.Equal("4200", template.CardNumber);
+            Assert.Equal(3, template.FingerNumber);
+            Assert.Equal(1, template.FingerIndex);
+            Assert.Equal(IdentificationMode.FingerPrintOnly, template.Identification);
+            Assert.Same(fingerPrint.Template, template.TemplateFing);
+
+            var back = ClockControl.InTransferingFormatTemplateToFingerPrint(template);
+            Assert.Same(person, back.Person);
+            Assert.Equal(42, back.Perno);
+            Assert.Equal(3, back.FingerNumber);
+            Assert.Equal(1, back.FingerIndex);
+            Assert.Same(fingerPrint.Template, back.Template);
+
+            // A fingerprint without a person, or no template at all, gives null rather than an exception.
+            Assert.Null(ClockControl.FingerPrintToInTransferingFormatTemplate(new FingerPrint()));
+            Assert.Null(ClockControl.InTransferingFormatTemplateToFingerPrint(null));
+        }
+
+        [Fact]
+        public void FingerprintCollectionViewer_FindsPageByPageAndSelectsPerson()
+        {
+            var rows = new BindingList<InTransferingFormatTemplate>
+            {
+                Finger(120, 1), Finger(7, 1), Finger(121, 2), Finger(121, 3), Finger(12, 1)
+            };
+            using (var form = new Form())
+            {
+                var viewer = new FingerprintCollectionViewer { Dock = DockStyle.Fill };
+                form.Controls.Add(viewer);
+                viewer.DataSource = rows;
+                form.Show();
+
+                // Every row whose person id starts with "12" is a match, visited in row order.
+                int found = 0;
+                Assert.Equal(0, viewer.Find("PersonId", "12", ref found));
+                Assert.Equal(1, viewer.Find("PersonId", "12", ref found));
+                Assert.Equal(2, viewer.Find("PersonId", "12", ref found));
+                Assert.Equal(3, viewer.Find("PersonId", "12", ref found));
+                Assert.Equal(-1, viewer.Find("PersonId", "12", ref found));
+
+                // The plain Find returns the row of an exact match only.
+                Assert.Equal(4, viewer.Find("PersonId", 12));
+                Assert.Equal(-1, viewer.Find("PersonId", 99));
+
+                // Both rows of the person join the selection; rows already selected stay so.
+                viewer.SelectPerson(121);
+                Assert.Equal(new[] { 2, 3 }, viewer.SelectedItems.Where(t => t.PersonId == 121).Select(t => t.FingerNumber).OrderBy(n => n));
+                Assert.DoesNotContain(viewer.SelectedItems, t => t.PersonId == 7);
+            }
+        }
+    }
+}
