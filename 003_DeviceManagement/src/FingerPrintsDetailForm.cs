@@ -2,10 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BrirariaClocks;
-using InformationControls;
 using System.Drawing.Imaging;
-using CommonClasses;
-using FingerprintControls;
 
 namespace DeviceManagement
 {

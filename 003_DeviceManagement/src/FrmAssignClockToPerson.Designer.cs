@@ -110,7 +110,8 @@ namespace DeviceManagement
             this.SelectNameComboBox.Items.AddRange(new object[] {
             resources.GetString("SelectNameComboBox.Items"),
             resources.GetString("SelectNameComboBox.Items1"),
-            resources.GetString("SelectNameComboBox.Items2")});
+            resources.GetString("SelectNameComboBox.Items2"),
+            resources.GetString("SelectNameComboBox.Items3")});
             this.SelectNameComboBox.Name = "SelectNameComboBox";
             this.SelectNameComboBox.SelectedIndexChanged += new System.EventHandler(this.SelectNameComboBox_SelectedIndexChanged);
             // 

@@ -4,19 +4,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Core.Forms;
 using DeviceManagement.Classes;
-using DeviceManagement.FingClock;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using DataAccess = BRIRARIA.FingerDataAccess.Other.DataAccess;
 using BRIRARIA.FingerDataAccess.Other;
-using Utility.Forms;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.Information.Controls;
 using BRIRARIA.Information.Controls.Classes;
 using Enums = BRIRARIA.Information.Controls.Classes.Enums.eSearchPerson;
 using DeviceManagement.MessageBoxes;
 using DeviceManagement;
-using DeviceManagement.ListsForm;
 using DeviceManagement.Tools;
 using Microsoft.Win32;
 
@@ -108,7 +106,7 @@ namespace DeviceManagement
 				{
 					if (FindTextBox.Text != string.Empty)
 					{
-						PersonClocksCollectionViewer.Find("nameDataGridViewTextBoxColumn", FindTextBox.Text);
+						PersonClocksCollectionViewer.Find("ClockName", FindTextBox.Text);
 					}
 				}
 			}
@@ -139,7 +137,7 @@ namespace DeviceManagement
 				{
 					if (FindTextBox.Text != string.Empty)
 					{
-						ClockCollectionViewer.Find("nameDataGridViewTextBoxColumn", FindTextBox.Text);
+						ClockCollectionViewer.Find("ClockName", FindTextBox.Text);
 					}
 				}
 			}
@@ -317,8 +315,9 @@ namespace DeviceManagement
 							{
 								DataAccess.AssignClockToPerson(ClockCollectionViewer.Current, findPerson);
 								// Adding to the in-memory collection lets the person list below
-								// show the new link before saving.
-								ClockCollectionViewer.Current.Persons.Add(findPerson);
+								// show the new link before saving, unless EF has already put it there.
+								if (!ClockCollectionViewer.Current.Persons.Contains(findPerson))
+									ClockCollectionViewer.Current.Persons.Add(findPerson);
 								ClockCollectionViewerUpdateRecords();
 							}
 						}
@@ -416,7 +415,7 @@ namespace DeviceManagement
 
 		private void SelectAllButton_Click(object sender, EventArgs e)
 		{
-			ClockPersonsCollectionViewer.SelectAll();
+			PersonClocksCollectionViewer.SelectAll();
 		}
 
         private void SelectAllButton2_Click(object sender, EventArgs e)

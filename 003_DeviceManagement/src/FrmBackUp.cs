@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.IO;
 using System.Windows.Forms;
 using DeviceManagement.Classes;
 using DeviceManagement.Properties;
@@ -124,9 +125,9 @@ namespace DeviceManagement {
                 successMessage = "فايل پشتيبان با موفقیت ايجاد شد";
                 unsuccessMessage = "عدم موفقیت در ایجاد فایل پشتیبان";
             }
-            // Slashes from the date and any ":\" sequences are removed so the default name has no
-            // path separators.
-            backupNameTextBox.Text = (ALLSetting.MainDbName + "_db_" + (new CL_FarsiDate().ToString()).Replace("/", null)).Replace(":\\","");
+            // The default name is the database's file name (MainDbName is a full path on
+            // SQLCompact) with the date, its slashes removed, so it has no path separators.
+            backupNameTextBox.Text = Path.GetFileName(ALLSetting.MainDbName) + "_db_" + (new CL_FarsiDate().ToString()).Replace("/", null);
             tempFileName = backupNameTextBox.Text.Trim();
             BackupPathTextBox.Text = @"C:\" + tempFileName + ".bak";
         }

@@ -208,7 +208,7 @@ namespace DeviceManagement
             // 
             // personBindingSource
             // 
-            this.personBindingSource.DataSource = typeof(BRIRARIA.FingerDataAccess.Person);
+            this.personBindingSource.DataSource = typeof(BRIRARIA.FingerDataAccess.Models.Person);
             // 
             // FrmDefinePerson
             // 

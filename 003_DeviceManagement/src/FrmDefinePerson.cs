@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DeviceManagement.Classes;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
 using BRIRARIA.FingerDataAccess.Models;
 
 namespace DeviceManagement
@@ -45,12 +46,13 @@ namespace DeviceManagement
             personBasicInformationEditor1.Enabled = true;
             personBasicInformationEditor1.FocusPerno = true;
             // New persons start with IO and relay allowed. Perno is editable only in this
-            // new-person state and is locked again after a save or a selection.
-            personBasicInformationEditor1.Value = new Person
-            {
-                IsIoAllowed = true,
-                IsRelayAllowed = true
-            };
+            // new-person state and is locked again after a save or a selection. The context
+            // creates it, so it is of the same (proxy) type as the listed persons, which the
+            // viewer's binding list requires under Mono.
+            var person = _fingerInternalModel.Persons.Create();
+            person.IsIoAllowed = true;
+            person.IsRelayAllowed = true;
+            personBasicInformationEditor1.Value = person;
             personBasicInformationEditor1.ReadOnlyPerno = false;
         }
 

@@ -14,9 +14,7 @@ using DeviceManagement.Controls.Other;
 using DeviceManagement.Enumes;
 using BRIRARIA.FingerDataAccess.Enums;
 using BRIRARIA.FingerDataAccess.Models;
-using BRIRARIA.FingerDataAccess.Models.DeviceConnections;
 using BRIRARIA.FingerDataAccess.Other;
-using BRIRARIA.FingerDataAccess.Tools;
 using Application = System.Windows.Forms.Application;
 using TaskStatus = System.Threading.Tasks.TaskStatus;
 
@@ -526,13 +524,11 @@ namespace DeviceManagement
                     // The All box is added first, and only when some person with this Perno has
                     // assigned clocks. Its Tag stays null, which is how
                     // ApplyChangeCardNumberButtonClick tells it apart.
-                    if (_fingFaceContext.Persons.Include("ClockSettings").Where(p => p.Perno == personCardNumber).ToList().Any(t => t.ClockDevices.Count > 0))
+                    if (_fingFaceContext.Persons.Include("ClockDevices").Where(p => p.Perno == personCardNumber).ToList().Any(t => t.ClockDevices.Count > 0))
                     {
                         var allCheckBox = new CheckBox { Checked = false, Text = MainResource.All };
                         allCheckBox.CheckedChanged += ChechBoxCheckedChanged;
                         ClocksListFlowLayoutPanel.Controls.Add(allCheckBox);
-                        btnDownloadClock.Enabled = true;
-                        btnUploadClock.Enabled = true;
                     }
                     foreach (var clock in PCfingerPrintCollectionViewer1.SelectedItems[0].Person.ClockDevices)
                     {
@@ -592,7 +588,7 @@ namespace DeviceManagement
         /// </summary>
         private void ApplyChangeCardNumberButtonClick(object sender, EventArgs e)
         {
-            ChangeCardNumberButton.Enabled = false;
+            ApplyChangeCardNumberButton.Enabled = false;
             if (!CheckInputs())
                 return;
             var currentPerson = PCfingerPrintCollectionViewer1.SelectedItems[0].Person;
@@ -612,10 +608,18 @@ namespace DeviceManagement
                         if (clock != null)
                         {
                             var clockControl = clockManagerControl.AddClock(clock, _fingFaceContext, this._fingerprints, DataBaseTemplates.InTransferingFormatTemplatesToShow);
+                            // The clock gets copies under the new number; the stored person is
+                            // replaced below, looked up by its old number.
                             List<FingerPrint> fingerPrints =
-                                PCfingerPrintCollectionViewer1.SelectedItems.Select(fp => fp.FingerPrint).ToList();
-                            foreach (var fingerPrint in fingerPrints)
-                                fingerPrint.Person.Perno = long.Parse(NewCardNumberTextBox.Text);
+                                PCfingerPrintCollectionViewer1.SelectedItems.Select(fp => new FingerPrint
+                                {
+                                    Person = new Person { Perno = long.Parse(NewCardNumberTextBox.Text), CardNumber = fp.Person.CardNumber, FirstName = fp.Person.FirstName, LastName = fp.Person.LastName },
+                                    FingerNumber = fp.FingerNumber,
+                                    FingerIndex = fp.FingerIndex,
+                                    Template = fp.TemplateFing,
+                                    Quality = fp.Quality,
+                                    SensorType = fp.SensorType
+                                }).ToList();
                             clockControl.ChangeCardNumber(int.Parse(OldCardNumberLabel.Text), fingerPrints);
                         }
                     }
@@ -645,6 +649,7 @@ namespace DeviceManagement
                         FirstName = oldPerson.FirstName,
                         LastName = oldPerson.LastName,
                         Description = oldPerson.Description,
+                        ClockDevices = new List<ClockDevice>(),
                     };
                     // Clock links are copied to the new person and cleared on the old one before
                     // it is removed. Fingerprints are pointed at the new person. Face and palm
@@ -1092,30 +1097,30 @@ namespace DeviceManagement
                 {
                     KeyValuePair<long, MessageType> doesnotHaveCardNumberMessage = new KeyValuePair<long, MessageType>(
                                     newInTransferingFormatTemplate.PersonId,
-                                    MessageType.ErrorCopyFingerPrintToDeviceBasedOnCardNumberButItDoesNotHaveCardNumber);
+                                    MessageType.ErrorCanNotTransferToDevicePersonHasNoCardNumberWhenDumpingBasedOnCardNumber);
                     MessageBoxManager.Messages.Add(doesnotHaveCardNumberMessage);
                     return false;
                 }
             }
 
             if (newInTransferingFormatTemplate.TemplateType == TemplateType.Face &&
-                clock.ClockSetting.DetectionType == DetectionType.Enroll)
+                clock.ClockSetting.DetectionType == DetectionType.FingerPrint)
             {
                 KeyValuePair<long, MessageType> isFaceMessage = new KeyValuePair<long, MessageType>(
                                 newInTransferingFormatTemplate.PersonId,
-                                MessageType.ErrorCopyFingerPrintToDeviceBasedOnEnrollButItsFace);
+                                MessageType.ErrorCanNotAddFacePrintToThisDevice);
                 MessageBoxManager.Messages.Add(isFaceMessage);
                 return false;
             }
             else if (newInTransferingFormatTemplate.TemplateType == TemplateType.Finger &&
-                     clock.ClockSetting.DetectionType == DetectionType.Face)
+                     clock.ClockSetting.DetectionType == DetectionType.FacePrint)
             {
                 if (newInTransferingFormatTemplate.CardNumber == "0" ||
                     newInTransferingFormatTemplate.CardNumber == string.Empty)
                 {
                     KeyValuePair<long, MessageType> doesnotHaveCardNumberMessage = new KeyValuePair<long, MessageType>(
                                     newInTransferingFormatTemplate.PersonId,
-                                    MessageType.ErrorCopyFingerPrintToDeviceBasedOnFaceButItDoesNotHaveCardNumber);
+                                    MessageType.ErrorCanNotAddFingerPrintToThisDevice);
                     MessageBoxManager.Messages.Add(doesnotHaveCardNumberMessage);
                     return false;
                 }
@@ -1123,19 +1128,19 @@ namespace DeviceManagement
                 {
                     KeyValuePair<long, MessageType> fingerPrintToCardNumberMessage = new KeyValuePair<long, MessageType>(
                                     newInTransferingFormatTemplate.PersonId,
-                                    MessageType.ErrorCopyFingerPrintToDeviceBasedOnFaceChangeToCardNumber);
+                                    MessageType.ErrorCanNotAddFingerPrintToThisDeviceJustCanAddPersonInfoAndCardNumber);
                     MessageBoxManager.Messages.Add(fingerPrintToCardNumberMessage);
 
                     // The template is turned into a card-only entry in place. Finger data is
                     // cleared, the indexes are set to -1 as in placeholder rows, and
                     // identification is by card. The caller adds this changed object.
-                    newInTransferingFormatTemplate.TemplateType = TemplateType.Card;
+                    newInTransferingFormatTemplate.TemplateType = TemplateType.PersonalInfo;
                     newInTransferingFormatTemplate.FingerIndex = -1;
                     newInTransferingFormatTemplate.FingerNumber = -1;
                     newInTransferingFormatTemplate.TemplateFing = null;
                     newInTransferingFormatTemplate.TemplateFingString = null;
                     newInTransferingFormatTemplate.Quality = 0;
-                    newInTransferingFormatTemplate.Identification = IdentificationMode.Card;
+                    newInTransferingFormatTemplate.Identification = IdentificationMode.CardOnly;
                 }
             }
 
@@ -1149,11 +1154,11 @@ namespace DeviceManagement
                 if (clock.InDeviceInTransferingFormatTemplates.Any(
                     temp => temp.HaveToBeSaved && temp.PersonId == template.PersonId &&
                             ((temp.TemplateType == TemplateType.Face && template.TemplateType == TemplateType.Face) ||
-                             (temp.TemplateType == TemplateType.Card && template.TemplateType == TemplateType.Card))))
+                             (temp.TemplateType == TemplateType.PersonalInfo && template.TemplateType == TemplateType.PersonalInfo))))
                 {
                     KeyValuePair<long, MessageType> existingMessage = new KeyValuePair<long, MessageType>(
                                     newInTransferingFormatTemplate.PersonId,
-                                    MessageType.ErrorCopyFingerPrintToDeviceBasedOnFaceOrNumberButItExisted);
+                                    MessageType.ErrorCanNotTransferToDeviceBecauseThisTemplateExistedOnDeviceAndDidNotSavedYet);
                     MessageBoxManager.Messages.Add(existingMessage);
                     return false;
                 }
@@ -1169,7 +1174,7 @@ namespace DeviceManagement
                 {
                     KeyValuePair<long, MessageType> existingTemplateMessage = new KeyValuePair<long, MessageType>(
                                     newInTransferingFormatTemplate.PersonId,
-                                    MessageType.ErrorCopyFingerPrintToDeviceBasedOnFaceOrNumberButItExisted);
+                                    MessageType.ErrorCanNotTransferToDeviceBecauseThisTemplateExistedOnDeviceAndDidNotSavedYet);
                     MessageBoxManager.Messages.Add(existingTemplateMessage);
                     return false;
                 }
@@ -1241,7 +1246,7 @@ namespace DeviceManagement
                     {
                         cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
-                        if (inTransferingFormatTemplate.TemplateType == TemplateType.Card)
+                        if (inTransferingFormatTemplate.TemplateType == TemplateType.PersonalInfo)
                         {
                             this.Invoke((MethodInvoker)(() =>
                             {
@@ -1323,14 +1328,14 @@ namespace DeviceManagement
                         tmpInTransferingFormatTemplate.FingerNumber = -1;
                         tmpInTransferingFormatTemplate.FingerNumber = -1;
                         tmpInTransferingFormatTemplate.Quality = 0;
-                        tmpInTransferingFormatTemplate.Identification = IdentificationMode.Card;
-                        tmpInTransferingFormatTemplate.TemplateType = TemplateType.Card;
+                        tmpInTransferingFormatTemplate.Identification = IdentificationMode.CardOnly;
+                        tmpInTransferingFormatTemplate.TemplateType = TemplateType.PersonalInfo;
                         // Ids run from 0 across all rows of one load. CopyTemplatesToDevice finds
                         // the source row by this Id, so an Id only means something within the
                         // current load.
                         tmpInTransferingFormatTemplate.Id = id++;
-                        tmpInTransferingFormatTemplate.DeviceModel = ClockDeviceType.Unknow;
-                        tmpInTransferingFormatTemplate.SensorType = SensorType.Unknow;
+                        tmpInTransferingFormatTemplate.DeviceModel = ClockDeviceType.None;
+                        tmpInTransferingFormatTemplate.SensorType = SensorType.None;
                         BeginInvoke((MethodInvoker)(() =>
                         {
                             DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Add(tmpInTransferingFormatTemplate);
@@ -1342,13 +1347,14 @@ namespace DeviceManagement
                         InTransferingFormatTemplate tmpInTransferingFormatTemplate = new InTransferingFormatTemplate
                         {
                             Person = fingerPrint.Person,
+                            FingerPrint = fingerPrint,
                             PersonId = fingerPrint.Person.Perno,
                             CardNumber = fingerPrint.Person.CardNumber,
                             TemplateFing = fingerPrint.Template,
                             SensorType = fingerPrint.SensorType,
                             FingerNumber = fingerPrint.FingerNumber,
                             FingerIndex = fingerPrint.FingerIndex,
-                            Identification = IdentificationMode.SingleFinger,
+                            Identification = IdentificationMode.FingerPrintOnly,
                             TemplateType = TemplateType.Finger,
                             DeviceModel = fingerPrint.DeviceModel
 
@@ -1415,7 +1421,7 @@ namespace DeviceManagement
                                     TemplateFace = facePrint.FaceprintDatas,
                                     TemplateType = TemplateType.Face,
                                     DeviceModel = facePrint.DeviceModel,
-                                    SensorType = SensorType.Unknow
+                                    SensorType = SensorType.None
                                 };
                             tmpInTransferingFormatTemplate.Id = id++;
                             BeginInvoke((MethodInvoker)(() =>
@@ -1444,6 +1450,8 @@ namespace DeviceManagement
                 }
 
             }
+            // The loaded fingerprints go to the clocks that AddClock opens with the database context.
+            _fingerprints = new BindingList<FingerPrint>(persons.SelectMany(person => person.FingerPrints).ToList());
             BeginInvoke((MethodInvoker)(() =>
             {
                 progressBarDb.Value = 0;
@@ -1465,7 +1473,7 @@ namespace DeviceManagement
         private void SaveToDataBaseStartTask()
         {
             PCfingerPrintCollectionViewer1.DisableRefresh();
-            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.SaveData);
+            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.SaveToDataBase);
             // The count is read before the new source is added, so cancelIndex is the position the
             // source takes in _cancellationTokenList, and the task body reads it back with
             // ElementAt. CancelSingleTask has already removed the previous task of this type,
@@ -1475,18 +1483,18 @@ namespace DeviceManagement
             // The task is not given the token. Cancellation only takes effect where the body calls
             // ThrowIfCancellationRequested.
             Task task = new Task((() => SaveInTransferingFormatTemplatesToDataBase(cancelIndex)));
-            _taskList.Add(DeviceManagement.Controls.Other.TaskType.SaveData, task);
+            _taskList.Add(DeviceManagement.Controls.Other.TaskType.SaveToDataBase, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
         }
 
         private void LoadFromDataBaseStartTask()
         {
-            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.LoadData);
+            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.LoadFromDataBase);
             int cancelIndex = _cancellationTokenList.Count;
             var source = new CancellationTokenSource();
             var task = new Task((() => LoadFromDb(cancelIndex)));
-            _taskList.Add(DeviceManagement.Controls.Other.TaskType.LoadData, task);
+            _taskList.Add(DeviceManagement.Controls.Other.TaskType.LoadFromDataBase, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
         }
@@ -1494,11 +1502,11 @@ namespace DeviceManagement
         private void ShowTemplatesByFilterStartTask()
         {
             int comboBoxFilterIndex = comboFilterByTemplateType.SelectedIndex;
-            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.SearchTemplates);
+            CancelSingleTask(DeviceManagement.Controls.Other.TaskType.ShowTemplates);
             int cancelIndex = _cancellationTokenList.Count;
             var source = new CancellationTokenSource();
             var task = new Task((() => ShowTemplatesByFilter(cancelIndex, comboBoxFilterIndex)));
-            _taskList.Add(DeviceManagement.Controls.Other.TaskType.SearchTemplates, task);
+            _taskList.Add(DeviceManagement.Controls.Other.TaskType.ShowTemplates, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
         }

@@ -117,7 +117,6 @@ namespace DeviceManagement
             // 
             // ServerSettingButton
             // 
-            this.ServerSettingButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             resources.ApplyResources(this.ServerSettingButton, "ServerSettingButton");
             this.ServerSettingButton.Image = global::DeviceManagement.Properties.Resources.applications36x361;
             this.ServerSettingButton.Name = "ServerSettingButton";

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Entity;
 using System.Security.Cryptography;
-using System.Utility;
 using System.Windows.Forms;
 using DeviceManagement.UserAndPermission.Classes;
 using DeviceManagement.UserAndPermission.Enums;
@@ -13,14 +12,9 @@ using System.Diagnostics;
 using DeviceManagement.UserAndPermission.Variables;
 using System.ComponentModel;
 
-using ActiveRecord;
-using NPersian.Tools;
-using DeviceManagement.UI;
 using DeviceManagement.Classes;
 using DeviceManagement.UserAndPermission;
 using System.Windows.Forms.Design;
-using Common.Controllers.Classes;
-using Common.Controllers.Forms;
 using BRIRARIA.FingerDataAccess;
 using DeviceManagement.UserAndPermission.UserAccount;
 using DeviceManagement.UserAndPermission.Utility;

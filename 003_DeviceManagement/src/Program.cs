@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DeviceManagement.Classes;
 using DeviceManagement.MessageBoxes;
 using DeviceManagement.Properties;
-using BRIRARIA.FingerDataAccess;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
 using BrirariaClocks;

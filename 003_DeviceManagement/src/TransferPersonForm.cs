@@ -14,6 +14,7 @@ namespace DeviceManagement
     using System.Linq;
     using System.Resources;
     using System.ServiceModel;
+    using System.ServiceModel.Channels;
     using System.Windows.Forms;
     using DeviceManagement.EtsGeneralDataProviderServiceSoapClient;
     using BRIRARIA.Information.Controls;
@@ -49,6 +50,9 @@ namespace DeviceManagement
             // Entities loaded here stay tracked. A later query for the same Perno returns these
             // same instances, so edits made through it show in the grid.
             _fingerInternalModel = ConnectionClass.CreateDataModel();
+            // Plain entities, not EF proxies: Mono's BindingSource takes the first item's runtime
+            // type as the list's item type and then refuses the plain Persons a download adds.
+            _fingerInternalModel.Configuration.ProxyCreationEnabled = false;
             FingerprintPersonCollectionViewer.DataSource = _fingerInternalModel.Persons.ToList();
             _sectionList = _fingerInternalModel.Sections.ToList();
         }
@@ -166,9 +170,7 @@ namespace DeviceManagement
                     {
                         foreach (Person p in FingerprintPersonCollectionViewer.BindingSource)
                         {
-                            // The cast succeeds only when the cell holds a string. Otherwise the
-                            // exception goes to the empty catch below, and duplicated stays false.
-                            if (p.Perno == long.Parse((string) WinTasDataGridView.SelectedRows[i].Cells[0].Value))
+                            if (p.Perno == Convert.ToInt64(WinTasDataGridView.SelectedRows[i].Cells[0].Value))
                             {
                                 duplicatePersons.Add(WinTasDataGridView.SelectedRows[i].Cells[0].Value + " : " +
                                                      WinTasDataGridView.SelectedRows[i].Cells[1].Value.ToString().
@@ -523,14 +525,14 @@ namespace DeviceManagement
                         selectRow.FirstName = etsDgv.SelectedRows[i].Cells[1].Value.ToString();
                         selectRow.LastName = etsDgv.SelectedRows[i].Cells[2].Value.ToString();
                         
-                        if (etsDgv.SelectedRows[i].Cells[3].Value != string.Empty)
+                        if (Convert.ToString(etsDgv.SelectedRows[i].Cells[3].Value) != string.Empty)
                         {
                             selectRow.CardNumber = etsDgv.SelectedRows[i].Cells[3].Value.ToString();
                         }
                         else
                         {
-                            // The Perno text becomes the card number when cell 3 is taken as
-                            // empty, as on the other source paths.
+                            // The Perno text becomes the card number when cell 3 is empty, as on
+                            // the other source paths.
                             selectRow.CardNumber = etsDgv.SelectedRows[i].Cells[0].Value.ToString();
                         }
 
@@ -545,16 +547,9 @@ namespace DeviceManagement
                         try
                         {
                             var helpGrid = etsDgv.SelectedRows[i].Cells[4].Value.ToString();
-                            // A section is created and assigned only when no section has exactly
-                            // this name.
-                            var count = _fingerInternalModel.Sections.Where(x => string.Compare(x.Name, helpGrid) == 0).ToList().Count;
-                            if (count == 0)
-                            {
-                                var ets = new Section();
-                                ets.Name = etsDgv.SelectedRows[i].Cells[4].Value.ToString();
-                                var section = _fingerInternalModel.Sections.Add(ets);    
-                                selectRow.Section = section;
-                            }
+                            // A section is created only when no section, stored or added in
+                            // this session, has this name; otherwise the existing one is assigned.
+                            selectRow.Section = AddSection(helpGrid);
 
                         }
                         catch (Exception)
@@ -842,6 +837,10 @@ namespace DeviceManagement
 
         private void RemovePersonButtonClick(object sender, EventArgs e)
         {
+            // Removed persons that are not stored yet are dropped from the pending adds too, so
+            // Save does not write them.
+            foreach (var person in FingerprintPersonCollectionViewer.SelectedItems.Where(p => _fingerInternalModel.Entry(p).State == System.Data.Entity.EntityState.Added))
+                _fingerInternalModel.Persons.Remove(person);
             FingerprintPersonCollectionViewer.RemoveSelectedItems();
             FingerprintPersonCollectionViewer.Refresh();
 
@@ -989,17 +988,17 @@ namespace DeviceManagement
             if (SelectNameTASComboBox.SelectedIndex == 0)
             {
                 if (FindTASTextBox.Text != string.Empty)
-                    FindWintasPerson("pernoDataGridViewTextBoxColumn", int.Parse(FindTASTextBox.Text));
+                    FindWintasPerson("Column5", int.Parse(FindTASTextBox.Text));
             }
             else if (SelectNameTASComboBox.SelectedIndex == 1)
             {
                 if (FindTASTextBox.Text != string.Empty)
-                    FindWintasPerson("familyDataGridViewTextBoxColumn", FindTASTextBox.Text);
+                    FindWintasPerson("Column2", FindTASTextBox.Text);
             }
             else if (SelectNameTASComboBox.SelectedIndex == 2)
             {
                 if (FindTASTextBox.Text != string.Empty)
-                    FindWintasPerson("nameDataGridViewTextBoxColumn", FindTASTextBox.Text);
+                    FindWintasPerson("Column1", FindTASTextBox.Text);
             }
         }
 

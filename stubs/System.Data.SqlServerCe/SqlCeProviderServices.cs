@@ -91,8 +91,9 @@ namespace System.Data.SqlServerCe
         internal static string WithoutPassword(string connectionString)
         {
             var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
-            if (!builder.Remove("password"))
-                return connectionString;
+            // An empty "password = ;" is dropped by the parse itself, so the rebuilt string is
+            // returned either way.
+            builder.Remove("password");
             return builder.ConnectionString;
         }
 

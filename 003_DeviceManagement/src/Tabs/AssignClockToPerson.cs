@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using DeviceManagement.Classes;
 using DeviceManagement.Tools;
 using BRIRARIA.FingerDataAccess;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using DataAccess = BRIRARIA.FingerDataAccess.Other.DataAccess;
 using BRIRARIA.FingerDataAccess.Models;
 using BRIRARIA.FingerDataAccess.Other;
 using BRIRARIA.Information.Controls;
@@ -35,8 +37,8 @@ namespace DeviceManagement.Tabs
 
             InitializeComponent();
             PersonCollectionViewer.SetModel(fingerInternalModel);
-            PersonCollectionViewer.DataSource = fingerInternalModel.Persons.Include("ClockDevice");
-            ClockCollectionViewer.DataSource = fingerInternalModel.ClockDevices.Include("Person");
+            PersonCollectionViewer.DataSource = fingerInternalModel.Persons.Include("ClockDevices").ToList();
+            ClockCollectionViewer.DataSource = fingerInternalModel.ClockDevices.Include("Persons").ToList();
         }
 
         private void PersonCollectionViewer_SelectionChanged(object sender, EventArgs e)
@@ -91,7 +93,7 @@ namespace DeviceManagement.Tabs
                 {
                     if (FindTextBox.Text != string.Empty) PersonCollectionViewer.Find("firstNameDataGridViewTextBoxColumn", FindTextBox.Text);
                 }
-                else if (SelectNameComboBox.SelectedIndex == 3) if (FindTextBox.Text != string.Empty) PersonClocksCollectionViewer.Find("nameDataGridViewTextBoxColumn", FindTextBox.Text);
+                else if (SelectNameComboBox.SelectedIndex == 3) if (FindTextBox.Text != string.Empty) PersonClocksCollectionViewer.Find("ClockName", FindTextBox.Text);
             }
 
             else if (tabControl1.SelectedIndex == 1)
@@ -109,7 +111,7 @@ namespace DeviceManagement.Tabs
                 {
                     if (FindTextBox.Text != string.Empty) ClockPersonsCollectionViewer.Find("firstNameDataGridViewTextBoxColumn", FindTextBox.Text);
                 }
-                else if (SelectNameComboBox.SelectedIndex == 3) if (FindTextBox.Text != string.Empty) ClockCollectionViewer.Find("nameDataGridViewTextBoxColumn", FindTextBox.Text);
+                else if (SelectNameComboBox.SelectedIndex == 3) if (FindTextBox.Text != string.Empty) ClockCollectionViewer.Find("ClockName", FindTextBox.Text);
             }
         }
 
@@ -360,7 +362,7 @@ namespace DeviceManagement.Tabs
 
         private void SelectAllButton_Click(object sender, EventArgs e)
         {
-            ClockPersonsCollectionViewer.SelectAll();
+            PersonClocksCollectionViewer.SelectAll();
         }
 
         private void SelectAllButton2_Click(object sender, EventArgs e)

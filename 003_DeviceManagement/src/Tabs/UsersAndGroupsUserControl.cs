@@ -6,18 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Resources;
-using CommonClasses.Methods;
-using FChoiceDataAccess.UserAccessCommonMethods;
-using MessageBoxEx;
-using FChoiceDataAccess.BaseClasses;
 using System.Linq.Expressions;
-using FChoiceDataAccess;
-using CommonClasses.InformationControls;
-using FChoiceDataAccess.CommonClasses;
-using TextMessageClass;
 using System.Drawing.Drawing2D;
-using CommonClasses.FingerprintLicenseProcess;
-using CommonClasses.GeneralControls;
 
 namespace DeviceManagement.Tabs
 {

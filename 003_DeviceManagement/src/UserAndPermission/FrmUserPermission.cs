@@ -101,6 +101,9 @@ namespace DeviceManagement.UserAndPermission
             List<UserGroup> fullGroups = (from gp in _fingerprintModelInternal.UserGroup
                                           where gp.UserGroupId > 0
                                           select gp).ToList();
+            // The grid is unbound while the list changes: Mono's grid throws when a shorter list
+            // replaces the one its current row is in.
+            groupsDataGridViewer.DataSource = null;
             GroupsBindingSource.DataSource = fullGroups;
             groupsDataGridViewer.DataSource = GroupsBindingSource;
 
@@ -629,7 +632,7 @@ namespace DeviceManagement.UserAndPermission
             if (lastNameTextBox.Text.Trim() == string.Empty)
             {
 
-                errorProvider2.SetError(lastNameTextBox, MainResource.DuplicateUserName);
+                errorProvider2.SetError(lastNameTextBox, MainResource.EmptyName);
                 lastNameTextBox.Focus();
                 return false;
             }
@@ -866,7 +869,7 @@ namespace DeviceManagement.UserAndPermission
                     }
                 case FormStatus.AddGroup:
                     {
-                        if (AddGroup())
+                        if (!AddGroup())
                         {
                             return;
                         }
@@ -874,7 +877,7 @@ namespace DeviceManagement.UserAndPermission
                     }
                 case FormStatus.EditGroup:
                     {
-                        if (EditGroup())
+                        if (!EditGroup())
                         {
                             return;
                         }

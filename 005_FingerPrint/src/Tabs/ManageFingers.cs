@@ -5,10 +5,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
+using BRIRARIA.FingerDataAccess.Models;
 using BrirariaClocks;
-using FingerPrint.Classes;
-using InformationControls;
+using DeviceManagement.Classes;
 
 using System.ComponentModel;
 
@@ -33,7 +32,7 @@ namespace FingerPrint.Tabs
         /// <summary>
         /// Replaced with a new context after any failed save.
         /// </summary>
-        private FingerPrintCodeFirstContext _faceInternalModel;
+        private BRIRARIA.FingerDataAccess.FingFaceContext _faceInternalModel;
 
         private int i;
 

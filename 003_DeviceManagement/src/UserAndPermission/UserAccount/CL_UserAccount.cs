@@ -14,7 +14,7 @@ namespace DeviceManagement.UserAndPermission.UserAccount
     int myJensiat = 99;
 
     CL_UserGroup myGroup;
-    int id = -9999;
+    long id = -9999;
     string curuUserFullName = string.Empty;
     long Code;
     bool rollCallPermission;
@@ -70,7 +70,7 @@ namespace DeviceManagement.UserAndPermission.UserAccount
       get { return newPassword; }
     }
 
-    public int Id
+    public long Id
     {
       set { id = value; }
       get { return id; }

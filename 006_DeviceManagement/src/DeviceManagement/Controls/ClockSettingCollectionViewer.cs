@@ -270,10 +270,11 @@ namespace DeviceManagement.Controls
             {
                 try
                 {
+                    // The grid is unbound while the data changes and bound again after, so Mono's
+                    // grid maps its columns through DataPropertyName to the new list's properties.
+                    // Errors here are shown in a message box instead of being thrown.
+                    ClocksDataGridView.DataSource = null;
                     _bindingSource.DataSource = value;
-                    // The data is bound first and then given to the grid, so columns map through
-                    // DataPropertyName. Errors here are shown in a message box instead of being
-                    // thrown.
                     ClocksDataGridView.DataSource = _bindingSource;
                     ClocksDataGridView.AutoGenerateColumns = false;
                 }

@@ -457,6 +457,8 @@ namespace DeviceManagement.Controls.Hardware
             }
             else
             {
+                // The worker left the state Disconnected; shown here as the template load does.
+                SetClockState(_clockState);
                 // Each failed connect adds another ReconnectClick handler to the OK button.
                 btnOk.Click += ReconnectClick;
                 ShowMessage(string.Format("{0}\r\n{1}", _bkWorkerErrorMsg, MainResource.ReconnectingStr),

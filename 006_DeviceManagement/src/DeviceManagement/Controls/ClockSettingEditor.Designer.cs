@@ -1,4 +1,4 @@
-namespace BRIRARIA.FingerprintManagement.Controls
+namespace DeviceManagement.Controls
 {
     partial class ClockSettingEditor
     {

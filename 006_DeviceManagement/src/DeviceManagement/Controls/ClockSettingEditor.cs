@@ -3,16 +3,23 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess;
-using BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel;
+using BRIRARIA.FingerDataAccess.Enums;
 using BrirariaClocks;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
+using SensorType = BRIRARIA.FingerDataAccess.Enums.SensorType;
 
-// ReSharper disable once CheckNamespace
-namespace BRIRARIA.FingerprintManagement.Controls
+namespace DeviceManagement.Controls
 {
+    /// <summary>
+    /// Edits one clock definition (Models.ClockDevice). The device type list holds the models the
+    /// clock controls open (ST_PRO, ST_Vision, Face, FingFace); the detection type follows from it.
+    /// </summary>
     public partial class ClockSettingEditor : UserControl
     {
         // Instance of internal model
-        private readonly FingerPrintCodeFirstContext _fingerInternalModel;
+        private readonly FingFaceContext _fingerInternalModel;
         private bool _isSaved;
 
         private ClockSettingDetailsForm _clockSettingDetailsForm;
@@ -27,9 +34,9 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
         public bool ChangeBaudrate;
 
-        private ClockSetting _value;
+        private ClockDevice _value;
 
-        public ClockSetting Clock { get; set; }
+        public ClockDevice Clock { get; set; }
         #region SensorIntegrity
 
         public BrirariaClocks.Clock Device { get; set; }
@@ -48,7 +55,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
         /// Public constructor for instance of ClockSettingEditor Class
         /// </summary>
         /// <param name="fingerModel"></param>
-        public ClockSettingEditor(FingerPrintCodeFirstContext fingerModel)
+        public ClockSettingEditor(FingFaceContext fingerModel)
         {
             InitializeComponent();
 
@@ -126,7 +133,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
         [Browsable(false)]
         [Category("BRIRARIA Data")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ClockSetting Value
+        public ClockDevice Value
         {
             get
             {
@@ -169,19 +176,18 @@ namespace BRIRARIA.FingerprintManagement.Controls
                 }
                 ClockNameTextBox.Text = _value.Name;
                 IsActiveCheckBox.Checked = _value.IsActive;
-                IDTextBox.Text = _value.ID.ToString(CultureInfo.InvariantCulture);
-                SerialTextBox.Text = _value.ClockSerial.ToString();
+                IDTextBox.Text = _value.Id.ToString(CultureInfo.InvariantCulture);
+                SerialTextBox.Text = _value.SerialNumber;
 
-                // Device types beyond the list fall back to the first entry so SelectedIndex never
-                // goes out of range.
-                if (_value.ClockType > this.ClockDeviceTypeCMBox.Items.Count - 1)
+                // Device types not in the list fall back to the first entry.
+                if (!this.ClockDeviceTypeCMBox.Items.Contains(_value.Model.ToString()))
                     this.ClockDeviceTypeCMBox.SelectedIndex = 0;
                 else
                 {
                     // This fires ClockDeviceTypeCMBox_SelectedIndexChanged, which can reset the
                     // sensor and export type to index 0. It must run before the sensor and export
                     // type lines below, or their stored values would be overwritten.
-                    ClockDeviceTypeCMBox.SelectedIndex = _value.ClockType;
+                    ClockDeviceTypeCMBox.SelectedItem = _value.Model.ToString();
 
                 }
 
@@ -211,45 +217,24 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
                 }
 
-                switch (_value.FingerprintPictureQuality1)
-                {
-                    case ClockSetting.FingerprintQuality.Noisy:
-                        EnrollPicComboBox.SelectedIndex = 0;
-                        break;
-                    case ClockSetting.FingerprintQuality.Normal:
-                        EnrollPicComboBox.SelectedIndex = 1;
-                        break;
-                    case ClockSetting.FingerprintQuality.Clean:
-                        EnrollPicComboBox.SelectedIndex = 2;
-                        break;
-                    case ClockSetting.FingerprintQuality.UltraClean:
-                        EnrollPicComboBox.SelectedIndex = 3;
-                        break;
-                }
+                // The list follows FingerprintQuality's order.
+                EnrollPicComboBox.SelectedIndex = (int)_value.FingerprintQuality;
 
-                // UpdateData casts SensorComboBox.SelectedIndex straight to FingerprintType, so
-                // these positions must stay in step with that enum. Any sensor not listed here is
-                // shown at index 1.
-                if (_value.FingerprintType1 == FingerprintType.IdentixFS20)
+                // UpdateData casts SensorComboBox.SelectedIndex straight to SensorType, so these
+                // positions must stay in step with that enum. Any sensor not listed is shown at
+                // index 1.
+                if ((int)_value.SensorType < SensorComboBox.Items.Count)
                 {
-                    SensorComboBox.SelectedIndex = 0;
-                }
-                else if (_value.FingerprintType1 == FingerprintType.SiliconFP3000)
-                {
-                    SensorComboBox.SelectedIndex = 3;
-                }
-                else if (_value.FingerprintType1 == FingerprintType.SiliconSilk)
-                {
-                    SensorComboBox.SelectedIndex = 2;
+                    SensorComboBox.SelectedIndex = (int)_value.SensorType;
                 }
                 else
                 {
                     SensorComboBox.SelectedIndex = 1;
                 }
 
-                // UpdateData casts the index straight back to ProtocolType, so anything other than
-                // Zk is shown at index 1.
-                if (_value.ProtocolType1 == ProtocolType.Zk)
+                // Index 0 is Zk and index 1 is BRIRARIA, so anything other than Zk is shown at
+                // index 1.
+                if (_value.ProtocolType == ProtocolType.Zk)
                 {
                     ProtocolComboBox.SelectedIndex = 0;
                 }
@@ -276,7 +261,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     // control unchanged instead of throwing from NumericUpDown.Value.
                     for (int i = 1; i < 255; i++)
                     {
-                        if (_value.ComPort == i)
+                        if (_value.SerialPort == i)
                             ComPortNumericUpDown.Value = i;
                     }
 
@@ -293,11 +278,11 @@ namespace BRIRARIA.FingerprintManagement.Controls
                         IsToneComboBox.SelectedIndex = 0;
                     for (int i = 1; i < 255; i++)
                     {
-                        if (_value.ComPort == i)
+                        if (_value.SerialPort == i)
                             ModemComPortNumericUpDown.Value = i;
                     }
                 }
-                else if (_value.ConnectionType == ConnectionType.Ip)
+                else if (_value.ConnectionType == ConnectionType.IP)
                 {
                     ConnectionTypeComboBox.SelectedIndex = 2;
                     IPTextBox.Text = _value.Ip;
@@ -305,7 +290,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     IsProtectedCheckBox.Checked = _value.IsProtected;
                 }
 
-                if (_value.ProtocolType1 == ProtocolType.Tadbir)
+                if (_value.ProtocolType == ProtocolType.BRIRARIA)
                 {
                     TRTNumericUpDown.Enabled = true;
                     // Reset to 1 first, so a stored address outside 1–31 is shown as 1.
@@ -327,8 +312,8 @@ namespace BRIRARIA.FingerprintManagement.Controls
                 // password box when unchecked.
                 IsProtectedCheckBox.Checked = _value.IsProtected;
                 TibboPasswordTextBox.Text = _value.IsProtected ? _value.TibboPassword : string.Empty;
-                comboTakhlie.SelectedIndex = _value.ExportType;
-                checkBoxDonotLoadAfterConnectiong.Checked = _value.DonotLoadUsersAndTemplatesAfterConnecting;
+                comboTakhlie.SelectedIndex = (int)_value.DumpingBasedOn;
+                checkBoxDonotLoadAfterConnectiong.Checked = _value.DoNotLoadTemplateAfterConnect;
             }
             else
             {
@@ -370,10 +355,10 @@ namespace BRIRARIA.FingerprintManagement.Controls
             int code = 1;
             try
             {
-                foreach (ClockSetting currentDevice in _fingerInternalModel.ClockSettings)
+                foreach (ClockDevice currentDevice in _fingerInternalModel.ClockDevices)
                 {
-                    if (currentDevice.ID>code)
-                        code = currentDevice.ID;
+                    if (currentDevice.Id>code)
+                        code = currentDevice.Id;
                 }
             }
             catch { }
@@ -390,10 +375,10 @@ namespace BRIRARIA.FingerprintManagement.Controls
             if (_value != null)
             {
                 // ID 0 marks a clock not yet stored; it gets the next free ID here.
-                if (_value.ID == 0)
+                if (_value.Id == 0)
                 {
                     // Value is new
-                    _value.ID = this.GetAvailableCode(GetType());
+                    _value.Id = this.GetAvailableCode(GetType());
                 }
 
                 int x;
@@ -401,22 +386,24 @@ namespace BRIRARIA.FingerprintManagement.Controls
                 // previous value is kept.
                 if (int.TryParse(SerialTextBox.Text, out x))
                 {
-                    _value.ClockSerial = x;
+                    _value.SerialNumber = x.ToString(CultureInfo.InvariantCulture);
                 }
 
 
                 _value.Name = ClockNameTextBox.Text;
-                _value.ProtocolType1 = (ProtocolType)ProtocolComboBox.SelectedIndex;
-                _value.FingerprintType1 = (FingerprintType)SensorComboBox.SelectedIndex;
-                _value.ClockType = this.ClockDeviceTypeCMBox.SelectedIndex;
+                _value.SensorType = (SensorType)SensorComboBox.SelectedIndex;
+                _value.Model = (ClockDeviceType)Enum.Parse(typeof(ClockDeviceType), ClockDeviceTypeCMBox.SelectedItem.ToString());
+                // Face clocks take face templates, FingFace both, the others fingerprints.
+                _value.DetectionType = _value.Model == ClockDeviceType.Face ? DetectionType.FacePrint
+                    : _value.Model == ClockDeviceType.FingFace ? DetectionType.FingerPrintAndFacePrint : DetectionType.FingerPrint;
                 // Export type is stored only for device types 2 and 3, the only types for which
                 // its combo is shown.
-                if (_value.ClockType == 2 || _value.ClockType == 3)
+                if (ClockDeviceTypeCMBox.SelectedIndex == 2 || ClockDeviceTypeCMBox.SelectedIndex == 3)
                 {
                     if (comboTakhlie.SelectedIndex > -1)
-                        _value.ExportType = comboTakhlie.SelectedIndex;
+                        _value.DumpingBasedOn = (DumpingBasedOn)comboTakhlie.SelectedIndex;
                 }
-                _value.DonotLoadUsersAndTemplatesAfterConnecting = checkBoxDonotLoadAfterConnectiong.Checked;
+                _value.DoNotLoadTemplateAfterConnect = checkBoxDonotLoadAfterConnectiong.Checked;
                 if (IsActiveCheckBox.Checked)
                     _value.IsActive = true;
                 else
@@ -426,7 +413,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     _value.ConnectionType = ConnectionType.Serial;
                     if (int.TryParse(ComPortNumericUpDown.Value.ToString(), out x))
                     {
-                        _value.ComPort = x;
+                        _value.SerialPort = x;
                     }
                     // BaudRate changes only if the selected item's text is a plain integer.
                     if (int.TryParse(BaudRateComboBox.SelectedItem.ToString(), out x))
@@ -456,7 +443,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
                     if (int.TryParse(ModemComPortNumericUpDown.Value.ToString(), out x))
                     {
-                        _value.ComPort = x;
+                        _value.SerialPort = x;
                     }
                     if (int.TryParse(BaudRateComboBox.SelectedItem.ToString(), out x))
                     {
@@ -465,40 +452,25 @@ namespace BRIRARIA.FingerprintManagement.Controls
                 }
                 else if (ConnectionTypeComboBox.SelectedIndex == 2)
                 {
-                    _value.ConnectionType = ConnectionType.Ip;
+                    _value.ConnectionType = ConnectionType.IP;
                     _value.Ip = IPTextBox.Text;
-                    // Network clocks always use port 1001, and ComPort 0 marks that no serial port
-                    // is in use.
-                    _value.IpPort = 1001;
+                    // Network clocks always use port 1001, and SerialPort 0 marks that no serial
+                    // port is in use.
+                    _value.TcpPort = 1001;
                     BaudRateComboBox.Enabled = false;
-                    _value.ComPort = 0;
+                    _value.SerialPort = 0;
                     _value.IsProtected = IsProtectedCheckBox.Checked;
                     // The password is kept only for protected clocks and is stored trimmed.
                     _value.TibboPassword = _value.IsProtected ? TibboPasswordTextBox.Text.Trim() : string.Empty;
                 }
                 _value.MoveEmployeeImage = chkMoveEmployeeImage.Checked;
                 _value.MoveFingerprintImage = chkMoveFingerprintImage.Checked;
-                // Any index other than 0–2, including no selection, is stored as UltraClean.
-                if (EnrollPicComboBox.SelectedIndex == 0)
-                {
-                    _value.FingerprintPictureQuality1 = ClockSetting.FingerprintQuality.Noisy;
-                }
-
-                else if (EnrollPicComboBox.SelectedIndex == 1)
-                {
-                    _value.FingerprintPictureQuality1 = ClockSetting.FingerprintQuality.Normal;
-                }
-                else if (EnrollPicComboBox.SelectedIndex == 2)
-                {
-                    _value.FingerprintPictureQuality1 = ClockSetting.FingerprintQuality.Clean;
-                }
-                else
-                {
-                    _value.FingerprintPictureQuality1 = ClockSetting.FingerprintQuality.UltraClean;
-                }
+                // No selection is stored as NoPicture, the last entry.
+                _value.FingerprintQuality = EnrollPicComboBox.SelectedIndex < 0
+                    ? FingerprintQuality.NoPicture : (FingerprintQuality)EnrollPicComboBox.SelectedIndex;
                 if (ProtocolComboBox.SelectedIndex == 0)
                 {
-                    _value.ProtocolType = 0;
+                    _value.ProtocolType = ProtocolType.Zk;
                     // Both protocol branches store the TRT address; only ProtocolType differs.
                     if (TRTNumericUpDown.Value != 0)
                     {
@@ -511,7 +483,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
                 }
                 else
                 {
-                    _value.ProtocolType = 1;
+                    _value.ProtocolType = ProtocolType.BRIRARIA;
                     if (TRTNumericUpDown.Value != 0)
                     {
                         if (int.TryParse(TRTNumericUpDown.Value.ToString(), out x))
@@ -595,7 +567,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
             editActiveModulesForm.ShowDialog();
             // The IP box changes only when the module picker closes with OK.
             if (editActiveModulesForm.DialogResult == DialogResult.OK)
-                IPTextBox.Text = editActiveModulesForm.GetSelectedIpAddress();
+                IPTextBox.Text = editActiveModulesForm.GetSelectedIPAddress();
         }
         public event EventHandler OnDetailLoad;
         /// <summary>
@@ -620,10 +592,10 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     _value.ReadTimeout = _clockSettingDetailsForm.ReadTimeout;
                     _value.WriteTimeout = _clockSettingDetailsForm.WriteTimeout;
                     _value.WaitBeforeRead = _clockSettingDetailsForm.WaitBeforeRead;
-                    _value.ClockSerial = (long)_clockSettingDetailsForm.ClockSerial;
+                    _value.SerialNumber = _clockSettingDetailsForm.ClockSerial.ToString(CultureInfo.InvariantCulture);
                     // Refreshing the serial box keeps the next UpdateData from overwriting the
                     // dialog's serial with the old text.
-                    SerialTextBox.Text = _value.ClockSerial.ToString();
+                    SerialTextBox.Text = _value.SerialNumber;
 
                     // BaudRate keeps the dialog's raw value, but a rate not in the list leaves the
                     // combo unchanged. On the next UpdateData for serial or modem, the combo's

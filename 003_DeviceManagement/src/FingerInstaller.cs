@@ -4,7 +4,7 @@ using System.Configuration.Install;
 using System.Reflection;
 using System.IO;
 
-namespace FingerPrint
+namespace DeviceManagement
 {
     /// <summary>
     /// Summary description for FingerInstaller.

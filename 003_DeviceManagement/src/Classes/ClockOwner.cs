@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using FingerPrint.Enumes;
-namespace FingerPrint.Classes
+using DeviceManagement.Enumes;
+namespace DeviceManagement.Classes
 {
     class ClockOwner
     {

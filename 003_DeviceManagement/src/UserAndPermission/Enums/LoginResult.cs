@@ -1,0 +1,10 @@
+namespace DeviceManagement.UserAndPermission.Enums
+{
+    public enum LoginResult
+    {
+        Authorized,
+        NotAuthorized,
+        IncorrectUsernameOrPassword,
+        UserIsDeactive
+    }
+}

@@ -1,0 +1,416 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BRIRARIA.FingerDataAccess.Enums;
+using BRIRARIA.FingerDataAccess.Models;
+using BrirariaClocks;
+using BRIRARIA.FingerDataAccess.Other;
+using DeviceManagement.Classes;
+using DeviceManagement.Controls.Clocks;
+using DeviceManagement.Controls.Hardware;
+using DeviceManagement.Controls.Messages;
+using DeviceManagement.Controls.Other;
+using DeviceManagement.Properties;
+using DeviceManagement.UserAndPermission.Classes;
+using DeviceManagement.UserAndPermission.UserAccount;
+using DeviceManagement.UserAndPermission.Utility;
+using DeviceManagement.UserAndPermission.Variables;
+using Xunit;
+using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
+using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
+using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
+using Timer = System.Windows.Forms.Timer;
+
+namespace DeviceManagement.Tests
+{
+    /// <summary>
+    /// Clock jobs as the program runs them: define clocks (frmMain's clock editor), open them in
+    /// FrmDeviceManagement and move templates between the database and the simulated clocks at
+    /// 127.0.0.x.
+    /// </summary>
+    public class ClockJobsTests : IDisposable
+    {
+        private readonly string _dbPath = Path.Combine(Path.GetTempPath(), "dm-clocks-" + Guid.NewGuid().ToString("N") + ".sdf");
+        private readonly List<Form> _forms = new List<Form>();
+
+        public ClockJobsTests()
+        {
+            Settings.Default.DBMSType = "SQLCompact";
+            ALLSetting.MainDbName = _dbPath;
+            ALLSetting.DBPassword = CL_Tools.Encrypt2(string.Empty);
+            CL_Variable.MainUser = new CL_UserAccount { Id = 1, Username = "tester", UserPermission = ulong.MaxValue };
+            ConnectionClass.CreateDataModel().Dispose();
+        }
+
+        public void Dispose()
+        {
+            foreach (var form in _forms)
+            {
+                form.Dispose();
+            }
+            ClockOwnerList.ResetAll(Enumes.OwnerType.ManagementForm);
+            File.Delete(_dbPath);
+        }
+
+        private T Open<T>(T form) where T : Form
+        {
+            _forms.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static T Get<T>(object owner, string name)
+        {
+            var type = owner.GetType();
+            FieldInfo field = null;
+            while (field == null && type != null)
+            {
+                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                type = type.BaseType;
+            }
+            return (T)field.GetValue(owner);
+        }
+
+        private static void Call(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        private static string Texts(Control control)
+        {
+            return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(Texts));
+        }
+
+        /// <summary>
+        /// Runs action; each modal box it shows is first given to onShown, then closed with answer.
+        /// Returns the boxes' texts.
+        /// </summary>
+        private static List<string> Answering(DialogResult answer, Action action, Action<Form> onShown = null)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (onShown != null) onShown(form);
+                    shown.Add(Texts(form) + string.Join("|", form.Controls.OfType<ListBox>().SelectMany(l => l.Items.Cast<object>())));
+                    form.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        private static bool WaitFor(Func<bool> done)
+        {
+            var end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        /// <summary>Defines a clock through frmMain's "Define clocks" form.</summary>
+        private ClockDevice DefineClock(string name, string model, string ip)
+        {
+            var form = Open(new ClockDefinitionForm());
+            var editor = form.Editor;
+            Get<TextBox>(editor, "ClockNameTextBox").Text = name;
+            Get<ComboBox>(editor, "ClockDeviceTypeCMBox").SelectedItem = model;
+            Get<ComboBox>(editor, "ConnectionTypeComboBox").SelectedIndex = 2;
+            Get<TextBox>(editor, "IPTextBox").Text = ip;
+            Call(form, "OkButtonClick");
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            using (var model2 = ConnectionClass.CreateDataModel())
+            {
+                return model2.ClockDevices.Single(c => c.Name == name);
+            }
+        }
+
+        [Fact]
+        public void DefineClocks_StoresAFingerprintAndAFaceClock()
+        {
+            var st = DefineClock("Gate", "ST_PRO", "127.0.0.71");
+            var face = DefineClock("Hall", "Face", "127.0.0.72");
+            Assert.Equal(ClockDeviceType.ST_PRO, st.Model);
+            Assert.Equal(DetectionType.FingerPrint, st.DetectionType);
+            Assert.Equal(ConnectionType.IP, st.ConnectionType);
+            Assert.Equal("127.0.0.71", st.Ip);
+            Assert.Equal(1001, st.TcpPort);
+            Assert.True(st.IsActive);
+            Assert.Equal(ClockDeviceType.Face, face.Model);
+            Assert.Equal(DetectionType.FacePrint, face.DetectionType);
+        }
+
+        private static void SeedPerson(long perno, string card, params byte[] template)
+        {
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                var person = new Person { Perno = perno, CardNumber = card, FirstName = "P" + perno, LastName = "L" };
+                person.FingerPrints = new List<FingerPrint> { new FingerPrint { FingerNumber = 1, FingerIndex = 0, Template = template } };
+                model.Persons.Add(person);
+                model.SaveChanges();
+            }
+        }
+
+        /// <summary>The clock as the program's own clock class sees it.</summary>
+        private static IClock Device(string ip)
+        {
+            var setting = new ClockDevice { Ip = ip, ConnectionType = ConnectionType.IP, ProtocolType = ProtocolType.ST_PROTOCOL_TYPE_AUTO, TrtAddress = 1 };
+            IClock clock = new StProClock(new ClockPararmeter { Connection = new TCPIPConnection(ip, 1001, 1000, 1000), ClockDevice = setting });
+            Assert.True(clock.TestConnection());
+            clock.GetDeviceInfo();
+            return clock;
+        }
+
+        private static List<InTransferingFormatTemplate> Users(IClock clock)
+        {
+            var users = new List<InTransferingFormatTemplate>();
+            var ended = false;
+            clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.ST_PRO);
+            return users;
+        }
+
+        private FrmDeviceManagement OpenDevices(int rows)
+        {
+            var form = Open(new FrmDeviceManagement());
+            Assert.True(WaitFor(() => DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Count == rows));
+            return form;
+        }
+
+        /// <summary>Add clock: picks the named clock in the clock list and waits for its tab.</summary>
+        private static ClockControl AddClock(FrmDeviceManagement form, string name, ClockState state = ClockState.Connected)
+        {
+            Answering(DialogResult.OK, () => Call(form, "AddClockButtonClick"), f =>
+            {
+                var list = f as Tools.ClockListForm;
+                if (list == null) return;
+                var grid = Get<DataGridView>(list.clockSettingCollectionViewer1, "ClocksDataGridView");
+                grid.ClearSelection();
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Selected = ((ClockDevice)row.DataBoundItem).Name == name;
+            });
+            var clock = Get<TabControl>(Get<ClockManagerControl>(form, "clockManagerControl"), "tabControlClocks").TabPages.Cast<TabPage>()
+                .Select(page => (ClockControl)page.Controls[0]).Single(c => c.ClockSetting.Name == name);
+            Assert.True(WaitFor(() => clock.ClockState == state), "state " + clock.ClockState);
+            return clock;
+        }
+
+        private static void Apply(ClockControl clock)
+        {
+            var applied = false;
+            clock.ApplyingChangesCompleted += (sender, e) => applied = true;
+            clock.ApplyChanges();
+            Assert.True(WaitFor(() => applied));
+        }
+
+        private static void SelectClockRows(ClockControl clock, long perno)
+        {
+            var grid = Get<DataGridView>(Get<Control>(clock, "InTransferingFormatTemplateCollectionViewer1"), "DataGridView");
+            grid.ClearSelection();
+            foreach (DataGridViewRow row in grid.Rows)
+                row.Selected = ((InTransferingFormatTemplate)row.DataBoundItem).PersonId == perno;
+        }
+
+        [Fact]
+        public void DeviceManagement_LoadsTheDatabaseTemplatesAndOpensAClock()
+        {
+            SeedPerson(11, "1100", 1, 2, 3);
+            Device("127.0.0.81").SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = 12, CardNumber = "12" }, TemplateType = TemplateType.Finger, FingerNumber = 1, TemplateFing = new byte[] { 9 } });
+            DefineClock("Gate", "ST_PRO", "127.0.0.81");
+            var form = OpenDevices(1);
+            var row = DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Single();
+            Assert.Equal(11, row.PersonId);
+            Assert.Equal(new byte[] { 1, 2, 3 }, row.TemplateFing);
+            Assert.False(Get<Button>(form, "btnUploadClock").Enabled);
+
+            var clock = AddClock(form, "Gate");
+            Assert.Equal(12, Assert.Single(clock.InDeviceInTransferingFormatTemplates).PersonId);
+            Assert.True(Get<Button>(form, "btnUploadClock").Enabled);
+            Assert.True(Get<Button>(form, "btnDownloadClock").Enabled);
+        }
+
+        [Fact]
+        public void Download_SendsAPersonsTemplatesToTheClockAndTheTabReadsThemBack()
+        {
+            SeedPerson(31, "3100", 4, 5, 6);
+            DefineClock("Gate", "ST_PRO", "127.0.0.82");
+            var form = OpenDevices(1);
+            var clock = AddClock(form, "Gate");
+            Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(31);
+            Call(form, "DownloadClockButtonClick");
+            Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 31)));
+            Apply(clock);
+            form.Close();
+
+            var again = AddClock(OpenDevices(1), "Gate");
+            var read = Assert.Single(again.InDeviceInTransferingFormatTemplates);
+            Assert.Equal(31, read.PersonId);
+            var users = Users(Device("127.0.0.82"));
+            var onDevice = Assert.Single(users);
+            Assert.True(Device("127.0.0.82").GetFingerPrintTemplate(ref onDevice));
+            Assert.Equal(new byte[] { 4, 5, 6 }, onDevice.TemplateFing);
+        }
+
+        [Fact]
+        public void Upload_CopiesAClockUsersTemplatesIntoTheDatabase()
+        {
+            SeedPerson(40, "4000", 1);
+            Device("127.0.0.83").SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = 41, CardNumber = "41" }, TemplateType = TemplateType.Finger, FingerNumber = 2, TemplateFing = new byte[] { 7, 7 } });
+            DefineClock("Gate", "ST_PRO", "127.0.0.83");
+            var form = OpenDevices(1);
+            var clock = AddClock(form, "Gate");
+            SelectClockRows(clock, 41);
+            Answering(DialogResult.OK, () =>
+            {
+                Call(form, "UploadClockButtonClick");
+                Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
+                Call(form, "BtnApplyChangesClick");
+                Assert.True(WaitFor(() =>
+                {
+                    using (var model = ConnectionClass.CreateDataModel())
+                        return model.FingerPrints.Any(f => f.Person.Perno == 41);
+                }));
+            });
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                var stored = model.FingerPrints.Include("Person").Single(f => f.Person.Perno == 41);
+                Assert.Equal(new byte[] { 7, 7 }, stored.Template);
+            }
+        }
+
+        [Fact]
+        public void DeleteOnClock_RemovesTheSelectedUserFromTheClock()
+        {
+            SeedPerson(50, "5000", 1);
+            var device = Device("127.0.0.84");
+            foreach (var perno in new long[] { 51, 52 })
+                device.SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = perno, CardNumber = perno.ToString() }, TemplateType = TemplateType.Finger, FingerNumber = 1, TemplateFing = new byte[] { 1 } });
+            DefineClock("Gate", "ST_PRO", "127.0.0.84");
+            var clock = AddClock(OpenDevices(1), "Gate");
+            SelectClockRows(clock, 51);
+            Call(clock, "DeviceDeleteButtonClick");
+            Apply(clock);
+            Assert.Equal(new long[] { 52 }, Users(Device("127.0.0.84")).Select(u => u.PersonId));
+        }
+
+        [Fact]
+        public void ChangeCardNumber_MovesThePersonItsTemplatesAndClocksToTheNewNumber()
+        {
+            SeedPerson(61, "6100", 3, 3);
+            DefineClock("Gate", "ST_PRO", "127.0.0.85");
+            Device("127.0.0.85").SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = 61, CardNumber = "6100" }, TemplateType = TemplateType.Finger, FingerNumber = 1, TemplateFing = new byte[] { 3, 3 } });
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                model.Persons.Include("ClockDevices").Single(p => p.Perno == 61).ClockDevices.Add(model.ClockDevices.Single());
+                model.SaveChanges();
+            }
+            var form = OpenDevices(1);
+            Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(61);
+            var asked = Answering(DialogResult.Yes, () => Call(form, "ChangeCardNumberButtonClick"));
+            Assert.True(asked.Count == 1, string.Join(" / ", asked));
+            var boxes = Get<FlowLayoutPanel>(form, "ClocksListFlowLayoutPanel").Controls.Cast<CheckBox>().ToList();
+            Assert.True(boxes.Count == 2, string.Join(" / ", asked));
+            boxes[0].Checked = true;
+            Assert.True(boxes[1].Checked);
+            Get<TextBox>(form, "NewCardNumberTextBox").Text = "62";
+            Answering(DialogResult.OK, () => Call(form, "ApplyChangeCardNumberButtonClick"));
+
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.False(model.Persons.Any(p => p.Perno == 61));
+                var moved = model.FingerPrints.Include("Person").Single();
+                Assert.Equal(62, moved.Person.Perno);
+                Assert.Equal("Gate", model.Persons.Include("ClockDevices").Single(p => p.Perno == 62).ClockDevices.Single().Name);
+            }
+            // The checked clock is opened in a tab to take the change.
+            Assert.Equal("Gate", Get<ClockManagerControl>(form, "clockManagerControl").SelectedClock.ClockSetting.Name);
+        }
+
+        [Fact]
+        public void AddClock_AnUnansweredAddressShowsTheConnectionErrorAndTheTabStaysUsable()
+        {
+            SeedPerson(70, "7000", 1);
+            DefineClock("Far", "ST_PRO", "192.0.2.10");
+            DefineClock("Near", "ST_PRO", "127.0.0.86");
+            var form = OpenDevices(1);
+            var far = AddClock(form, "Far", ClockState.Disconnected);
+            Assert.True(WaitFor(() => far.NeedAttention), far.ClockState + " " + Get<Label>(far, "lblMsg").Text);
+            var error = (string)typeof(ClockControl).Assembly.GetType("DeviceManagement.Controls.MainResource")
+                .GetProperty("ErrorInConnectingClockStr", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            Assert.Contains(error, Get<Label>(far, "lblMsg").Text);
+            Call(far, "MessageBoxButtonClick");
+            Assert.False(far.NeedAttention);
+            var near = AddClock(form, "Near");
+            Assert.Equal(2, Get<ClockManagerControl>(form, "clockManagerControl").ClocksCount);
+            Assert.Equal(ClockState.Connected, near.ClockState);
+        }
+
+        [Fact]
+        public void CopyTemplatesToDevice_RefusesWhatTheClockCannotTake()
+        {
+            var form = Open(new FrmDeviceManagement());
+            Func<ClockControl, InTransferingFormatTemplate, bool> check = (clock, template) =>
+            {
+                var args = new object[] { template, clock };
+                return (bool)typeof(FrmDeviceManagement).GetMethod("CheckCanAddToDeviceAndProduceNewMessage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+            };
+            Func<long, string, TemplateType, InTransferingFormatTemplate> template = (perno, card, type) => new InTransferingFormatTemplate
+            {
+                Person = new Person { Perno = perno, CardNumber = card },
+                PersonId = perno,
+                CardNumber = card,
+                TemplateType = type,
+                FingerNumber = 1,
+                TemplateFing = new byte[] { 1 }
+            };
+            var byCard = new ClockControl(new ClockDevice { Name = "c", DetectionType = DetectionType.FingerPrint, DumpingBasedOn = DumpingBasedOn.CardNumber }, new System.ComponentModel.BindingList<InTransferingFormatTemplate>());
+            var finger = new ClockControl(new ClockDevice { Name = "f", DetectionType = DetectionType.FingerPrint }, new System.ComponentModel.BindingList<InTransferingFormatTemplate>());
+            var face = new ClockControl(new ClockDevice { Name = "p", DetectionType = DetectionType.FacePrint }, new System.ComponentModel.BindingList<InTransferingFormatTemplate>());
+            MessageBoxManager.Messages.Clear();
+
+            Assert.False(check(byCard, template(1, "0", TemplateType.Finger)));
+            Assert.False(check(finger, template(2, "20", TemplateType.Face)));
+            Assert.False(check(face, template(3, "", TemplateType.Finger)));
+            var cardOnly = template(4, "40", TemplateType.Finger);
+            var args4 = new object[] { cardOnly, face };
+            Assert.True((bool)typeof(FrmDeviceManagement).GetMethod("CheckCanAddToDeviceAndProduceNewMessage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args4));
+            Assert.Equal(TemplateType.PersonalInfo, ((InTransferingFormatTemplate)args4[0]).TemplateType);
+            var pending = template(5, "50", TemplateType.Face);
+            pending.HaveToBeSaved = true;
+            face.InDeviceInTransferingFormatTemplates.Add(pending);
+            Assert.False(check(face, template(5, "50", TemplateType.Face)));
+            Assert.True(check(finger, template(6, "60", TemplateType.Finger)));
+
+            Assert.Equal(new[]
+            {
+                "ErrorCanNotTransferToDevicePersonHasNoCardNumberWhenDumpingBasedOnCardNumber",
+                "ErrorCanNotAddFacePrintToThisDevice",
+                "ErrorCanNotAddFingerPrintToThisDevice",
+                "ErrorCanNotAddFingerPrintToThisDeviceJustCanAddPersonInfoAndCardNumber",
+                "ErrorCanNotTransferToDeviceBecauseThisTemplateExistedOnDeviceAndDidNotSavedYet"
+            }, MessageBoxManager.Messages.Select(m => m.Value.ToString()));
+            Assert.Equal(new long[] { 1, 2, 3, 4, 5 }, MessageBoxManager.Messages.Select(m => m.Key));
+
+            // All refusals are shown together in one box, then forgotten.
+            Assert.Single(Answering(DialogResult.OK, MessageBoxManager.CopyTemplatesToDevice));
+            Assert.Empty(MessageBoxManager.Messages);
+        }
+    }
+}
