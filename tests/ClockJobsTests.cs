@@ -339,8 +339,16 @@ namespace DeviceManagement.Tests
                 Assert.Equal(62, moved.Person.Perno);
                 Assert.Equal("Gate", model.Persons.Include("ClockDevices").Single(p => p.Perno == 62).ClockDevices.Single().Name);
             }
-            // The checked clock is opened in a tab to take the change.
-            Assert.Equal("Gate", Get<ClockManagerControl>(form, "clockManagerControl").SelectedClock.ClockSetting.Name);
+            // The checked clock is opened in a tab to take the change; applied, it holds the
+            // templates under the new number only.
+            var clock = Get<ClockManagerControl>(form, "clockManagerControl").SelectedClock;
+            Assert.Equal("Gate", clock.ClockSetting.Name);
+            Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 62)));
+            Apply(clock);
+            var onDevice = Assert.Single(Users(Device("127.0.0.85")));
+            Assert.Equal(62, onDevice.PersonId);
+            Assert.True(Device("127.0.0.85").GetFingerPrintTemplate(ref onDevice));
+            Assert.Equal(new byte[] { 3, 3 }, onDevice.TemplateFing);
         }
 
         [Fact]

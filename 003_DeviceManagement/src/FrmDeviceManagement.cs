@@ -365,7 +365,8 @@ namespace DeviceManagement
                     continue;
                 }
                 ClockControl clk = clockManagerControl.AddClock(clock, _fingFaceContext, this._fingerprints, DataBaseTemplates.InTransferingFormatTemplatesToShow);
-                frmMain.OpenedClocks.Add(clk.ClockDeviceControl);
+                if (clk.ClockDeviceControl != null)
+                    frmMain.OpenedClocks.Add(clk.ClockDeviceControl);
             }
 
             // The transfer buttons are enabled only while a clock is open.

@@ -86,7 +86,7 @@ namespace DeviceManagement.Controls.Hardware
             btnOk.Click -= ReconnectClick;
             if (ClockSetting.DetectionType == DetectionType.Access)
                 ConnectAndPrepareClock();
-            else if (ClockSetting.DetectionType == DetectionType.Time || ClockSetting.DetectionType == DetectionType.FacePrint)
+            else
                 ConnectAndPrepareClockFace();
         }
         #endregion Event Handlers

@@ -74,11 +74,14 @@ namespace DeviceManagement.Controls.Hardware
             for (int i = 0; i < itfl.Count; i++)
             {
                 InDeviceInTransferingFormatTemplates.Remove(itfl[i]);
-                DeleteUserTemplateFromDevice(itfl[i]);
+                _mustDeleteFromClock.Add(itfl[i]);
             }
-            // The new fingerprints are copied only after every template under the old card number
-            // has been deleted from both the device and the list.
-            CopyUserTemplatesToDevice(_changeCardNumberFingerprints);
+            // The new fingerprints are listed and queued like the form's copies to the clock;
+            // applying the changes deletes the old card number's templates before the copies.
+            var id = InDeviceInTransferingFormatTemplates.Select(t => t.Id).DefaultIfEmpty().Max();
+            var copies = _changeCardNumberFingerprints.Select(f => new InTransferingFormatTemplate(f) { Id = ++id, HaveToBeSaved = true }).ToList();
+            copies.ForEach(InDeviceInTransferingFormatTemplates.Add);
+            CopyTemplatesToDevice(copies);
         }
 
         /// <summary>

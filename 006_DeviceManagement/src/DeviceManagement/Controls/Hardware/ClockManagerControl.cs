@@ -188,7 +188,7 @@ namespace DeviceManagement.Controls.Hardware
             tabpage.Controls.Add(clockControl);
 
             tabControlClocks.TabPages.Add(tabpage);
-            tabControlClocks.TabPages[tabControlClocks.TabPages.Count - 1].Select();
+            tabControlClocks.SelectedTab = tabpage;
             return clockControl;
         }
 
