@@ -308,6 +308,10 @@ namespace DeviceManagement.Tests
             Call(clock, "DeviceDeleteButtonClick");
             Apply(clock);
             Assert.Equal(new long[] { 52 }, Users(Device("127.0.0.84")).Select(u => u.PersonId));
+            // Delete all, on a fingerprint clock too.
+            Call(clock, "DeleteAllButtonClick");
+            Apply(clock);
+            Assert.Empty(Users(Device("127.0.0.84")));
         }
 
         [Fact]

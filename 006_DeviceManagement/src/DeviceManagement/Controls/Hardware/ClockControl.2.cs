@@ -284,7 +284,7 @@ namespace DeviceManagement.Controls.Hardware
                 _deleteAllFingerprints = true;
                 UpdateControlButtonsAbility(null, null, null, Changed);
             }
-            else if (_clockSetting.DetectionType == DetectionType.Time || _clockSetting.DetectionType == DetectionType.FacePrint)
+            else
             {
                 _clockRecords.Clear();
                 // Also stops any record loading that is still running.
