@@ -19,6 +19,7 @@ using DeviceManagement.UserAndPermission.UserAccount;
 using DeviceManagement.UserAndPermission.Utility;
 using DeviceManagement.UserAndPermission.Variables;
 using Xunit;
+using static DeviceManagement.Tests.FormDriver;
 using ClockDevice = BRIRARIA.FingerDataAccess.Models.ClockDevice;
 using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using ConnectionType = BRIRARIA.FingerDataAccess.Enums.ConnectionType;
@@ -61,58 +62,6 @@ namespace DeviceManagement.Tests
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        private static T Get<T>(object owner, string name)
-        {
-            var type = owner.GetType();
-            FieldInfo field = null;
-            while (field == null && type != null)
-            {
-                field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                type = type.BaseType;
-            }
-            return (T)field.GetValue(owner);
-        }
-
-        private static void Call(object owner, string handler)
-        {
-            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(owner, new object[] { null, EventArgs.Empty });
-        }
-
-        private static string Texts(Control control)
-        {
-            return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(Texts));
-        }
-
-        /// <summary>
-        /// Runs action; each modal box it shows is first given to onShown, then closed with answer.
-        /// Returns the boxes' texts.
-        /// </summary>
-        private static List<string> Answering(DialogResult answer, Action action, Action<Form> onShown = null)
-        {
-            var shown = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (onShown != null) onShown(form);
-                    shown.Add(Texts(form) + string.Join("|", form.Controls.OfType<ListBox>().SelectMany(l => l.Items.Cast<object>())));
-                    form.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return shown;
         }
 
         private static bool WaitFor(Func<bool> done)

@@ -16,6 +16,7 @@ using DeviceManagement.UserAndPermission.UserAccount;
 using DeviceManagement.UserAndPermission.Utility;
 using DeviceManagement.UserAndPermission.Variables;
 using Xunit;
+using static DeviceManagement.Tests.FormDriver;
 
 namespace DeviceManagement.Tests
 {
@@ -59,52 +60,6 @@ namespace DeviceManagement.Tests
             form.Show();
             Application.DoEvents();
             return form;
-        }
-
-        private static T Get<T>(object owner, string name)
-        {
-            var field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (T)field.GetValue(owner);
-        }
-
-        private static void Call(object owner, string handler)
-        {
-            var method = owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-            method.Invoke(owner, method.GetParameters().Length == 0 ? null : new object[] { null, EventArgs.Empty });
-        }
-
-        private static string Texts(Control control)
-        {
-            return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(Texts));
-        }
-
-        /// <summary>
-        /// Runs action; each modal box it shows (the program's message boxes, FrmGenMessage, the pick
-        /// lists) is first given to onShown, then closed with answer. Returns the boxes' texts.
-        /// </summary>
-        private static List<string> Answering(DialogResult answer, Action action, Action<Form> onShown = null)
-        {
-            var shown = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (onShown != null) onShown(form);
-                    shown.Add(Texts(form));
-                    form.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            return shown;
         }
 
         private static void Type(object owner, string field, string text)
