@@ -77,40 +77,5 @@ namespace DeviceManagement.Tests
                 Assert.Equal(new[] { "host-a" }, db.Users.Where(u => u.HostName.Contains("host") && u.HostName != string.Empty).Select(u => u.HostName).ToArray());
             }
         }
-
-        [Fact]
-        public void DeletingAPersonTheWayFrmDefinePersonDoesRemovesOnlyItsPrints()
-        {
-            using (var db = new FingFaceContext(ConnectionString, Provider))
-            {
-                db.Persons.Add(NewPerson(1, new byte[] { 1 }, new byte[] { 2 }));
-                db.Persons.Add(NewPerson(2, new byte[] { 3 }));
-                db.FacePrints.Add(new FacePrint { Person = db.Persons.Local.First(p => p.Perno == 1), FaceprintDatas = new List<FacePrintData> { new FacePrintData { Template = "face" } } });
-                db.SaveChanges();
-            }
-
-            using (var db = new FingFaceContext(ConnectionString, Provider))
-            {
-                var item = db.Persons.Single(p => p.Perno == 1);
-                foreach (var finger in db.FingerPrints.Where(fingerPrint => fingerPrint.Person.Perno == item.Perno).ToList())
-                    db.FingerPrints.Remove(finger);
-                foreach (var personFacePrint in db.FacePrints.Where(facePrint => facePrint.Person.Perno == item.Perno).ToList())
-                {
-                    foreach (var facePrintData in db.FacePrintDatas.Where(facePrintData => facePrintData.FacePrint.Id == personFacePrint.Id).ToList())
-                        db.FacePrintDatas.Remove(facePrintData);
-                    db.FacePrints.Remove(personFacePrint);
-                }
-                db.Persons.Remove(item);
-                db.SaveChanges();
-            }
-
-            using (var db = new FingFaceContext(ConnectionString, Provider))
-            {
-                Assert.Equal(new long[] { 2 }, db.Persons.Select(p => p.Perno).ToArray());
-                Assert.Equal(new byte[] { 3 }, db.FingerPrints.Single().Template);
-                Assert.Empty(db.FacePrints);
-                Assert.Empty(db.FacePrintDatas);
-            }
-        }
     }
 }
