@@ -297,6 +297,32 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void DefinePerson_OnAnEmptyListThenReopened_RowsShowTheirValuesAndStoredPersonsStay()
+        {
+            foreach (var entry in new[] { new[] { "1", "11", "One", "A" }, new[] { "2", "22", "Two", "B" } })
+            {
+                // Opened anew each time; the second time the editor holds the first row, and
+                // clicking Add New takes the focus from it.
+                var form = Open(new FrmDefinePerson());
+                var editor = Get<PersonBasicInformationEditor>(form, "personBasicInformationEditor1");
+                form.ActiveControl = Get<Button>(form, "AddNewButton");
+                Call(form, "AddNewButtonClick");
+                Type(editor, "txtPerno", entry[0]);
+                Type(editor, "txtCardNumber", entry[1]);
+                Type(editor, "txtLastName", entry[2]);
+                Type(editor, "txtFirstName", entry[3]);
+                Assert.Empty(Answering(DialogResult.OK, () => Call(form, "SaveButtonClick")));
+                var rows = Get<DataGridView>(Get<PersonCollectionViewer>(form, "personCollectionViewer1"), "PeopleDataGridView").Rows;
+                Assert.Equal(entry, rows[rows.Count - 1].Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue));
+            }
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.Equal(new[] { "1 11 One A none", "2 22 Two B none" },
+                    model.Persons.Include("Section").OrderBy(p => p.Perno).AsEnumerable().Select(p => string.Join(" ", p.Perno, p.CardNumber, p.LastName, p.FirstName, p.Section?.Name)));
+            }
+        }
+
+        [Fact]
         public void DefinePerson_AddSaveFindSelectAllAndDeleteWithPrints()
         {
             using (var model = ConnectionClass.CreateDataModel())
@@ -331,10 +357,13 @@ namespace DeviceManagement.Tests
                 Assert.Contains(entry[2], Assert.Single(shown));
             }
 
-            // Find by personnel number, then update that person; an empty card is stored as zero.
+            // Find by card number, then update that person; an empty card is stored as zero.
             Call(form, "RefreshData");
-            Get<ComboBox>(form, "SelectNameComboBox").SelectedIndex = 2;
-            Type(form, "FindTextBox", "101");
+            Assert.Empty(Answering(DialogResult.OK, () =>
+            {
+                Get<ComboBox>(form, "SelectNameComboBox").SelectedIndex = 0;
+                Type(form, "FindTextBox", "5001");
+            }));
             Assert.Equal(101, viewer.Current.Perno);
             Call(form, "PersonCollectionViewer1SelectionChanged");
             Type(editor, "txtLastName", "Radi");
@@ -344,6 +373,9 @@ namespace DeviceManagement.Tests
             // Select all, then delete the holder (confirmed) with its fingerprint and face data.
             Call(form, "SelectAllButtonClick");
             Assert.Equal("2", Get<Label>(form, "lblCount").Text);
+            // Find by personnel number, in a box emptied of the card mask.
+            Get<ComboBox>(form, "SelectNameComboBox").SelectedIndex = 2;
+            Assert.Equal("", Get<MaskedTextBox>(form, "FindTextBox").Text);
             Type(form, "FindTextBox", "7");
             Assert.Equal(7, viewer.Current.Perno);
             viewer.ClearSelection();

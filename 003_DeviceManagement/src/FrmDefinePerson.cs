@@ -20,10 +20,13 @@ namespace DeviceManagement
 
         public FrmDefinePerson()
         {
-            // The context must exist before RefreshData reads from it.
+            // The context must exist before Load's RefreshData reads from it.
             _fingerInternalModel = ConnectionClass.CreateDataModel();
+            // Plain entities, not EF proxies: Mono's grid reads each column by its property's index
+            // in the first row's type, so proxies added to a list bound empty (typed Person) showed
+            // other properties.
+            _fingerInternalModel.Configuration.ProxyCreationEnabled = false;
             InitializeComponent();
-            RefreshData();
         }
 
         private void RefreshData()
@@ -46,13 +49,12 @@ namespace DeviceManagement
             personBasicInformationEditor1.Enabled = true;
             personBasicInformationEditor1.FocusPerno = true;
             // New persons start with IO and relay allowed. Perno is editable only in this
-            // new-person state and is locked again after a save or a selection. The context
-            // creates it, so it is of the same (proxy) type as the listed persons, which the
-            // viewer's binding list requires under Mono.
-            var person = _fingerInternalModel.Persons.Create();
-            person.IsIoAllowed = true;
-            person.IsRelayAllowed = true;
-            personBasicInformationEditor1.Value = person;
+            // new-person state and is locked again after a save or a selection.
+            personBasicInformationEditor1.Value = new Person
+            {
+                IsIoAllowed = true,
+                IsRelayAllowed = true
+            };
             personBasicInformationEditor1.ReadOnlyPerno = false;
         }
 
@@ -404,6 +406,8 @@ namespace DeviceManagement
                 personBasicInformationEditor1.CmBoxSection.DisplayMember = "Name";
 
             }
+            // The list is filled after the sections, so the first row's person is shown in full.
+            RefreshData();
 
             try
             {
@@ -445,12 +449,14 @@ namespace DeviceManagement
                     i = 0;
                     personCollectionViewer1.IsFind = false;
 
-                    if (FindTextBox.Text != string.Empty)
+                    // Mono raises TextChanged while Text still holds the mask's prompt characters,
+                    // so they are trimmed before the digits are read.
+                    if (FindTextBox.Text.Trim(FindTextBox.PromptChar) != string.Empty)
 
                     {
                         // The ten-digit mask can hold values above int.MaxValue (2147483647).
                         // int.Parse then throws, and the catch shows the invalid-input message.
-                        personCollectionViewer1.Find("CardNumber", int.Parse(FindTextBox.Text));
+                        personCollectionViewer1.Find("CardNumber", int.Parse(FindTextBox.Text.Trim(FindTextBox.PromptChar)));
 
                     }
                 }
@@ -489,7 +495,6 @@ namespace DeviceManagement
 
         private void SelectNameComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
-            FindTextBox.Text = string.Empty;
             if (SelectNameComboBox.SelectedIndex == 0)
             {
                 // Card search accepts digits only, in ten mask positions. The other modes take
@@ -502,6 +507,9 @@ namespace DeviceManagement
             {
                 FindTextBox.Mask = string.Empty;
             }
+            // Cleared after the mask changes: Mono keeps the prompt characters in Text when the
+            // mask is removed.
+            FindTextBox.Text = string.Empty;
 
         }
 
