@@ -111,6 +111,28 @@ namespace DeviceManagement.Tests
             }
         }
 
+        /// <summary>
+        /// The layout read from TransferPersonForm.resx: at the size the form opens with, every
+        /// control the import is done with lies inside each of its containers (so none is cut or
+        /// hidden), and the two lists do not overlap.
+        /// </summary>
+        [Fact]
+        public void ImportControlsAreInsideTheirContainersAtTheOpeningSize()
+        {
+            OpenForm();
+            foreach (var name in new[] { "SelectTASSystemButton", "DownloadButton", "RemovePersonButton", "SelectAllButton", "RefreshButton", "FingSelectAllButton", "SavePersonsButton", "WinTasDataGridView", "etsDgv", "FingerprintPersonCollectionViewer", "FindTASTextBox", "FindTextBox" })
+            {
+                var control = Field<Control>(name);
+                var onScreen = control.Parent.RectangleToScreen(control.Bounds);
+                Assert.True(onScreen.Width > 20 && onScreen.Height > 15, name + " is " + onScreen.Size);
+                for (var container = control.Parent; container != null; container = container.Parent)
+                    Assert.True(container.ClientRectangle.Contains(container.RectangleToClient(onScreen)), name + " is cut by " + container.Name);
+            }
+            var sources = Field<Control>("groupBox1");
+            var targets = Field<Control>("groupBox6");
+            Assert.False(sources.Bounds.IntersectsWith(targets.Bounds));
+        }
+
         private const string MySqlServer = "server=127.0.0.1;port=3306;user id=root;password=test;";
 
         [Fact]
