@@ -236,6 +236,10 @@ namespace DeviceManagement.Tests
 
                 var target = Field<BRIRARIA.Information.Controls.PersonCollectionViewer>("FingerprintPersonCollectionViewer");
                 Assert.Equal(5, target.BindingSource.Count);
+                // Find among the persons to save by personnel number (the masked search box).
+                Field<ComboBox>("SelectNameComboBox").SelectedIndex = 0;
+                Field<MaskedTextBox>("FindTextBox").Text = "3003";
+                Assert.Equal(3003L, target.Current.Perno);
                 target.ClearSelection();
                 target.SelectItem(3004);
                 Click("RemovePersonButtonClick");

@@ -890,8 +890,10 @@ namespace DeviceManagement
         {
             if (SelectNameComboBox.SelectedIndex == 0)
             {
-                if (FindTextBox.Text != string.Empty)
-                                FingerprintPersonCollectionViewer.Find("pernoDataGridViewTextBoxColumn", int.Parse(FindTextBox.Text));
+                // Mono raises TextChanged while Text still holds the mask's prompt characters,
+                // so they are trimmed before the digits are read.
+                if (FindTextBox.Text.Trim(FindTextBox.PromptChar) != string.Empty)
+                                FingerprintPersonCollectionViewer.Find("pernoDataGridViewTextBoxColumn", int.Parse(FindTextBox.Text.Trim(FindTextBox.PromptChar)));
             }
             else if (SelectNameComboBox.SelectedIndex == 1)
             {
@@ -914,9 +916,6 @@ namespace DeviceManagement
 
         private void SelectNameComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
-            // Clearing the text raises TextChanged, and the empty-text checks in the finder skip
-            // the search.
-            FindTextBox.Text = string.Empty;
             if (SelectNameComboBox.SelectedIndex == 0)
             {
                 FindTextBox.Mask = "0000000000";
@@ -927,6 +926,10 @@ namespace DeviceManagement
             {
                 FindTextBox.Mask = string.Empty;
             }
+            // Cleared after the mask changes (Mono keeps the prompt characters in Text when the
+            // mask is removed); clearing raises TextChanged, and the empty-text checks in the
+            // finder skip the search.
+            FindTextBox.Text = string.Empty;
         }
 
         private void SelectNameTasComboBoxSelectedIndexChanged(object sender, EventArgs e)
