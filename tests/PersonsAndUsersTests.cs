@@ -323,6 +323,23 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void DefinePerson_DeleteTheLastRow_TheListStaysClickable()
+        {
+            SeedPersonsAndClocks();
+            var form = Open(new FrmDefinePerson());
+            var editor = Get<PersonBasicInformationEditor>(form, "personBasicInformationEditor1");
+            var viewer = Get<PersonCollectionViewer>(form, "personCollectionViewer1");
+            var grid = Get<DataGridView>(viewer, "PeopleDataGridView");
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            Answering(DialogResult.Yes, () => Call(form, "DeleteButtonClick"));
+            // The editor moves to the row left, and a click on the list (as the mouse sets the
+            // current cell) finds its position.
+            Assert.Equal(1, editor.Value.Perno);
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            Assert.Equal(1, viewer.Current.Perno);
+        }
+
+        [Fact]
         public void DefinePerson_AddSaveFindSelectAllAndDeleteWithPrints()
         {
             using (var model = ConnectionClass.CreateDataModel())

@@ -53,9 +53,11 @@ namespace BRIRARIA.Information.Controls
             {
                 // Rebinding the grid to _bindingSource matters because a header sort without a
                 // model binds the grid straight to a new list. Unbinding first makes Mono's grid
-                // map its columns to the new list's properties again.
-                _bindingSource.DataSource = value;
+                // map its columns to the new list's properties again. It comes before the new list:
+                // a grid still bound moves to the old position before a shorter list is clamped,
+                // Mono throws there, and the binding stays past the list's end.
                 PeopleDataGridView.DataSource = null;
+                _bindingSource.DataSource = value;
                 PeopleDataGridView.DataSource = _bindingSource;
             }
         }
