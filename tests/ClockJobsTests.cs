@@ -107,6 +107,33 @@ namespace DeviceManagement.Tests
             Assert.Equal(DetectionType.FacePrint, face.DetectionType);
         }
 
+        [Fact]
+        public void ClockDetails_ShowsTheTimeoutsAndOkStoresAChangedOneInTheClockRow()
+        {
+            var form = Open(new ClockDefinitionForm());
+            Get<TextBox>(form.Editor, "ClockNameTextBox").Text = "Gate";
+            Get<ComboBox>(form.Editor, "ConnectionTypeComboBox").SelectedIndex = 2;
+            Get<TextBox>(form.Editor, "IPTextBox").Text = "127.0.0.87";
+            DeviceManagement.Controls.ClockSettingDetailsForm details = null;
+            string shown = null;
+            Answering(DialogResult.OK, () => Call(form.Editor, "DetailsButtonClick"), f =>
+            {
+                if (details != null) return;
+                details = (DeviceManagement.Controls.ClockSettingDetailsForm)f;
+                shown = Get<TextBox>(f, "WriteTimeoutTextbox").Text + " " + Get<TextBox>(f, "ReadTimeoutTextbox").Text;
+                Get<TextBox>(f, "ReadTimeoutTextbox").Text = "7000";
+                Call(f, "OkmButtonClick");
+            });
+            Assert.Equal("1000 5000", shown);
+            // The dialog is handed the address as typed, which its Auto Detect connects to.
+            Assert.Equal("127.0.0.87", details.Clock.Ip);
+            Call(form, "OkButtonClick");
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.Equal(7000, model.ClockDevices.Single(c => c.Name == "Gate").ReadTimeout);
+            }
+        }
+
         private static void SeedPerson(long perno, string card, params byte[] template)
         {
             using (var model = ConnectionClass.CreateDataModel())
@@ -169,12 +196,15 @@ namespace DeviceManagement.Tests
             Assert.True(WaitFor(() => applied));
         }
 
-        private static void SelectClockRows(ClockControl clock, long perno)
+        private static void SelectClockRows(ClockControl clock, long perno, int? finger = null)
         {
             var grid = Get<DataGridView>(Get<Control>(clock, "InTransferingFormatTemplateCollectionViewer1"), "DataGridView");
             grid.ClearSelection();
             foreach (DataGridViewRow row in grid.Rows)
-                row.Selected = ((InTransferingFormatTemplate)row.DataBoundItem).PersonId == perno;
+            {
+                var template = (InTransferingFormatTemplate)row.DataBoundItem;
+                row.Selected = template.PersonId == perno && (finger == null || template.FingerNumber == finger);
+            }
         }
 
         [Fact]
@@ -248,15 +278,32 @@ namespace DeviceManagement.Tests
         public void DeleteOnClock_RemovesTheSelectedUserFromTheClock()
         {
             SeedPerson(50, "5000", 1);
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                model.Persons.Include("FingerPrints").Single().FingerPrints.Add(new FingerPrint { FingerNumber = 2, FingerIndex = 0, Template = new byte[] { 2 } });
+                model.SaveChanges();
+            }
             var device = Device("127.0.0.84");
             foreach (var perno in new long[] { 51, 52 })
                 device.SendToDevice(new InTransferingFormatTemplate { Person = new Person { Perno = perno, CardNumber = perno.ToString() }, TemplateType = TemplateType.Finger, FingerNumber = 1, TemplateFing = new byte[] { 1 } });
             DefineClock("Gate", "ST_PRO", "127.0.0.84");
-            var clock = AddClock(OpenDevices(1), "Gate");
+            var form = OpenDevices(2);
+            var clock = AddClock(form, "Gate");
             SelectClockRows(clock, 51);
             Call(clock, "DeviceDeleteButtonClick");
             Apply(clock);
             Assert.Equal(new long[] { 52 }, Users(Device("127.0.0.84")).Select(u => u.PersonId));
+            // A row downloaded in this session names its finger, not the slot it took.
+            Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(50);
+            Call(form, "DownloadClockButtonClick");
+            Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Count(t => t.PersonId == 50) == 2));
+            Apply(clock);
+            SelectClockRows(clock, 50, 2);
+            Call(clock, "DeviceDeleteButtonClick");
+            Apply(clock);
+            var left = Assert.Single(Users(Device("127.0.0.84")).Where(u => u.PersonId == 50).ToList());
+            Assert.True(Device("127.0.0.84").GetFingerPrintTemplate(ref left));
+            Assert.Equal(new byte[] { 1 }, left.TemplateFing);
             // Delete all, on a fingerprint clock too.
             Call(clock, "DeleteAllButtonClick");
             Apply(clock);

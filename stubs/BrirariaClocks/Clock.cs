@@ -106,7 +106,8 @@ namespace BrirariaClocks
         #endregion
 
         #region clock information
-        public string GetFirmwareVersion() { return Run(d => "SIM-96.1"); }
+        /// <summary>Read as 96 both where the program takes characters 4-5 and where it takes all after the third.</summary>
+        public string GetFirmwareVersion() { return Run(d => "SIM 96.1"); }
         public string GetModel() { return Run(d => "Simulated clock"); }
         public string GetSerial() { return Run(d => "SIM-" + d.Address); }
         public DateTime GetDateTime() { return Run(d => DateTime.Now); }

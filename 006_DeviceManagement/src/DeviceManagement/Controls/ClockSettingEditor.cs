@@ -571,8 +571,9 @@ namespace DeviceManagement.Controls
         }
         public event EventHandler OnDetailLoad;
         /// <summary>
-        /// The dialog starts from the current setting's values, which are written back only when it
-        /// closes with OK.
+        /// The dialog starts from the setting as the screen shows it (what was typed is copied in
+        /// first, so Auto Detect reaches the typed address); its values are written back only when
+        /// it closes with OK.
         /// </summary>
         private void DetailsButtonClick(object sender, EventArgs e)
         {
@@ -580,6 +581,7 @@ namespace DeviceManagement.Controls
             {
                 _clockSettingDetailsForm = new ClockSettingDetailsForm();
                 _clockSettingDetailsForm.OnLoadForm += ClockSettingEditorAdvanceButton;
+                UpdateData();
                 _clockSettingDetailsForm.Clock = _value;
                 _clockSettingDetailsForm.ReadTimeout = _value.ReadTimeout;
                 _clockSettingDetailsForm.WriteTimeout = _value.WriteTimeout;

@@ -530,9 +530,21 @@ namespace DeviceManagement.Controls.Clocks
             return true;
         }
 
-        public bool DeleteFingerTemplate(long personId, int fingerIndex)
+        /// <summary>
+        /// Callers pass the finger number, which the sensor does not keep: the finger's slot is the
+        /// one whose template, read back as GetFingerPrintTemplate reads it, is stored for that
+        /// finger in the database. Rows read from the sensor carry finger 0 (GetUserListAsync); when
+        /// no stored template of the finger is on the sensor, the number is taken as the slot.
+        /// </summary>
+        public bool DeleteFingerTemplate(long personId, int fingerNumber)
         {
-            return _clock.Sensor.DeleteTemplate(personId, fingerIndex).ScanState == ScanState.Deleted;
+            var stored = _fingFaceContext.FingerPrints
+                .Where(f => f.Person.Perno == personId && f.FingerNumber == fingerNumber)
+                .Select(f => f.Template).ToList();
+            var slot = _clock.Sensor.GetUserIDList()
+                .Where(u => u.UserId == personId && stored.Any(t => t.SequenceEqual(GetUserTemplate(personId, u.SubID))))
+                .Select(u => u.SubID).DefaultIfEmpty(fingerNumber).First();
+            return _clock.Sensor.DeleteTemplate(personId, slot).ScanState == ScanState.Deleted;
         }
 
         /// <summary>
