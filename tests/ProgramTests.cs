@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BRIRARIA.FingerDataAccess.Models;
 using DeviceManagement.Classes;
@@ -10,6 +11,7 @@ using DeviceManagement.UserAndPermission.UserAccount;
 using DeviceManagement.UserAndPermission.Utility;
 using DeviceManagement.UserAndPermission.Variables;
 using Xunit;
+using static DeviceManagement.Tests.FormDriver;
 
 namespace DeviceManagement.Tests
 {
@@ -132,6 +134,57 @@ namespace DeviceManagement.Tests
             string message;
             Assert.False(Login("retired", "old", out message));
             Assert.Contains(MainResource.UserIsDeactive, message);
+        }
+
+        /// <summary>
+        /// FrmLogin seeds the admin group with a permission value CL_Tools did not write: the
+        /// Permissions tab opens on it with nothing ticked, a user joins it with no permissions,
+        /// and the stored value is left as it was.
+        /// </summary>
+        [Fact]
+        public void UserPermission_OnTheGroupFrmLoginSeeds_OpensUntickedAndTakesNewUsers()
+        {
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                model.Users.RemoveRange(model.Users.ToList());
+                model.SaveChanges();
+                using (var login = new FrmLogin())
+                {
+                    // OK with empty fields, as a first start does; the login's refusal is closed.
+                    Answering(DialogResult.OK, () => typeof(FrmLogin).GetMethod("DoLogin", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(login, new object[] { model }));
+                }
+            }
+            string seeded;
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                seeded = model.UserGroup.Single().GroupPermission;
+            }
+            CL_Variable.MainUser = new CL_UserAccount { Id = 1, Username = "tester", UserPermission = ulong.MaxValue };
+            using (var form = new UserAndPermission.FrmUserPermission())
+            {
+                form.Show();
+                Application.DoEvents();
+                var tabs = Get<TabControl>(form, "userAndPermisionTabControl");
+                tabs.SelectedIndex = 0;
+                Assert.EndsWith("admin", Get<GroupBox>(form, "permissionsGroupBox").Text);
+                Assert.All(Get<DataGridView>(form, "permissionsDataGridView").Rows.Cast<DataGridViewRow>(), r => Assert.False((bool)r.Cells[1].Value));
+
+                tabs.SelectedIndex = 2;
+                Call(form, "newButton_Click");
+                Get<TextBox>(form, "userNameTextBox").Text = "clerk";
+                Get<TextBox>(form, "lastNameTextBox").Text = "Clerk";
+                Get<TextBox>(form, "passwordTextBox").Text = "pw";
+                Get<TextBox>(form, "confirmPasswordTextBox").Text = "pw";
+                Assert.Equal("admin", Get<ComboBox>(form, "groupNameComboBox").Text);
+                Assert.Contains(MainResource.UpdateComplete, Assert.Single(Answering(DialogResult.OK, () => Call(form, "acceptButton_Click"))));
+            }
+            string message;
+            Assert.True(Login("clerk", "pw", out message));
+            Assert.Equal(0UL, CL_Variable.MainUser.UserPermission);
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.Equal(seeded, model.UserGroup.Single().GroupPermission);
+            }
         }
 
         [Fact]

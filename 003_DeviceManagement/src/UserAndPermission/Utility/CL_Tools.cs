@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace DeviceManagement.UserAndPermission.Utility
 {
@@ -8,7 +9,8 @@ namespace DeviceManagement.UserAndPermission.Utility
     /// Encrypt/Decrypt protect permission masks with the owner's id as key, Encrypt1 is the
     /// one-way part of a stored password, Encrypt2/Decrypt2 protect the database password kept in
     /// the settings. Outputs are Base64 (a stream cipher over SHA-256 of the key), so a mask
-    /// fits 100 characters and a password of up to 20 characters fits 50.
+    /// fits 100 characters and a password of up to 20 characters fits 50. Decrypt reads a value
+    /// not in that form (one this class did not write) as a mask with no permissions, "0".
     /// </summary>
     public static class CL_Tools
     {
@@ -21,7 +23,11 @@ namespace DeviceManagement.UserAndPermission.Utility
 
         public static string Decrypt(string text, string key)
         {
-            return Encoding.UTF8.GetString(Xor(Convert.FromBase64String(text ?? string.Empty), key));
+            if (!Regex.IsMatch(text ?? string.Empty, "^([A-Za-z0-9+/]{4})*([A-Za-z0-9+/]{2}==|[A-Za-z0-9+/]{3}=)?$"))
+            {
+                return "0";
+            }
+            return Unprotect(text, key);
         }
 
         /// <summary>
@@ -43,7 +49,12 @@ namespace DeviceManagement.UserAndPermission.Utility
 
         public static string Decrypt2(string text)
         {
-            return Decrypt(text, SettingsKey);
+            return Unprotect(text, SettingsKey);
+        }
+
+        private static string Unprotect(string text, string key)
+        {
+            return Encoding.UTF8.GetString(Xor(Convert.FromBase64String(text ?? string.Empty), key));
         }
 
         private static byte[] Xor(byte[] data, string key)
