@@ -50,11 +50,11 @@ namespace DeviceManagement {
             if (savefiledialog.ShowDialog() == DialogResult.OK) {
                 BackupPathTextBox.Text = savefiledialog.FileName.Trim();
                 if (!BackupPathTextBox.Text.Contains("//" + backupNameTextBox.Text + ".bak")) {
-                    // Takes the text from the last backslash onward, then drops that backslash and
-                    // the 4-character ".bak". For example, "C:\x\mydb.bak" gives "\mydb.bak" (9
-                    // chars), then Substring(1, 4) gives "mydb". The path must contain a
-                    // backslash, or Substring throws.
-                    backupNameTextBox.Text = BackupPathTextBox.Text.Substring(BackupPathTextBox.Text.LastIndexOf(@"\"));
+                    // Takes the text from the last backslash or slash onward, then drops that
+                    // separator and the 4-character ".bak". For example, "C:\x\mydb.bak" gives
+                    // "\mydb.bak" (9 chars), then Substring(1, 4) gives "mydb". The path must
+                    // contain a backslash or slash, or Substring throws.
+                    backupNameTextBox.Text = BackupPathTextBox.Text.Substring(BackupPathTextBox.Text.LastIndexOfAny(new[] { '\\', '/' }));
                     backupNameTextBox.Text = backupNameTextBox.Text.Substring(1,
                                                                               backupNameTextBox.Text.Length - 5);
                 }
