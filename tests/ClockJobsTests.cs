@@ -248,6 +248,24 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void CloseClock_WithADownloadWaitingAsksWhetherToApplyIt()
+        {
+            SeedPerson(32, "3200", 1);
+            DefineClock("Gate", "ST_PRO", "127.0.0.88");
+            var form = OpenDevices(1);
+            var clock = AddClock(form, "Gate");
+            Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(32);
+            Call(form, "DownloadClockButtonClick");
+            Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 32)));
+            var manager = Get<ClockManagerControl>(form, "clockManagerControl");
+            var question = (string)typeof(ClockControl).Assembly.GetType("DeviceManagement.Controls.MainResource")
+                .GetProperty("DoYouWantApplyClockChanges", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            var asked = Answering(DialogResult.No, () => Call(manager, "CloseCurrentPageButtonClick"));
+            Assert.Contains(asked, text => text.Contains(question));
+            Assert.Equal(0, manager.ClocksCount);
+        }
+
+        [Fact]
         public void Upload_CopiesAClockUsersTemplatesIntoTheDatabase()
         {
             SeedPerson(40, "4000", 1);
@@ -337,6 +355,7 @@ namespace DeviceManagement.Tests
                 Assert.False(model.Persons.Any(p => p.Perno == 61));
                 var moved = model.FingerPrints.Include("Person").Single();
                 Assert.Equal(62, moved.Person.Perno);
+                Assert.Equal("6100", moved.Person.CardNumber);
                 Assert.Equal("Gate", model.Persons.Include("ClockDevices").Single(p => p.Perno == 62).ClockDevices.Single().Name);
             }
             // The checked clock is opened in a tab to take the change; applied, it holds the

@@ -642,11 +642,12 @@ namespace DeviceManagement
                 if (oldPerson != null)
                 {
 
-                    // The person is replaced by a new row, not edited. Only Perno, the names and
-                    // the description carry over.
+                    // The person is replaced by a new row, not edited. Only Perno, the card number,
+                    // the names and the description carry over (the clocks get the same card number).
                     Person newPerson = new Person()
                     {
                         Perno = int.Parse(NewCardNumberTextBox.Text),
+                        CardNumber = oldPerson.CardNumber,
                         FirstName = oldPerson.FirstName,
                         LastName = oldPerson.LastName,
                         Description = oldPerson.Description,

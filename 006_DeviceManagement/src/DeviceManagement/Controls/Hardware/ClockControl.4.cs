@@ -17,13 +17,15 @@ namespace DeviceManagement.Controls.Hardware
     public partial class ClockControl : UserControl
     {
         /// <summary>
-        /// True when any pending copy or delete list has entries, or when delete-all is requested.
+        /// True when any pending copy or delete list has entries, or when delete-all is requested
+        /// (also the lists ApplyChanges sends to the clock).
         /// </summary>
         public bool Changed
         {
             get
             {
-                return _mustCopy2PcFingerprints.Count > 0 || _mustCopy2DeviceFingerprints.Count > 0 || _mustDeleteFingerprints.Count > 0 || _deleteAllFingerprints;
+                return _mustCopy2PcFingerprints.Count > 0 || _mustCopy2DeviceFingerprints.Count > 0 || _mustDeleteFingerprints.Count > 0 || _deleteAllFingerprints
+                    || _mustCopyToClock.Count > 0 || _mustDeleteFromClock.Count > 0 || _deleteAll;
             }
         }
 
