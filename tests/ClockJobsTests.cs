@@ -248,21 +248,33 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
-        public void CloseClock_WithADownloadWaitingAsksWhetherToApplyIt()
+        public void Closing_WithADownloadWaitingAsksWhetherToApplyIt()
         {
             SeedPerson(32, "3200", 1);
             DefineClock("Gate", "ST_PRO", "127.0.0.88");
             var form = OpenDevices(1);
-            var clock = AddClock(form, "Gate");
-            Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(32);
-            Call(form, "DownloadClockButtonClick");
-            Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 32)));
             var manager = Get<ClockManagerControl>(form, "clockManagerControl");
+            Func<ClockControl> download = () =>
+            {
+                var clock = AddClock(form, "Gate");
+                Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(32);
+                Call(form, "DownloadClockButtonClick");
+                Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 32)));
+                return clock;
+            };
+            var first = download();
             var question = (string)typeof(ClockControl).Assembly.GetType("DeviceManagement.Controls.MainResource")
                 .GetProperty("DoYouWantApplyClockChanges", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
-            var asked = Answering(DialogResult.No, () => Call(manager, "CloseCurrentPageButtonClick"));
-            Assert.Contains(asked, text => text.Contains(question));
+            // Closing the tab asks; No drops the download.
+            Assert.Contains(Answering(DialogResult.No, () => Call(manager, "CloseCurrentPageButtonClick")), text => text.Contains(question));
             Assert.Equal(0, manager.ClocksCount);
+            first.Dispose(); // the removed tab's control, so no finalizer of it runs at exit
+            Assert.Empty(Users(Device("127.0.0.88")));
+            // Closing the screen asks too; Yes sends the download, then the screen closes.
+            download();
+            Assert.Single(Answering(DialogResult.Yes, () => { form.Close(); WaitFor(() => form.IsDisposed); }));
+            Assert.True(form.IsDisposed);
+            Assert.Equal(32, Assert.Single(Users(Device("127.0.0.88"))).PersonId);
         }
 
         [Fact]

@@ -223,6 +223,8 @@ namespace DeviceManagement
                                         (o as ClockControl).Disconnect();
                                         if (clockManagerControl.tabControlClocks.TabPages[clockManagerControl.tabControlClocks.TabPages.Count - 1] == tabPage)
                                         {
+                                            // Enabled again first: a disabled form ignores Close under Mono.
+                                            Enabled = true;
                                             Close();
                                         }
                                     };
