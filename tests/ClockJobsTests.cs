@@ -248,6 +248,36 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void Closing_WithADownloadWaitingAsksWhetherToApplyIt()
+        {
+            SeedPerson(32, "3200", 1);
+            DefineClock("Gate", "ST_PRO", "127.0.0.88");
+            var form = OpenDevices(1);
+            var manager = Get<ClockManagerControl>(form, "clockManagerControl");
+            Func<ClockControl> download = () =>
+            {
+                var clock = AddClock(form, "Gate");
+                Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(32);
+                Call(form, "DownloadClockButtonClick");
+                Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 32)));
+                return clock;
+            };
+            var first = download();
+            var question = (string)typeof(ClockControl).Assembly.GetType("DeviceManagement.Controls.MainResource")
+                .GetProperty("DoYouWantApplyClockChanges", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+            // Closing the tab asks; No drops the download.
+            Assert.Contains(Answering(DialogResult.No, () => Call(manager, "CloseCurrentPageButtonClick")), text => text.Contains(question));
+            Assert.Equal(0, manager.ClocksCount);
+            first.Dispose(); // the removed tab's control, so no finalizer of it runs at exit
+            Assert.Empty(Users(Device("127.0.0.88")));
+            // Closing the screen asks too; Yes sends the download, then the screen closes.
+            download();
+            Assert.Single(Answering(DialogResult.Yes, () => { form.Close(); WaitFor(() => form.IsDisposed); }));
+            Assert.True(form.IsDisposed);
+            Assert.Equal(32, Assert.Single(Users(Device("127.0.0.88"))).PersonId);
+        }
+
+        [Fact]
         public void Upload_CopiesAClockUsersTemplatesIntoTheDatabase()
         {
             SeedPerson(40, "4000", 1);
@@ -337,6 +367,7 @@ namespace DeviceManagement.Tests
                 Assert.False(model.Persons.Any(p => p.Perno == 61));
                 var moved = model.FingerPrints.Include("Person").Single();
                 Assert.Equal(62, moved.Person.Perno);
+                Assert.Equal("6100", moved.Person.CardNumber);
                 Assert.Equal("Gate", model.Persons.Include("ClockDevices").Single(p => p.Perno == 62).ClockDevices.Single().Name);
             }
             // The checked clock is opened in a tab to take the change; applied, it holds the

@@ -223,6 +223,8 @@ namespace DeviceManagement
                                         (o as ClockControl).Disconnect();
                                         if (clockManagerControl.tabControlClocks.TabPages[clockManagerControl.tabControlClocks.TabPages.Count - 1] == tabPage)
                                         {
+                                            // Enabled again first: a disabled form ignores Close under Mono.
+                                            Enabled = true;
                                             Close();
                                         }
                                     };
@@ -642,11 +644,12 @@ namespace DeviceManagement
                 if (oldPerson != null)
                 {
 
-                    // The person is replaced by a new row, not edited. Only Perno, the names and
-                    // the description carry over.
+                    // The person is replaced by a new row, not edited. Only Perno, the card number,
+                    // the names and the description carry over (the clocks get the same card number).
                     Person newPerson = new Person()
                     {
                         Perno = int.Parse(NewCardNumberTextBox.Text),
+                        CardNumber = oldPerson.CardNumber,
                         FirstName = oldPerson.FirstName,
                         LastName = oldPerson.LastName,
                         Description = oldPerson.Description,
