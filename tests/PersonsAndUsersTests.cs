@@ -103,13 +103,25 @@ namespace DeviceManagement.Tests
             Answering(DialogResult.Yes, () => Call(form, "DeleteButton_Click"));
             Assert.Empty(Answering(DialogResult.OK, () => Call(form, "SaveButton_Click")));
 
+            // Find the second person by card number; a name search then starts in an emptied box.
+            var select = Get<ComboBox>(form, "SelectNameComboBox");
+            select.SelectedIndex = 0;
+            Type(form, "FindTextBox", "22");
+            Assert.Equal(2, persons.Current.Perno);
+            select.SelectedIndex = 1;
+            Assert.Equal("", Get<MaskedTextBox>(form, "FindTextBox").Text);
+
             // Clock "Gate" gets both persons picked (person 1 already has it), then cancel saves.
             Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
             var clocks = Get<ClockSettingCollectionViewer>(form, "ClockCollectionViewer");
             Assert.Equal("Gate", clocks.Current.Name);
             Answering(DialogResult.OK, () => Call(form, "SelectPersonButton_Click"),
                 box => ((FrmPersonList)box).personCollectionViewer1.SelectAll());
-            Assert.Equal(2, Get<PersonCollectionViewer>(form, "ClockPersonsCollectionViewer").BindingSource.Count);
+            var clockPersons = Get<PersonCollectionViewer>(form, "ClockPersonsCollectionViewer");
+            Assert.Equal(2, clockPersons.BindingSource.Count);
+            select.SelectedIndex = 0;
+            Type(form, "FindTextBox", "22");
+            Assert.Equal(2, clockPersons.Current.Perno);
             var shown = Answering(DialogResult.Yes, () => Call(form, "CancelmButton_Click"));
             Assert.Equal(2, shown.Count);
             Assert.Contains(MainResource.DoYouWantSaveChanges, shown[0]);

@@ -54,14 +54,14 @@ namespace DeviceManagement
 
 		private void SelectNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Clearing the text fires TextChanged, but every search branch skips empty text, so no
-			// search runs.
-			FindTextBox.Text = string.Empty;
-
+			// The text is cleared after each mask change (Mono keeps the prompt characters in Text
+			// when the mask is removed). Clearing fires TextChanged, but every search branch skips
+			// empty text, so no search runs.
 			if (SelectNameComboBox.SelectedIndex == (int)Enums.ByCardNumber)
 			{
 				// Ten digit slots keep the card number input numeric for int.Parse.
 				FindTextBox.Mask = "0000000000";
+				FindTextBox.Text = string.Empty;
 				FindTextBox.Focus();
 				FindTextBox.SelectAll();
 				return;
@@ -71,6 +71,7 @@ namespace DeviceManagement
 			if (SelectNameComboBox.SelectedIndex >= (int)Enums.ByName)
 			{
 				FindTextBox.Mask = string.Empty;
+				FindTextBox.Text = string.Empty;
 				FindTextBox.Focus();
 			}
 		}
@@ -83,9 +84,9 @@ namespace DeviceManagement
 			{
 				if (SelectNameComboBox.SelectedIndex == (int)Enums.ByCardNumber)
 				{
-					if (FindTextBox.Text != string.Empty)
+					if (FindTextBox.Text.Trim(FindTextBox.PromptChar) != string.Empty)
 					{
-						PersonCollectionViewer.Find("CardNumber", int.Parse(FindTextBox.Text));
+						PersonCollectionViewer.Find("CardNumber", int.Parse(FindTextBox.Text.Trim(FindTextBox.PromptChar)));
 					}
 				}
 				else if (SelectNameComboBox.SelectedIndex == (int)Enums.ByName)
@@ -114,9 +115,9 @@ namespace DeviceManagement
 			{
 				if (SelectNameComboBox.SelectedIndex == (int)Enums.ByCardNumber)
 				{
-					if (FindTextBox.Text != string.Empty)
+					if (FindTextBox.Text.Trim(FindTextBox.PromptChar) != string.Empty)
 					{
-						ClockPersonsCollectionViewer.Find("CardNumber", int.Parse(FindTextBox.Text));
+						ClockPersonsCollectionViewer.Find("CardNumber", int.Parse(FindTextBox.Text.Trim(FindTextBox.PromptChar)));
 					}
 				}
 				else if (SelectNameComboBox.SelectedIndex == (int)Enums.ByName)
