@@ -137,10 +137,11 @@ namespace BRIRARIA.Common.Controls
             {
                 UpdateTime();
             }
-            catch (Exception exp)
+            catch (Exception)
             {
+                // OnLeave reports the failure as ShowErrorMessage and RaiseException ask; here the
+                // focus is only held.
                 e.Cancel = true;
-                throw new Exception("TimeEditor, invalid time", exp);
 
             }
             base.OnValidating(e);
