@@ -142,6 +142,10 @@ namespace DeviceManagement.Classes
                     case "SQL2008":
                     case "SQLExpress2005":
                     case "SQLExpress2008":
+                    case "SQL2012":
+                    case "SQL2014":
+                    case "SQL2016":
+                    case "SQL2017":
                         tempStr = fingerModel.GetHostName();
                         break;
                     default:
@@ -222,6 +226,10 @@ namespace DeviceManagement.Classes
                 case "SQL2008":
                 case "SQLExpress2005":
                 case "SQLExpress2008":
+                case "SQL2012":
+                case "SQL2014":
+                case "SQL2016":
+                case "SQL2017":
                     SqlConnectionStringBuilder tempSqlConnectionBuilder = new SqlConnectionStringBuilder
                     {
                         DataSource = Settings.Default.ServerName,
@@ -484,7 +492,7 @@ namespace DeviceManagement.Classes
                 IQueryable<Entity.User> tempIqUser1 = tempDataModel.Users.Where(q => q.IsOnline == true);
                 foreach (Entity.User user in tempIqUser1)
                 {
-                    if (!tempwhos.Contains(user.HostName))
+                    if (!user.HostName.Split(',').Any(h => tempwhos.Contains(h.Trim())))
                     {
                         user.HostName = string.Empty;
                         user.IsOnline = false;
