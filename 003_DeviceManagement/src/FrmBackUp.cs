@@ -112,8 +112,8 @@ namespace DeviceManagement {
                     BackupPathTextBox.Text += "a.bak";
                 }
                 else {
-                    // The result is only the file name, with no folder part.
-                    BackupPathTextBox.Text = backupNameTextBox.Text.Trim() + ".bak";
+                    // The file name is added under the typed folder path.
+                    BackupPathTextBox.Text = BackupPathTextBox.Text.TrimEnd('\\') + @"\" + backupNameTextBox.Text.Trim() + ".bak";
                 }
             }
         }
