@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using System.Windows.Forms;
 using DeviceManagement.Classes;
@@ -179,7 +180,7 @@ namespace DeviceManagement
             }
             // The card duplicate and conflict checks run only when a card number was typed. An
             // empty one becomes zero below.
-            if (string.Compare(personBasicInformationEditor1.Value.CardNumber, string.Empty) != 0)
+            if (!string.IsNullOrEmpty(personBasicInformationEditor1.Value.CardNumber))
             {
                 if (IsDuplicatePersonWithCardNumber(personBasicInformationEditor1.Value, _fingerInternalModel))
                 {
@@ -220,7 +221,16 @@ namespace DeviceManagement
                 // successful save the editor is reset to a blank Person.
                 _fingerInternalModel.Persons.Add(per);
                 personCollectionViewer1.Add(per);
-                _fingerInternalModel.SaveChanges();
+                try
+                {
+                    _fingerInternalModel.SaveChanges();
+                }
+                catch
+                {
+                    personCollectionViewer1.Remove(new List<Person> { per });
+                    _fingerInternalModel.Entry(per).State = EntityState.Detached;
+                    throw;
+                }
 
                 personBasicInformationEditor1.Value = new Person();
                 personCollectionViewer1.Refresh();
@@ -369,10 +379,14 @@ namespace DeviceManagement
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
+                foreach (var entry in _fingerInternalModel.ChangeTracker.Entries().Where(en => en.State == EntityState.Deleted).ToList())
+                {
+                    entry.State = EntityState.Unchanged;
+                }
+                personCollectionViewer1.EnableRefresh();
+                DeviceManagement.MessageBoxes.BRIRARIAMessageBoxOk.Show(ex.Message, MainResource.Alert, MessageBoxButtons.OK);
             }
         }
 
@@ -555,7 +569,7 @@ namespace DeviceManagement
             {
                 if (FindTextBox.Text != string.Empty)
                 {
-                    personCollectionViewer1.Find("lastNameDataGridViewTextBoxColumn", FindTextBox.Text, i);
+                    personCollectionViewer1.Find("lastNameDataGridViewTextBoxColumn", FindTextBox.Text.Replace("ی", "ي").Replace("ک", "ك"), i);
 
                 }
 
