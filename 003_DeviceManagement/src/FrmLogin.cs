@@ -426,7 +426,7 @@ namespace DeviceManagement
                             InitialCatalog = Settings.Default.DatabaseName,
                             UserID = Settings.Default.UserName.ToString(),
                             Password = CL_Tools.Decrypt2(Settings.Default.Password),
-                            IntegratedSecurity = true,
+                            IntegratedSecurity = false,
                             MultipleActiveResultSets = true
                         };
                         // SqlConnectionStringBuilder may wrap values in double quotes; removing
