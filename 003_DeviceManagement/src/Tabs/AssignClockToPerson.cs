@@ -249,7 +249,6 @@ namespace DeviceManagement.Tabs
                     _isSaved = false;
                     _isDeleted = true;
                 }
-                else SaveButton.Enabled = false;
             }
         }
 
@@ -322,6 +321,7 @@ namespace DeviceManagement.Tabs
                     ClockPersonsCollectionViewer.Refresh();
                     _isSaved = false;
                     SaveButton.Enabled = true;
+                    _isDeleted = true;
                 }
                 else SaveButton.Enabled = false;
             }
@@ -355,6 +355,7 @@ namespace DeviceManagement.Tabs
                         break;
 
                     case DialogResult.Cancel:
+                        _isClickOnCancel = false;
                         break;
                 }
             }
