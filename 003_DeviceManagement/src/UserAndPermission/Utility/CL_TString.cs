@@ -62,7 +62,7 @@ namespace DeviceManagement.UserAndPermission.Utility
     {
       string Txt = Word;
       int Count = 0;
-      for (int i = 0; Txt.IndexOf(FoundChar, i) > 0; i = Txt.IndexOf(FoundChar, i) + 1)
+      for (int i = 0; FoundChar.Length > 0 && Txt.IndexOf(FoundChar, i) >= 0; i = Txt.IndexOf(FoundChar, i) + 1)
       {
         Count = Count + 1;
       }
@@ -689,15 +689,15 @@ namespace DeviceManagement.UserAndPermission.Utility
           r = i;
           t = true;
           // The reversed run has the same length, so k and the later indexes stay valid after
-          // Replace.
-          s = s.Replace(s.Substring(k, r - k), Rev(s.Substring(k, r - k)));
+          // the run is swapped in.
+          s = s.Substring(0, k) + Rev(s.Substring(k, r - k)) + s.Substring(r);
         }
       }
       // A digit run that reaches the end of the string is reversed here.
       if (!t)
       {
         r = i;
-        s = s.Replace(s.Substring(k, r - k), Rev(s.Substring(k,r-k)));
+        s = s.Substring(0, k) + Rev(s.Substring(k, r - k)) + s.Substring(r);
       }
       return s;
     }
@@ -920,7 +920,7 @@ namespace DeviceManagement.UserAndPermission.Utility
     public static string FormatDate(string MyDate)
     {
       MyDate = MyDate.Replace("/", "");
-      return (MyDate.Length == 8 ? MyDate.Substring(0, 4) : MyDate.Substring(0, 2)) + "/" + (MyDate.Length == 8 ? MyDate.Substring(4, 2) : MyDate.Substring(3, 2)) + "/" + Right(MyDate, 2);
+      return (MyDate.Length == 8 ? MyDate.Substring(0, 4) : MyDate.Substring(0, 2)) + "/" + (MyDate.Length == 8 ? MyDate.Substring(4, 2) : MyDate.Substring(2, 2)) + "/" + Right(MyDate, 2);
     }
 
     /// <summary>
@@ -980,7 +980,7 @@ namespace DeviceManagement.UserAndPermission.Utility
       int i, n;
       char[] delimiter ;
       string res ="";
-      n= CountWord( words,  delimStr, true)+1;
+      n= delimStr.Length == 0 ? 1 : words.Split(delimStr.ToCharArray()).Length;
       OutText = new string[n];
       delimiter = delimStr.ToCharArray();      
       string[] split = words.Split(delimiter, n);
