@@ -1659,21 +1659,27 @@ namespace BRIRARIA.FingerDataAccess
                         bool isAnyEmployeeLeft = true;
                         List<EmployeeRecord> employeeRecList = new List<EmployeeRecord>();
                         // The worker fills employeeRecList while this thread reads it. The loop
-                        // takes each record once by position, and the position only advances for a
-                        // non-null record.
+                        // takes each record once by position, and a null record is skipped.
                         var bg = new BackgroundWorker();
                         bg.DoWork += delegate
                         {
-                            _clock.GetAllUsersInfo(ref employeeRecList, 0L);
+                            try
+                            {
+                                _clock.GetAllUsersInfo(ref employeeRecList, 0L);
+                            }
+                            finally
+                            {
+                                isAnyEmployeeLeft = false;
+                            }
                         };
                         bg.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs args)
                         {
                             isAnyEmployeeLeft = false;
                         };
                         bg.RunWorkerAsync();
-                        // The loop keeps polling until the worker has finished and as many records
-                        // as clock user IDs have been consumed.
-                        while (isAnyEmployeeLeft || currentUserIndex != userIds.Count)
+                        // The loop keeps polling until the worker has finished and every record it
+                        // read has been consumed.
+                        while (isAnyEmployeeLeft || currentUserIndex < employeeRecList.Count)
                         {
                             if (employeeRecList.Count >= 1 && employeeRecList.Count > currentUserIndex)
                             {
@@ -1756,6 +1762,10 @@ namespace BRIRARIA.FingerDataAccess
                                     {
 
                                     }
+                                }
+                                else
+                                {
+                                    currentUserIndex++;
                                 }
                             }
                         }
