@@ -72,9 +72,9 @@ namespace BRIRARIA.FingerDataAccess
                 }
                 else
                 {
-                    // Both branches install the Compact factory whenever the database already
-                    // exists, whatever the provider.
-                    Database.DefaultConnectionFactory = new System.Data.Entity.Infrastructure.SqlCeConnectionFactory(_provider);
+                    // Other providers get the SQL Server factory when the database already
+                    // exists.
+                    Database.DefaultConnectionFactory = new System.Data.Entity.Infrastructure.SqlConnectionFactory(_connectionString);
                 }
             }
             else
@@ -122,7 +122,8 @@ namespace BRIRARIA.FingerDataAccess
             }
             else
             {
-                base.Database.ExecuteSqlCommand(@"BACKUP DATABASE @dbName TO DISK = @address", parameters);
+                base.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction,
+                                                @"BACKUP DATABASE @dbName TO DISK = @address", parameters);
             }
         }
 
@@ -175,6 +176,10 @@ namespace BRIRARIA.FingerDataAccess
             catch
             {
                 // ignored
+            }
+            finally
+            {
+                connection.Dispose();
             }
 
             return listresult;
