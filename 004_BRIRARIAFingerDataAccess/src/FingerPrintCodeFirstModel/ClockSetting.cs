@@ -204,7 +204,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
             if (string.IsNullOrEmpty(ConnectionString)) isNewConnectionString = true;
             else
             {
-                startArray = ConnectionString.Split(':');
+                startArray = ConnectionString.Split(new[] { ':' }, 2);
                 if (startArray.Length < 2)
                     isNewConnectionString = true;
             }
@@ -241,18 +241,18 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
         }
 
         /// <summary>
-        /// Returns the first match. An item without '=' is skipped. Values must not contain ':',
-        /// ';' or '=', because the split would cut them.
+        /// Returns the first match. An item without '=' is skipped. Only the first ':' and the
+        /// first '=' of an item split, so values may hold them; a ';' still ends a value.
         /// </summary>
         private string GetConnectionStringValue(string key)
         {
             if (string.IsNullOrEmpty(ConnectionString)) return "";
-            string[] startArray = ConnectionString.Split(':');
+            string[] startArray = ConnectionString.Split(new[] { ':' }, 2);
             if (startArray.Length < 2) return "";
             string[] items = (startArray[1]).Split(';');
             foreach (var item in items)
             {
-                string[] values = item.Split('=');
+                string[] values = item.Split(new[] { '=' }, 2);
                 if (values.Length > 1)
                 {
                     if (values[0] == key)
@@ -270,7 +270,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
             // on a blank record gives "Serial:IP=…;" until ConnectionType is set.
             if (string.IsNullOrEmpty(ConnectionString)) ConnectionString = "Serial:";
 
-            string[] startArray = ConnectionString.Split(':');
+            string[] startArray = ConnectionString.Split(new[] { ':' }, 2);
             newConnectionString = startArray[0] + ":";
 
             // This branch writes the pair without a trailing ';'. The other paths always end each
@@ -317,7 +317,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
         private void ClearConnectionStringValue(string key)
         {
             if (string.IsNullOrEmpty(ConnectionString)) return;
-            string[] startArray = ConnectionString.Split(':');
+            string[] startArray = ConnectionString.Split(new[] { ':' }, 2);
             if (startArray.Length < 2) return;
             string newConnectionString = startArray[0] + ":";
             // Keeps every well-formed pair except those named key, each followed by ';'. The type
