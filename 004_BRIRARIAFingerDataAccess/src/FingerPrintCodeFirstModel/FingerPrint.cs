@@ -143,10 +143,9 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
 
         public override int GetHashCode()
         {
-            // The hash uses the array reference, not its contents. Two records with equal template
-            // bytes in different arrays usually get different hashes even though Equals returns
-            // true.
-            return (int)(Person ?? (PersonRef != null ? PersonRef.Perno : 0)) * 397 ^ (Template != null ? Template.GetHashCode() : 0);
+            // The hash uses the template contents, so records with equal template bytes in
+            // different arrays get the same hash when Equals returns true.
+            return (int)(Person ?? (PersonRef != null ? PersonRef.Perno : 0)) * 397 ^ (Template != null ? Template.Aggregate(17, (h, b) => unchecked(h * 31 + b)) : 0);
         }
         #endregion
         public class FingerPrintConfiguration : EntityTypeConfiguration<FingerPrint>
