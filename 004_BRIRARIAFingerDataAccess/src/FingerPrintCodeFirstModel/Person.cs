@@ -36,14 +36,14 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
     }
 
     /// <summary>
-    /// Explicit migration that adds a nullable int SensorUserId column to Person; Down removes it
+    /// Explicit migration that adds a non-null bigint SensorUserId column (default 0) to Person; Down removes it
     /// again.
     /// </summary>
     public class v310 : DbMigration
     {
         public override void Up()
         {
-            AddColumn("Person", "SensorUserId", c => c.Int());
+            AddColumn("Person", "SensorUserId", c => c.Long(nullable: false, defaultValue: 0L));
         }
         
         public override void Down()
