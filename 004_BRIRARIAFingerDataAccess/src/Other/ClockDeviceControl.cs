@@ -616,7 +616,11 @@ namespace BRIRARIA.FingerDataAccess.Other
 						_clock.EnrollFingerprintAsync(perno, fingerNo);
 					}
 					catch (Exception)
-					{ }
+					{
+						_clock.EnrollFingerprintCompleted -= EnrollCompleted;
+						IsOperationCompleted = true;
+						throw;
+					}
 					break;
 				case Enums.ClockDeviceType.ST_Shine:
 					if (!IsClockInPcMode)
