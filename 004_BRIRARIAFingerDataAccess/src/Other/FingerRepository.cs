@@ -290,16 +290,16 @@ namespace BRIRARIA.FingerDataAccess.Other
                 finger.FingerIndex = fingerCounter;
                 finger.SensorType = Enums.SensorType.Suprema;
                 result.Add(finger);
-                // Uses _totalWork from an earlier operation; if that was 0 this division throws.
-                ReportProgress(100 * _completedWork / _totalWork, result[fingerCounter]);
+                // Uses _totalWork from an earlier operation; if that was 0, progress reports 0.
+                ReportProgress(_totalWork == 0 ? 0 : 100 * _completedWork / _totalWork, result[fingerCounter]);
             }
             _completedWork++;
             return result;
         }
 
         /// <summary>
-        /// Every template is written into the same passed-in object, so the result holds that one
-        /// instance repeatedly with the last template.
+        /// Every template is written into the passed-in object, which ends with the last template;
+        /// the result holds a separate instance per template.
         /// </summary>
         public List<FingerPrint> DownloadFingerprints(Clock device, int id, int SubID, FingerPrint currentFingerprint)
         {
@@ -329,7 +329,12 @@ namespace BRIRARIA.FingerDataAccess.Other
                 currentFingerprint.Template = values[fingerCounter];
                 currentFingerprint.Person.Perno = id;
                 currentFingerprint.SensorType = Enums.SensorType.Suprema;
-                result.Add(currentFingerprint);
+                FingerPrint finger = new FingerPrint();
+                finger.Template = values[fingerCounter];
+                finger.Person = new Person { Perno = id };
+                finger.FingerIndex = SubID;
+                finger.SensorType = Enums.SensorType.Suprema;
+                result.Add(finger);
                 ReportProgress(100 * _completedWork / _totalWork, result[fingerCounter]);
             }
             _completedWork++;
@@ -391,6 +396,7 @@ namespace BRIRARIA.FingerDataAccess.Other
             _completedWork = 0;
             int i = 0;
             int v = 0;
+            List<FingerPrint> enrolledFingerprints = new List<FingerPrint>();
             foreach (FingerPrint finger in addedFingerprints)
             {
                 if (IsCancelProccess)
@@ -405,7 +411,10 @@ namespace BRIRARIA.FingerDataAccess.Other
                     // Fingers refused for reaching the limit are collected in FingerLimited for
                     // the caller; the i and v counts are not used afterwards.
                     if (result.ScanState == ScanState.Enrolled)
+                    {
                         i++;
+                        enrolledFingerprints.Add(finger);
+                    }
                     else
                         if (result.ScanState == ScanState.FingerLimitReached)
                             FingerLimited.Add(finger);
@@ -426,9 +435,9 @@ namespace BRIRARIA.FingerDataAccess.Other
             if (!_clockCurrentFingerprints.ContainsKey(clock))
                 _clockCurrentFingerprints.Add(clock, new List<FingerPrint>());
 
-            // All planned fingers are added to current even if enrolment failed or the loop was
-            // cancelled, so they will not be retried.
-            _clockCurrentFingerprints[clock].AddRange(addedFingerprints);
+            // Only fingers the clock reported as enrolled are added to current, so the others are
+            // retried on the next sync.
+            _clockCurrentFingerprints[clock].AddRange(enrolledFingerprints);
         }
 
         /// <summary>
