@@ -409,10 +409,6 @@ namespace FingerPrint
                     SaveButton.Enabled = true;
                     ClockCollectionViewerUpdateRecords();
                 }
-                else
-                {
-                    SaveButton.Enabled = false;
-                }
             }
         }
 
@@ -431,6 +427,7 @@ namespace FingerPrint
 
                 if (save==DialogResult.Cancel)
                 {
+                    _isClickOnCancel = false;
                     return;
                 }
                 else if (save == DialogResult.Yes)
