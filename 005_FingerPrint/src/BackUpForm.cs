@@ -110,9 +110,9 @@ namespace FingerPrint
 
         private void BackupPathTextBoxLeave(object sender, EventArgs e)
         {
-            // This is a substring test, so an .sdf default path is rewritten to the name plus
-            // ".bak".
-            if (!BackupPathTextBox.Text.Contains(".bak"))
+            // This is a substring test; for SQL Compact a path containing ".sdf" is kept as it
+            // is.
+            if (!BackupPathTextBox.Text.Contains(".bak") && !(Properties.Settings.Default.DBMSType == "SQLCompact" && BackupPathTextBox.Text.Contains(".sdf")))
             {
                 if (backupNameTextBox.Text.Trim() == "")
                     BackupPathTextBox.Text += "a.bak";
