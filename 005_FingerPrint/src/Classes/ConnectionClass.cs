@@ -273,8 +273,7 @@ namespace FingerPrint.Classes
                 case "SQL2008":
                 case "SQLExpress2005":
                 case "SQLExpress2008":
-                // SQL2012 has no case in this method, so that setting reaches the default and
-                // returns null.
+                case "SQL2012":
                 case "SQL2014":
                 case "SQL2016":
                 case "SQL2017":
@@ -599,14 +598,14 @@ namespace FingerPrint.Classes
                 foreach (var who_Result in connectedClient)
                 {
                     // Server session host names are joined with spaces, and each online account is
-                    // kept only if its host string occurs in that text.
+                    // kept only if one of its listed hosts occurs in that text.
                     connectedClientString += "  " + who_Result.HostName;
                 }
 
 
                 foreach (var dbUser in fingerModel.TblUserAccounts.Where(q => q.IsOnline == true))
                 {
-                    if (!connectedClientString.Contains(dbUser.HostName))
+                    if (!dbUser.HostName.Split(',').Any(h => connectedClientString.Contains(h.Trim())))
                     {
                         dbUser.HostName = string.Empty;
                         dbUser.IsOnline = false;
