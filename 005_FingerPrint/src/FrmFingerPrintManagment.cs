@@ -345,7 +345,10 @@ namespace FingerPrint
                             try
                             {
                                 _fingerprintModel.Entry(pc[j]).State = EntityState.Unchanged;
-                                _fingerprintModel.Entry(pc[j].PersonRef).State = EntityState.Unchanged;
+                                if (pc[j].PersonRef != pc[i].PersonRef)
+                                {
+                                    _fingerprintModel.Entry(pc[j].PersonRef).State = EntityState.Unchanged;
+                                }
                             }
                             catch (Exception)
                             {
@@ -382,6 +385,18 @@ namespace FingerPrint
                 {
                     var per = _fingerprintModel.People.Where(q => q.Perno == perno).FirstOrDefault();
                     per.CardNumber = string.IsNullOrEmpty(person_to_add[j].CardNumber) ? per.CardNumber : person_to_add[j].CardNumber;
+                    foreach (var clock in person_to_add[j].ClockSettings.ToList())
+                    {
+                        if (!per.ClockSettings.Contains(clock))
+                        {
+                            per.ClockSettings.Add(clock);
+                        }
+                    }
+                    foreach (var finger in _fingerprintModel.ChangeTracker.Entries<Finger>().Select(f => f.Entity).Where(f => f.PersonRef == person_to_add[j]).ToList())
+                    {
+                        finger.PersonRef = per;
+                    }
+                    _fingerprintModel.Entry(person_to_add[j]).State = EntityState.Detached;
                 }
             }
             var fpList = new List<Section>();
@@ -1244,7 +1259,14 @@ namespace FingerPrint
                 }
             }
             
-            File.WriteAllText(@"e:\e.txt", user);
+            try
+            {
+                File.WriteAllText(@"e:\e.txt", user);
+            }
+            catch (Exception)
+            {
+                // Ignored
+            }
             _fingerprintModel.SaveChanges();
         }
 
