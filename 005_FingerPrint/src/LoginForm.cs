@@ -296,6 +296,7 @@ namespace FingerPrint
                     Properties.Settings.Default.UserName = fmServerSetting.UserName;
                     Properties.Settings.Default.Password = CL_Tools.Encrypt2(fmServerSetting.Password);
                     Properties.Settings.Default.Save();
+                    FillUserAndPermissionDatabaseItems(CreateConnectionString());
                 }
                 else
                 {
@@ -341,7 +342,7 @@ namespace FingerPrint
                             InitialCatalog = Properties.Settings.Default.DatabaseName,
                             UserID = Properties.Settings.Default.UserName,
                             Password = CL_Tools.Decrypt2(Properties.Settings.Default.Password),
-                            IntegratedSecurity = true,
+                            IntegratedSecurity = false,
                             MultipleActiveResultSets = true
                         };
                         // Quotes the builder puts around values are removed before the string is
