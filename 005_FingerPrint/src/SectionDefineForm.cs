@@ -36,9 +36,12 @@ namespace FingerPrint
             if (_isNewSection)
             {
                 CreateSection();
+                if (_isNewSection)
+                {
+                    return;
+                }
             }
-            // This also runs after a rejected creation, and persists edits made to existing
-            // tracked sections.
+            // This persists edits made to existing tracked sections.
             _fingerInternalModel.SaveChanges();
             sectionCollectionViewer1.Refresh();
             sectionInformationEditor1.ReadOnlySection = true;
@@ -143,8 +146,11 @@ namespace FingerPrint
                     sectionCollectionViewer1.EnableRefresh();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                sectionCollectionViewer1.EnableRefresh();
+                BRIRARIAMessageBoxOk.Show(ex.Message, MainResource.Alert,
+                    MessageBoxButtons.OK);
             }
         }
 
