@@ -46,11 +46,11 @@ namespace FingerPrint
         public SendToAllClocksForm()
         {
             InitializeComponent();
-            FillClockList();
 
             // Stored once so every += and -= on the repository uses the same handler.
             _downloadTemplateProgressChangedEventHandler = FingerRepositoryDownloadTemplateProgressChanged;
             _fingerInternalModel = ConnectionClass.CreateDataModel();
+            FillClockList();
         }
 
         /// <summary>
@@ -256,8 +256,8 @@ namespace FingerPrint
             // creates none.
             _device = null;
             var fingerPrintType = clock.FingerprintType1 == FingerprintType.FVP6000
-                                      ? BrirariaClocks.ProtocolType.FVP9000
-                                      : BrirariaClocks.ProtocolType.FVP6000;
+                                      ? BrirariaClocks.ProtocolType.FVP6000
+                                      : BrirariaClocks.ProtocolType.FVP9000;
 
             switch (clock.ConnectionType)
             {
