@@ -312,7 +312,7 @@ namespace FingerPrint.Tabs
                 }
                 else
                 {
-                    SaveButton.Enabled = false;
+                    return;
                 }
             }
         }
@@ -393,11 +393,12 @@ namespace FingerPrint.Tabs
                     
                     ClockPersonsCollectionViewer.Refresh();
                     _isSaved = false;
+                    _isDeleted = true;
                     SaveButton.Enabled = true;
                 }
                 else
                 {
-                    SaveButton.Enabled = false;
+                    return;
                 }
             }
         }
@@ -418,6 +419,7 @@ namespace FingerPrint.Tabs
                                                    MessageBoxButtons.YesNoCancel))
                 {
                     case DialogResult.Cancel:
+                        _isClickOnCancel = false;
                         break;
                     case DialogResult.Yes:
                         SaveChanges();
