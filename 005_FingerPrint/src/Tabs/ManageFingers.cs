@@ -88,6 +88,10 @@ namespace FingerPrint.Tabs
         {
             // Removes error marks left by an earlier attempt.
             ManageErrorProvider.Clear();
+            if (_faceInternalModel == null)
+            {
+                _faceInternalModel = ConnectionClass.CreateDataModel();
+            }
             try
             {
                 foreach (var person in _inDbPersons)
