@@ -24,6 +24,7 @@ namespace FingerPrint.Tabs
         {
             InitializeComponent();
             personCollectionViewer.DataSource = _fingerInternalModel.People;
+            Disposed += (sender, e) => _fingerInternalModel.Dispose();
         }
 
         private void AddNewButtonClick(object sender, EventArgs e)
@@ -73,8 +74,9 @@ namespace FingerPrint.Tabs
                     personCollectionViewer.Refresh();
                 }
             }
-            catch
+            catch (Exception exception)
             {
+                BRIRARIAMessageBoxOk.Show(exception.Message, MainResource.Alert, MessageBoxButtons.OK);
             }
         }
 
@@ -207,11 +209,16 @@ namespace FingerPrint.Tabs
                             {
                                 // Answering No stops the remaining deletions. People already
                                 // removed in this loop stay deleted.
-                                return;
+                                break;
                             }
                         }
                         else if (item.ClockSettings.Count > 0 && !askAssigned)
                         {
+                            foreach (var fingerPrint in _fingerInternalModel.FingerPrints.Where(q => q.PersonRef.Perno == item.Perno).ToList())
+                            {
+                                _fingerInternalModel.FingerPrints.Remove(fingerPrint);
+                            }
+                            _fingerInternalModel.SaveChanges();
                             RemovePersons(item);
                         }
                         else if (item.FingerPrints.Count > 0)
@@ -226,6 +233,7 @@ namespace FingerPrint.Tabs
                                 }
                                 _fingerInternalModel.SaveChanges();
                             }
+                            RemovePersons(item);
                         }
                         else
                         {
@@ -239,8 +247,10 @@ namespace FingerPrint.Tabs
                     personCollectionViewer.EnableRefresh();
                 }
             }
-            catch
+            catch (Exception exception)
             {
+                personCollectionViewer.EnableRefresh();
+                BRIRARIAMessageBoxOk.Show(exception.Message, MainResource.Alert, MessageBoxButtons.OK);
             }
         }
 
@@ -394,7 +404,6 @@ namespace FingerPrint.Tabs
 
         private void DefinePersonFormLeave(object sender, EventArgs e)
         {
-            _fingerInternalModel.Dispose();
         }
 
         private void button1_Click(object sender, EventArgs e)
