@@ -113,8 +113,9 @@ namespace FingerPrint
                     GetWintasPersons(duplicatePersons, nullCardNumber);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
 
             // Save, select-all and search stay enabled only while the viewer holds at least one
@@ -197,7 +198,7 @@ namespace FingerPrint
                     {
                         foreach (Person item2 in FingerprintPersonCollectionViewer.BindingSource)
                         {
-                            if (item2.Perno == long.Parse((string)WinTasDataGridView.SelectedRows[i].Cells[0].Value))
+                            if (item2.Perno == System.Convert.ToInt64(WinTasDataGridView.SelectedRows[i].Cells[0].Value))
                             {
                                 duplicatePersons.Add(WinTasDataGridView.SelectedRows[i].Cells[0].Value + " : " + (WinTasDataGridView.SelectedRows[i].Cells[1].Value.ToString()).Trim() + "-" + (WinTasDataGridView.SelectedRows[i].Cells[2].Value.ToString()).Trim());
                                 isDuplicate = true;
@@ -539,6 +540,10 @@ namespace FingerPrint
                                 helpSection.SectionName = etsDgv.SelectedRows[i].Cells[4].Value.ToString();
                                 _fingerInternalModel.Section.Add(helpSection);
                                 helpPerson.Section = helpSection;
+                            }
+                            else
+                            {
+                                helpPerson.Section = _fingerInternalModel.Section.First(x => String.Compare(x.SectionName, helpGrid) == 0);
                             }
 
                         }
