@@ -1584,6 +1584,7 @@ namespace FingerPrint.UserAndPermission
             catch
             {
                 MessageBox.Show("some problem to delete");
+                SetControlsPermissions(FormStatus.ViewUsers);
                 return;
             }
             FillUsersDataGridViewer();
@@ -1610,10 +1611,10 @@ namespace FingerPrint.UserAndPermission
                     if (!EditUser()) return;
                     break;
                 case FormStatus.AddGroup:
-                    if (AddGroup()) return;
+                    if (!AddGroup()) return;
                     break;
                 case FormStatus.EditGroup:
-                    if (EditGroup()) return;
+                    if (!EditGroup()) return;
                     break;
                 case FormStatus.EditPermissions:
                     if (!editPermission()) return;
