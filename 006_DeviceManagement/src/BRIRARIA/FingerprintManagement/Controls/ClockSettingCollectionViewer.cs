@@ -145,7 +145,14 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
 		public virtual void Clear()
 		{
-			ClocksDataGridView.Rows.Clear();
+			if (ClocksDataGridView.DataSource == null)
+			{
+				ClocksDataGridView.Rows.Clear();
+			}
+			else
+			{
+				_bindingSource.Clear();
+			}
 		}
 
 		/// <summary>
@@ -286,7 +293,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.Name).ToList() : source.OrderBy((ClockSetting c) => c.Name).ToList());
 				break;
 			case 1:
-				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? (object)source.OrderByDescending((ClockSetting c) => c.ConnectionType.ToString()).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionType.ToString()));
+				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? (object)source.OrderByDescending((ClockSetting c) => c.ConnectionType.ToString()).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionType.ToString()).ToList());
 				break;
 			case 2:
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.ConnectionString).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionString).ToList());
@@ -295,11 +302,13 @@ namespace BRIRARIA.FingerprintManagement.Controls
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.ClockDeviceType).ToList() : source.OrderBy((ClockSetting c) => c.ClockDeviceType).ToList());
 				break;
 			case 4:
+				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.ClockSerial).ToList() : source.OrderBy((ClockSetting c) => c.ClockSerial).ToList());
+				break;
+			case 5:
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.IsActive).ToList() : source.OrderBy((ClockSetting c) => c.IsActive).ToList());
 				break;
 			}
-			// One direction flag is shared by all columns. It flips after every header click,
-			// including columns with no case.
+			// One direction flag is shared by all columns. It flips after every header click.
 			_isDesc = !_isDesc.Equals(true);
 		}
 
