@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.Threading;
+using System.Globalization;
 using BrirariaClocks;
 using Suprema;
 
@@ -261,10 +262,10 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     if (!string.IsNullOrEmpty(model))
                     {
                         // The first three characters are skipped and the rest is parsed as a float
-                        // using the current culture. A string shorter than three characters throws
+                        // using the invariant culture. A string shorter than three characters throws
                         // and ends in the connection-failed message. An unparsable one leaves 0,
                         // which takes the unsupported branch.
-                        float.TryParse(model.Substring(3, model.Length - 3).Trim(), out _firmwareVer);
+                        float.TryParse(model.Substring(3, model.Length - 3).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out _firmwareVer);
                     }
                     if (_firmwareVer >= 2.7)
                     {
@@ -446,6 +447,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
                     // Saved once, after all the setters have run.
                     Device.Sensor.SaveSystemParameters();
                     Device.DisconnectFromSensor();
+                    Device.Disconnect();
                     _sensorConnected = false;
                 }
                 else
@@ -581,6 +583,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
                     Device.Sensor.SaveSystemParameters();
                     Device.DisconnectFromSensor();
+                    Device.Disconnect();
                 }
                 else
                 {
@@ -589,9 +592,11 @@ namespace BRIRARIA.FingerprintManagement.Controls
             }
             catch (Exception)
             {
-                // Any failure, including a rotate error, lands here and only disconnects the
-                // sensor.
-                Device.DisconnectFromSensor();
+                // Any failure, including a rotate error, lands here, disconnects the sensor and
+                // the connection, and is passed on to the completion handler.
+                try { Device.DisconnectFromSensor(); }
+                finally { Device.Disconnect(); }
+                throw;
             }
         }
 
@@ -604,7 +609,10 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
         void RotateTemplatesBackgroundWorkerRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show(MainResource.OperationCompletedSuccessfullyStr);
+            if (e.Error != null)
+                MessageBox.Show(MainResource.ConnectionFailedTryAgain);
+            else
+                MessageBox.Show(MainResource.OperationCompletedSuccessfullyStr);
             OKmButton.Enabled = true;
             // Cleared before Close, otherwise the FormClosing handler would cancel the close.
             _isWorkerBussy = false;
