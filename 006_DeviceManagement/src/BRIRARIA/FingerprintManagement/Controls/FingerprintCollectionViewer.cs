@@ -335,8 +335,17 @@ namespace BRIRARIA.FingerprintManagement.Controls
         public void Clear()
         {
             _disableRefresh = true;
-            FingerprintsDataGridView.Rows.Clear();
-            _disableRefresh = false;
+            try
+            {
+                if (FingerprintsDataGridView.DataSource == null)
+                    FingerprintsDataGridView.Rows.Clear();
+                else
+                    _bindingSource.Clear();
+            }
+            finally
+            {
+                _disableRefresh = false;
+            }
         }
 
         public void AddToSelection(List<Person> list)
