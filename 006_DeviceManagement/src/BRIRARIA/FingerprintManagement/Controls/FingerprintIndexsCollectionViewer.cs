@@ -60,7 +60,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
 
         public virtual void Clear()
         {
-            DataGridView.Rows.Clear();
+            _bindingSource.Clear();
         }
 
         public void Add(FingerPrint fingerprint)
