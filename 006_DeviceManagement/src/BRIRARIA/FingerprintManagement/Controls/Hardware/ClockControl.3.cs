@@ -340,9 +340,10 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                 {
                     // userIds and templateIndexes are parallel lists. The entry at an index holds
                     // how many templates that user has queued.
-                    if (!userIds.Contains(sensorFingerprint.PersonID))
+                    long uid = sensorFingerprint.SensorUserID > 0 && _IsShineFingerAndCardMode ? sensorFingerprint.SensorUserID : sensorFingerprint.PersonID;
+                    if (!userIds.Contains(uid))
                     {
-                        userIds.Add(sensorFingerprint.SensorUserID > 0 && _IsShineFingerAndCardMode ? sensorFingerprint.SensorUserID : sensorFingerprint.PersonID);
+                        userIds.Add(uid);
 
                         // Add To Delete List
                         if (sensorFingerprint.FingerNo != -1)
@@ -360,7 +361,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                     }
                     else
                     {
-                        var index = userIds.FindIndex(a => a == sensorFingerprint.PersonID);
+                        var index = userIds.FindIndex(a => a == uid);
                         templateIndexes[index] += 1;
                     }
                 }
@@ -381,9 +382,9 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                     Invoke(new MethodInvoker(delegate
                     {
                         progressBar.Minimum = 0;
-                        // Each user can advance the bar several times. The maximum is the number
-                        // of queued fingerprints, not the number of users.
-                        progressBar.Maximum = _mustDeleteFingerprints.Count;
+                        // Each user can advance the bar up to three times, so the maximum is
+                        // three steps per user.
+                        progressBar.Maximum = userIds.Count * 3;
                         progressBar.Value = 0;
                     }));
 
@@ -695,7 +696,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                     var template = ClockDevice.GetUserTemplate(id, templateIndex);
                     // ZK4500 templates are never rotated. Other sensors are rotated only when
                     // ShouldTemplateRotate allows it for the current mode, clock and sensor.
-                    if (ClockDevice.SensorProtocolType != ProtocolType.ZK4500 &&
+                    if (template != null && ClockDevice.SensorProtocolType != ProtocolType.ZK4500 &&
                         ClockDevice.ShouldTemplateRotate(_rotateImageMode, _clockType, _sensorType))
                     {
                         var m = new Suprema.UFMatcher();
