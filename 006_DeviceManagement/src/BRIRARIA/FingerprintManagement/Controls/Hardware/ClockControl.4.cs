@@ -369,6 +369,8 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                     // settle.
                     ClockDevice.GoToConnectToSensorModeStShine(false);
                     AddUpdateAllUsersForStShine(worker, e);
+                    if (e.Cancel)
+                        return;
                     if (!ClockDevice.GoToConnectToSensorModeStShine(true))
                     {
                         _bkWorkerErrorMsg = MainResource.ErrorInEnrollingUserTemplateStr;
@@ -608,6 +610,9 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             catch (Exception ex)
             {
                 ShowMessage(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                _bkWorkerErrorMsg = MainResource.ErrorInEnrollingUserTemplateStr + "\r\n" + ex.Message;
+                _isDeviceIoError = true;
+                e.Cancel = true;
             }
 
         }
@@ -667,8 +672,8 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                     {
                         if (fingerprint.FingerIndex != null)
                         { 
-                        // The default value marks "no result yet". A throw from this call becomes
-                        // NotEnrolled instead of going to the retry loop.
+                        // The default value marks "no result yet". A throw from this call goes on
+                        // to the retry loop.
                         enrollScanState = default(ScanState);
                         Thread.Sleep(100);
                         try
@@ -680,6 +685,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                         {
                             if (enrollScanState == default(ScanState))
                                 enrollScanState = ScanState.NotEnrolled;
+                            throw;
                         }
                     }
                     else
