@@ -348,7 +348,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                                         }
                                         catch (Exception)
                                         {
-
+                                            _fingerprintModel.Entry(fingerprint.Person).State = EntityState.Detached;
                                         }
                                     }
                                 }
