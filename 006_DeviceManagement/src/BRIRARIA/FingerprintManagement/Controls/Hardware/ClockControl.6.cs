@@ -128,7 +128,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                         // Card numbers shorter than 10 characters are left-padded with zeros, and
                         // the padded value is written back to the person as well. For example,
                         // "1234" becomes "0000001234". Longer numbers are left unchanged.
-                        if (fingerPrintToCopy.CardNum.Length < 10)
+                        if (fingerPrintToCopy.CardNum != null && fingerPrintToCopy.CardNum.Length < 10)
                         {
                             var tmp = string.Empty;
                             for (int i = 0; i < 10 - fingerPrintToCopy.CardNum.Length; i++)
@@ -425,7 +425,6 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                                 // Every template is deleted and then enrolled again under the same
                                 // person and finger number, so it is stored in the current
                                 // enrolment mode.
-                                ClockDevice.EnrollByTemplate(Convert.ToInt64(fp.PersonID), fp.FingerNo, tempTmplt, 0, _enrollMode);
                                 ClockDevice.EnrollByTemplate(Convert.ToInt64(fp.PersonID), fp.FingerNo, tempTmplt, 0, _enrollMode);
                             }
 
