@@ -29,9 +29,10 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                 if (person == null)
                 {
                     person = new Person { FirstName = mainFingerprint.Person.FirstName, LastName = mainFingerprint.Person.LastName, GetIoImage = mainFingerprint.Person.GetIoImage, IsIoAllowed = mainFingerprint.Person.IsIoAllowed, Manager = mainFingerprint.Person.Manager, Perno = mainFingerprint.Person.Perno, Section = section, CardNumber = mainFingerprint.CardNum };
-                    // The new person is linked to this clock but never added to People here. It
-                    // only reaches the context later through the fingerprint or navigation path.
+                    // The new person is linked to this clock and added to People here, so the
+                    // Local fallback finds it for the next finger.
                     person.ClockSettings.Add(this._clockSetting);
+                    _fingerprintModel.People.Add(person);
                 }
 
                 if (_clockSetting.MoveEmployeeImage)
@@ -112,11 +113,11 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                         }
                         fingerPrint.CardNum = mainFingerprint.CardNum;
                         // _dbfingerprints is bound to the UI, so it must be changed on the UI
-                        // thread. BeginInvoke only queues the add, so it may not have run when
-                        // this method returns true.
+                        // thread. Invoke waits for the add, so it has run when this method
+                        // returns true.
                         if (InvokeRequired)
                         {
-                            BeginInvoke(new MethodInvoker(() =>
+                            Invoke(new MethodInvoker(() =>
                             {
                                 this.AddFingerprintToDb(fingerPrint);
 
