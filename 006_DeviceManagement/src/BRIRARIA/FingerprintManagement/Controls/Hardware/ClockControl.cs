@@ -311,12 +311,12 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             btnOk.Click -= CancelDialModemClick;
             // An empty error message is the only success signal, because DoDialModem clears it on
             // success and sets it in every catch path.
-            if (string.IsNullOrEmpty(_bkWorkerErrorMsg))
+            var dialed = string.IsNullOrEmpty(_bkWorkerErrorMsg);
+            if (dialed)
             {
                 panelMessage.Visible = false;
                 lblStatusMsg.Text = _bkWorkerCurrentStateMsg;
                 Application.DoEvents();
-                ConnectAndPrepareClock();
             }
             else
             {
@@ -327,8 +327,9 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                 SetClockState(ClockState.Disconnected);
             }
 
-            // The enroll mode is read after either branch, so it also runs when dialing failed; an
-            // exception here is only translated into the error message and is not shown.
+            // The enroll mode is read only after a successful dial and before the prepare worker
+            // starts; an exception here is only translated into the error message and is not shown.
+            if (dialed)
             try
             {
                 _enrollMode = ClockDevice.GetClockEnrollMode();
@@ -362,6 +363,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                         break;
                 }
             }
+            if (dialed) ConnectAndPrepareClock();
         }
 
         private void CancelDialModemClick(object sender, EventArgs e)
@@ -449,10 +451,10 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             // Detaching the data source first makes the grid rebind fully to the new list instead
             // of applying changes from the old one.
             sensorFingerprintCollectionViewer1.DataSource = null;
-            // The displayed list is replaced by a new BindingList built from the helper list, so
-            // the ListChanged handler attached in the constructor is no longer subscribed to the
-            // list in use.
+            // The displayed list is replaced by a new BindingList built from the helper list, and
+            // the ListChanged handler is attached to the new list in use.
             _fingerprints =new BindingList<SensorFingerprint>(_fingerprintsHelpList);
+            _fingerprints.ListChanged += _fingerprints_ListChanged;
                 sensorFingerprintCollectionViewer1.DataSource = _fingerprints;
             sensorFingerprintCollectionViewer1.ScrollToLastRow();
         }
