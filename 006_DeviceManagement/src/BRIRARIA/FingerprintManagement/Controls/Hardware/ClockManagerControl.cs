@@ -128,8 +128,9 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
 
                 clock.Tag = null;
 
-                if (tabControlClocks.TabPages.Count >= selectedIndex)
-                    tabControlClocks.TabPages.RemoveAt(selectedIndex);
+                var closedPage = clock.Parent as TabPage;
+                if (closedPage != null && tabControlClocks.TabPages.Contains(closedPage))
+                    tabControlClocks.TabPages.Remove(closedPage);
                 CheckTabControlClocksVisibility();
 
                 // Raised only after the tab is gone, with the close button as sender.
