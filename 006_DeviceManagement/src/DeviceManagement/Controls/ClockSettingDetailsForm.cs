@@ -423,6 +423,14 @@ namespace DeviceManagement.Controls
             {
                 SensorsParameterLabel.Text = MainResource.ConnectionFailedTryAgain;
             }
+            try
+            {
+                Device.Disconnect();
+            }
+            catch
+            {
+                Refresh();
+            }
             ApplySensorsParametersButton.Enabled = false;
 
             Enabled = true;
@@ -565,9 +573,9 @@ namespace DeviceManagement.Controls
             }
             catch (Exception)
             {
-                // A failure ends here silently, and RunWorkerCompleted still shows the success
-                // message.
+                // A failure is passed on to RunWorkerCompleted, which reports it.
                 Device.DisconnectFromSensor();
+                throw;
             }
         }
 
@@ -583,7 +591,7 @@ namespace DeviceManagement.Controls
         /// </summary>
         private void RotateTemplatesBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show(MainResource.OperationCompletedSuccessfullyStr);
+            MessageBox.Show(e.Error != null ? e.Error.Message : MainResource.OperationCompletedSuccessfullyStr);
             OKmButton.Enabled = true;
             _isWorkerBussy = false;
             Close();
