@@ -181,10 +181,17 @@ namespace DeviceManagement.Controls.Clocks
 
 
                 // The clock fills employeeRecList on a background task while this loop drains it
-                // from the front; isEndedFaceDevice turns true once the download call returns.
+                // from the front; isEndedFaceDevice turns true once the download call returns or fails.
                 Task.Factory.StartNew(() =>
                 {
-                    isEndedFaceDevice = _clock.GetAllUsersInfo(ref employeeRecList, 0);
+                    try
+                    {
+                        _clock.GetAllUsersInfo(ref employeeRecList, 0);
+                    }
+                    finally
+                    {
+                        isEndedFaceDevice = true;
+                    }
                 });
 
 
@@ -395,7 +402,7 @@ namespace DeviceManagement.Controls.Clocks
                 InPcMode = _clock.WaitForPcControl(true);
 
             SectionRecord sectionRec = new SectionRecord();
-            sectionRec.Name = inTransferingFormatTemplate.Person.Section.Name;
+            sectionRec.Name = inTransferingFormatTemplate.Person.Section?.Name;
 
             EmployeeRecord employeeRec = new EmployeeRecord();
             employeeRec.EmployeeId = inTransferingFormatTemplate.PersonId;
