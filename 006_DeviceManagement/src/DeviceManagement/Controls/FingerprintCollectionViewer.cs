@@ -394,7 +394,7 @@ namespace DeviceManagement.Controls
         public void Clear()
         {
             _disableRefresh = true;
-            FingerprintsDataGridView.Rows.Clear();
+            _bindingSource.Clear();
             _disableRefresh = false;
         }
 
