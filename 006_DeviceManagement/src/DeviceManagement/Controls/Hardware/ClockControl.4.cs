@@ -309,9 +309,8 @@ namespace DeviceManagement.Controls.Hardware
                         if (_enrollMode == SensorEnrollMode.EnrollOneTemplate || _enrollMode == SensorEnrollMode.EnrollTwoTemplates)
                         {
 
-                            // A PersonId above the Int32 range throws here. This escapes to the
-                            // outer catch and stops the rest of the copy.
-                            userId1 = Convert.ToInt32(fingerprint.PersonId);
+                            // The PersonId is kept as a 64-bit value.
+                            userId1 = Convert.ToInt64(fingerprint.PersonId);
                             if (fingerprint.CardNumber == null || string.Compare(fingerprint.CardNumber, "0") == 0)
                             {
                                 fingerprint.CardNumber = fingerprint.PersonId.ToString();
@@ -398,7 +397,7 @@ namespace DeviceManagement.Controls.Hardware
                         }
                         else
                         {
-                            userId1 = Convert.ToInt32(fingerprint.PersonId);
+                            userId1 = Convert.ToInt64(fingerprint.PersonId);
                             if (fingerprint.FingerNumber != -1)
                             {
                                 if (fingerprint.CardNumber == null || string.Compare(fingerprint.CardNumber, "0") == 0)
@@ -446,9 +445,9 @@ namespace DeviceManagement.Controls.Hardware
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, ClockSetting.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // The button states are refreshed even when the copy stopped on an exception.
             UpdateControlButtonsAbility(null, null, null, true);
