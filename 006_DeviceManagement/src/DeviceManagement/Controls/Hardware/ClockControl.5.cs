@@ -247,7 +247,7 @@ namespace DeviceManagement.Controls.Hardware
             // employee record still be added.
             if (Fingers.Count > 0 && Fingers[0].FingerNumber >= 0)
             {
-                for (i = 0; i < Fingers.Count(); i += 2)
+                for (i = 0; i + 1 < Fingers.Count(); i += 2)
                 {
                     byte quality = 0;
                     byte[] templateImage = new byte[0];
