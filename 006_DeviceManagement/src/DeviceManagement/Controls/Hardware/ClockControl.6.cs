@@ -35,9 +35,8 @@ namespace DeviceManagement.Controls.Hardware
             // context is saved, and later calls find it through the lookup above.
             if (rSec == null)//این رکورد وجود ندارد
             {
-                // Max over an empty table throws, so at least one section must already exist in
-                // the database before a new one can be added.
-                int maxSecId = _fingerprintModel.Sections.Max(s => s.Id);
+                // An empty table counts as a maximum of zero, so the first section gets id 1.
+                int maxSecId = _fingerprintModel.Sections.Max(s => (int?)s.Id) ?? 0;
 
                 // Ids are assigned by hand, so sections that were added but not yet saved must
                 // also be counted. With database max 7 and a pending local 9, the new section gets
@@ -289,14 +288,23 @@ namespace DeviceManagement.Controls.Hardware
                                     var temporaryTemplates = new List<InTransferingFormatTemplate>();
                                     bool IsEnded = false;
                                     bool isEndedC = false;
+                                    bool isListFailed = false;
                                     Task.Factory.StartNew(() =>
                                     {
                                         // The reader task writes IsEnded, isEndedC and
                                         // temporaryTemplates while the loop below reads them; the
-                                        // loop ends only after this call returns true.
-                                        IsEnded = _faceDevice.GetUserListAsync(ref temporaryTemplates, ref isEndedC,
-                                                                               ClockSetting.DumpingBasedOn,
-                                                                               _fingFaceContext, ClockSetting.Model);
+                                        // loop ends only after this call returns true or throws.
+                                        try
+                                        {
+                                            IsEnded = _faceDevice.GetUserListAsync(ref temporaryTemplates, ref isEndedC,
+                                                                                   ClockSetting.DumpingBasedOn,
+                                                                                   _fingFaceContext, ClockSetting.Model);
+                                        }
+                                        catch (Exception)
+                                        {
+                                            isListFailed = true;
+                                            IsEnded = true;
+                                        }
                                     });
                                     if (this.InvokeRequired)
                                     {
@@ -337,15 +345,16 @@ namespace DeviceManagement.Controls.Hardware
                                             temporaryTemplates.Remove(temp);
                                         }
                                     }
+                                    if (isListFailed)
+                                        throw new InvalidOperationException();
                                 }
 
                             }
                             catch (Exception)
                             {
-                                // Any error while listing users ends the worker with no error
-                                // message, so the completed handler treats the connect as a
-                                // success.
-                                return;
+                                // Any error while listing users is passed on to the outer
+                                // handler, which sets the error message.
+                                throw;
                             }
                             #endregion
                         }
@@ -593,6 +602,8 @@ namespace DeviceManagement.Controls.Hardware
             }
             catch (Exception)
             {
+                ProgressBarEnd();
+                MessageBoxManager.CopyTemplatesToPcError();
             }
         }
         #endregion
