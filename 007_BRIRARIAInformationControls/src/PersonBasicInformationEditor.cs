@@ -27,10 +27,6 @@ namespace BRIRARIA.Information.Controls
             set
             {
                 _value = value;
-                if (CmBoxSection.Items.Count == 0)
-                {
-                    return;                    
-                }
                 ShowData();
             }
         }
@@ -74,7 +70,10 @@ namespace BRIRARIA.Information.Controls
 
                 if (_value.Section == null)
                 {
-                    CmBoxSection.SelectedIndex = 0;
+                    if (CmBoxSection.Items.Count > 0)
+                    {
+                        CmBoxSection.SelectedIndex = 0;
+                    }
                 }
                 else
                 {
@@ -188,7 +187,14 @@ namespace BRIRARIA.Information.Controls
                     MessageBox.Show(MainResource.FileSizeIsTooHuge, MainResource.Alert, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     return;
                 }
-                PersonelPictureBox.Image = Image.FromFile(loadPicture.FileName);
+                try
+                {
+                    PersonelPictureBox.Image = Image.FromFile(loadPicture.FileName);
+                }
+                catch (OutOfMemoryException ex)
+                {
+                    MessageBox.Show(ex.Message, MainResource.Alert, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                }
             }
             loadPicture.Dispose();
         }
