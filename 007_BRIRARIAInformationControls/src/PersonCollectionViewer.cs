@@ -132,8 +132,8 @@ namespace BRIRARIA.Information.Controls
             get
             {
                 // _selectedItems is a cache shared by Rows, SelectedItems and SelectAll, so Rows
-                // returns whichever list was built last. Refresh and OnSelectionChanged set it to
-                // null so that Rows rebuilds it from the grid.
+                // rebuilds it from every row in the grid on each read.
+                _selectedItems = null;
                 if (_selectedItems == null)
                 {
                     _selectedItems = new List<Person>();
@@ -152,7 +152,7 @@ namespace BRIRARIA.Information.Controls
         public virtual void Clear()
         {
             ClearSelection();
-            PeopleDataGridView.Rows.Clear();
+            _bindingSource.Clear();
         }
 
         /// <summary>
