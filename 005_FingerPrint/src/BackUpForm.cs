@@ -117,7 +117,7 @@ namespace FingerPrint
                 if (backupNameTextBox.Text.Trim() == "")
                     BackupPathTextBox.Text += "a.bak";
                 else
-                    BackupPathTextBox.Text = backupNameTextBox.Text.Trim() + ".bak";
+                    BackupPathTextBox.Text = BackupPathTextBox.Text.TrimEnd('\\') + @"\" + backupNameTextBox.Text.Trim() + ".bak";
             }
         }
 
