@@ -227,6 +227,9 @@ namespace DeviceManagement.Tests
             string name = Get<TextBox>(form, "backupNameTextBox").Text;
             Assert.StartsWith(Path.GetFileName(_dbPath) + "_db_", name);
             Assert.Equal(@"C:\" + name + ".bak", Get<TextBox>(form, "BackupPathTextBox").Text);
+            Type(form, "BackupPathTextBox", @"D:\Backups");
+            Call(form, "BackupPathTextBoxLeave");
+            Assert.Equal(@"D:\Backups\" + name + ".bak", Get<TextBox>(form, "BackupPathTextBox").Text);
 
             string target = Path.Combine(Path.GetTempPath(), name + ".bak");
             try
