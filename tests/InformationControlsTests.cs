@@ -50,6 +50,8 @@ namespace DeviceManagement.Tests
                 Assert.Equal(2, viewer.Find("pernoDataGridViewTextBoxColumn", 12));
                 Assert.Same(people[2], viewer.SelectedItem);
                 Assert.Same(people[2], viewer.Current);
+                Assert.Equal(new[] { people[2] }, viewer.SelectedItems);
+                Assert.Equal(people, viewer.Rows);
                 Assert.Equal(-1, viewer.Find("lastNameDataGridViewTextBoxColumn", "Z"));
             }
         }
