@@ -323,7 +323,6 @@ namespace DeviceManagement.Tabs
                     SaveButton.Enabled = true;
                     _isDeleted = true;
                 }
-                else SaveButton.Enabled = false;
             }
         }
 
