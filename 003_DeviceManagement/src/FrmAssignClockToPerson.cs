@@ -364,12 +364,9 @@ namespace DeviceManagement
 
 					ClockPersonsCollectionViewer.Refresh();
 					_isSaved = false;
+					_isDeleted = true;
 					SaveButton.Enabled = true;
 					ClockCollectionViewerUpdateRecords();
-				}
-				else
-				{
-					SaveButton.Enabled = false;
 				}
 			}
 		}
@@ -392,6 +389,7 @@ namespace DeviceManagement
                 {
                     case DialogResult.Cancel:
                         // Cancel leaves the form open with changes still pending.
+                        _isClickOnCancel = false;
                         return;
                     case DialogResult.Yes:
                         SaveChanges();
