@@ -134,6 +134,27 @@ namespace DeviceManagement.Tests
             }
         }
 
+        [Fact]
+        public void AssignClocks_RemovalAnsweredNoThenCancelAnsweredCancel_ClosingStillAsksToSave()
+        {
+            SeedPersonsAndClocks();
+            var form = Open(new FrmAssignClockToPerson());
+            // Clock "Gate" gets both persons picked; a removal is then started and answered No.
+            Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            Answering(DialogResult.OK, () => Call(form, "SelectPersonButton_Click"),
+                box => ((FrmPersonList)box).personCollectionViewer1.SelectAll());
+            Call(form, "SelectAllButton2_Click");
+            Answering(DialogResult.No, () => Call(form, "DeletePersonButton_Click"));
+
+            // Cancel answered Cancel keeps the screen open; closing it then asks, and Yes saves.
+            Answering(DialogResult.Cancel, () => Call(form, "CancelmButton_Click"));
+            Assert.Contains(MainResource.DoYouWantSaveChanges, Assert.Single(Answering(DialogResult.Yes, () => form.Close())));
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.Equal(2, model.ClockDevices.Single(c => c.Name == "Gate").Persons.Count);
+            }
+        }
+
         private static void SelectRow(DataGridView grid, Func<DataGridViewRow, bool> match)
         {
             grid.ClearSelection();
