@@ -79,7 +79,7 @@ namespace DeviceManagement
             var conflictedCardNumberAndPernoPersons = new ArrayList();
             try
             {
-                // Every exception from the three loaders is swallowed here. Persons added before a
+                // Every exception from the three loaders is shown here. Persons added before a
                 // failure stay pending in the context, and that loader's message boxes are
                 // skipped.
                 if (_selectTasSystemForm.IsWinkart == true)
@@ -95,8 +95,9 @@ namespace DeviceManagement
                     GetWintasPersons(duplicatePersons, nullCardNumber);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
 
             if (FingerprintPersonCollectionViewer.BindingSource.Count == 0)
@@ -361,7 +362,7 @@ namespace DeviceManagement
                     {
                         // SingleOrDefault throws if two stored persons share this Perno. The
                         // exception leaves this method, so the messages below are not shown.
-                        // DownloadButtonClick then swallows it.
+                        // DownloadButtonClick then shows it.
                         var helpDuplicatedPerson = _fingerInternalModel.Persons.SingleOrDefault(f => f.Perno == winkartPerson.Perno);
                         if (helpDuplicatedPerson != null)
                         {
