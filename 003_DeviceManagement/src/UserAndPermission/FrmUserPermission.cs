@@ -832,8 +832,10 @@ namespace DeviceManagement.UserAndPermission
             }
             catch
             {
-                // On failure this returns before the grid and the view state are restored.
+                // On failure the view state is restored and this returns before the grid is
+                // refilled.
                 MessageBox.Show(@"some problem to delete");
+                SetControlsPermissions(FormStatus.ViewUsers);
                 return;
             }
 
