@@ -957,6 +957,9 @@ namespace BRIRARIA.FingerDataAccess
                     }
                     catch (Exception)
                     {
+                        _clock.EnrollFingerprintCompleted -= EnrollCompleted;
+                        IsOperationCompleted = true;
+                        throw;
                     }
                     break;
                 case ClockDeviceType.ST_Shine:
