@@ -133,7 +133,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                     {
                         try
                         {
-                            Database.DefaultConnectionFactory = new System.Data.Entity.Infrastructure.SqlCeConnectionFactory(_provider);
+                            Database.DefaultConnectionFactory = new System.Data.Entity.Infrastructure.SqlConnectionFactory(_connectionString);
                             Database.CompatibleWithModel(false);
                             SqlDataBaseChahges();
                         }
@@ -241,7 +241,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                 this.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction, "BACKUP DATABASE @dbName TO DISK = @address WITH FORMAT, MEDIANAME = 'Z_SQLServerBackups'", parameters);
                 return;
             }
-            this.Database.ExecuteSqlCommand("BACKUP DATABASE @dbName TO DISK = @address", parameters);
+            this.Database.ExecuteSqlCommand(TransactionalBehavior.DoNotEnsureTransaction, "BACKUP DATABASE @dbName TO DISK = @address", parameters);
         }
 
         /// <summary>
@@ -592,6 +592,10 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
             }
             catch
             {
+            }
+            finally
+            {
+                connection.Dispose();
             }
 
             return result;
