@@ -335,7 +335,7 @@ namespace BRIRARIA.FingerDataAccess.Other
                 finger.FingerIndex = SubID;
                 finger.SensorType = Enums.SensorType.Suprema;
                 result.Add(finger);
-                ReportProgress(100 * _completedWork / _totalWork, result[fingerCounter]);
+                ReportProgress(_totalWork == 0 ? 0 : 100 * _completedWork / _totalWork, result[fingerCounter]);
             }
             _completedWork++;
             return result;
