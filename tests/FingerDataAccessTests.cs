@@ -154,6 +154,26 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void Repository_KeepsAFingerTheClockRefusesPending_AndDownloadsAUserAfterARunWithNoUsers()
+        {
+            var setting = new ClockDevice { Name = "gate", Ip = "127.0.0.146" };
+            var device = new Clock(At(setting.Ip), ProtocolType.Hdlc, 1, ProtocolType.Sonmat);
+            for (byte template = 1; template <= 10; template++)
+                device.Sensor.EnrollByTemplate(8, new[] { template });
+            var sender = new FingerRepository();
+            sender.AddFingerprint(setting, new FingerPrint { Person = new Person { Perno = 8 }, Template = new byte[] { 11 } });
+
+            // The clock refuses an eleventh finger, so it stays to be sent again.
+            sender.AddNewFingerprintsToClock(setting, device);
+            List<FingerPrint> added, removed;
+            Assert.Equal(1, sender.CheckConflict(setting, out added, out removed));
+
+            var reader = new FingerRepository();
+            Assert.Empty(reader.DownloadFingerprints(new ClockDevice { Ip = "127.0.0.147" }, new Clock(At("127.0.0.147"), ProtocolType.Hdlc, 1, ProtocolType.Sonmat)));
+            Assert.Equal(10, reader.DownloadFingerprints(device, 8).Count);
+        }
+
+        [Fact]
         public void Repository_ConnectionFailureAbortsTheSend()
         {
             var setting = new ClockDevice { Ip = AwayAddress };
