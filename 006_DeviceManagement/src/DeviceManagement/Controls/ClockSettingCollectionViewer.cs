@@ -73,7 +73,7 @@ namespace DeviceManagement.Controls
         }
         public virtual void Clear()
         {
-            ClocksDataGridView.Rows.Clear();
+            _bindingSource.Clear();
         }
         public void Add(ClockDevice clockSetting)
         {
@@ -217,7 +217,7 @@ namespace DeviceManagement.Controls
                     _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.Name).ToList() : list.OrderByDescending(c => c.Name).ToList();
                     break;
                 case 1: //ConnectionType     
-                    _bindingSource.DataSource = _isDesc.Equals(true) ? (object)list.OrderBy(c => c.ConnectionType.ToString()) : list.OrderByDescending(c => c.ConnectionType.ToString()).ToList();
+                    _bindingSource.DataSource = _isDesc.Equals(true) ? (object)list.OrderBy(c => c.ConnectionType.ToString()).ToList() : list.OrderByDescending(c => c.ConnectionType.ToString()).ToList();
                     break;
                 case 2: //ConnectionString
                     _bindingSource.DataSource = _isDesc.Equals(true) ? list.OrderBy(c => c.ConnectionString).ToList() : list.OrderByDescending(c => c.ConnectionString).ToList();                    
