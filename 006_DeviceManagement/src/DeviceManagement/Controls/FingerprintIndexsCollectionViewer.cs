@@ -64,7 +64,7 @@ namespace DeviceManagement.Controls
         }
         public virtual void Clear()
         {
-            DataGridView.Rows.Clear();
+            _bindingSource.Clear();
         }
         #endregion
 
