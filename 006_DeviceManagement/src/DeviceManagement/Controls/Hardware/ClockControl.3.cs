@@ -37,7 +37,7 @@ namespace DeviceManagement.Controls.Hardware
                 {
                     templates = ClockDeviceControl.GetUserTemplate((int)id, templateIndex);
                     // Rotation happens in place on the array returned by the device.
-                    if (ClockDeviceControl.ShouldTemplateRotate(_rotateImageMode,_clockType,_sensorType))
+                    if (templates != null && ClockDeviceControl.ShouldTemplateRotate(_rotateImageMode,_clockType,_sensorType))
                     {
                         var x = new Suprema.UFMatcher();
                         x.RotateTemplate(templates, templates.Length);
