@@ -455,7 +455,6 @@ namespace DeviceManagement.Controls.Hardware
                 panelMessage.Visible = false;
                 lblStatusMsg.Text = _bkWorkerCurrentStateMsg;
                 Application.DoEvents();
-                ConnectAndPrepareClock();
             }
             else
             {
@@ -464,11 +463,13 @@ namespace DeviceManagement.Controls.Hardware
                 // DialModemClick once more.
                 ConnectToClockUsingModem(MainResource.RetryDialingForConnectToClock, true);
                 SetClockState(ClockState.Disconnected);
+                return;
             }
             try
             {
-                // The enroll mode is read after both success and failure. Errors here are mapped
-                // to the same modem messages but are only stored in the error field.
+                // The enroll mode is read only after a successful dial and before the prepare
+                // worker starts. Errors here are mapped to the same modem messages but are only
+                // stored in the error field.
                 _enrollMode = ClockDeviceControl.GetClockEnrollMode();
                 _isLoading = false;
             }
@@ -502,6 +503,7 @@ namespace DeviceManagement.Controls.Hardware
                         break;
                 }
             }
+            ConnectAndPrepareClock();
         }
 
         private void CancelDialModemClick(object sender, EventArgs e)
