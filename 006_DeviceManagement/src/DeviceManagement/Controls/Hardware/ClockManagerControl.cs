@@ -88,8 +88,9 @@ namespace DeviceManagement.Controls.Hardware
                 page.Disconnect();
                 // Removal happens after Disconnect so the clock is released before its control
                 // leaves the tab control.
-                if (tabControlClocks.TabPages.Count >= currentIndex)
-                    tabControlClocks.TabPages.RemoveAt(currentIndex);
+                var closedPage = page.Parent as TabPage;
+                if (closedPage != null && tabControlClocks.TabPages.Contains(closedPage))
+                    tabControlClocks.TabPages.Remove(closedPage);
 
                 CheckTabControlClocksVisibility();
                 DropClock.Invoke(sender, e);
