@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -237,12 +238,12 @@ namespace DeviceManagement.Controls
                 {
                     _firmwareVer = 0;
                     var versionStr = Device.GetFirmwareVersion();
-                    // The first three characters of the version string are skipped before parsing.
-                    // If parsing fails, _firmwareVer stays 0 and the older-version branch is
-                    // taken.
+                    // The first three characters of the version string are skipped before parsing,
+                    // with a dot as the decimal separator whatever the culture. If parsing fails,
+                    // _firmwareVer stays 0 and the older-version branch is taken.
                     if (!string.IsNullOrEmpty(versionStr))
                         float.TryParse(versionStr.Substring(3,
-                            versionStr.Length - 3).Trim(), out _firmwareVer);
+                            versionStr.Length - 3).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out _firmwareVer);
                     // Baud rate and serial are read and changed only from firmware 2.7 on. Below
                     // that, both controls are disabled, and OkmButtonClick then skips them.
                     if (_firmwareVer >= 2.7)
@@ -567,6 +568,7 @@ namespace DeviceManagement.Controls
                     Device.Sensor.SetRotateImage(_rotateImage);
                     Device.Sensor.SaveSystemParameters();
                     Device.DisconnectFromSensor();
+                    Device.Disconnect();
                 }
                 else
                     throw new Exception("Connecting to sensor Failed");
@@ -574,7 +576,8 @@ namespace DeviceManagement.Controls
             catch (Exception)
             {
                 // A failure is passed on to RunWorkerCompleted, which reports it.
-                Device.DisconnectFromSensor();
+                try { Device.DisconnectFromSensor(); }
+                finally { Device.Disconnect(); }
                 throw;
             }
         }
