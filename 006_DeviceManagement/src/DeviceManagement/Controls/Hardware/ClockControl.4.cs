@@ -122,7 +122,15 @@ namespace DeviceManagement.Controls.Hardware
                                 }
 
                                 _fingerprintModel.Persons.Add(fingerprint.Person);
-                                _fingerprintModel.SaveChanges();
+                                try
+                                {
+                                    _fingerprintModel.SaveChanges();
+                                }
+                                catch
+                                {
+                                    _fingerprintModel.Entry(fingerprint.Person).State = EntityState.Detached;
+                                    throw;
+                                }
                             }
 
                         }
@@ -556,7 +564,7 @@ namespace DeviceManagement.Controls.Hardware
                         // "1234" becomes "0000001234". Ten or more characters are left as they
                         // are. Padding runs after the duplicate check above, so that check
                         // compares the unpadded numbers.
-                        if (fingerPrintToCopy.Person.CardNumber.Length < 10)
+                        if (fingerPrintToCopy.Person.CardNumber != null && fingerPrintToCopy.Person.CardNumber.Length < 10)
                         {
                             var help = string.Empty;
                             for (var j = 0; j < 10 - fingerPrintToCopy.Person.CardNumber.Length; j++)
