@@ -172,11 +172,6 @@ namespace DeviceManagement.Controls.Hardware
                                 matcher.RotateTemplate(template, template.Length);
                             }
 
-                            // This call and the next one pass identical arguments, so the device
-                            // receives the same template twice in a row.
-                            ClockDeviceControl.EnrollByTemplate(Convert.ToInt64(fingerprint_.Person.Perno),
-                                   fingerprint_.FingerPrint.FingerNumber,
-                                    template, 0,_enrollMode);
                             ClockDeviceControl.EnrollByTemplate(Convert.ToInt64(fingerprint_.Person.Perno),
                                    fingerprint_.FingerPrint.FingerNumber,
                                     template, 0, _enrollMode);
