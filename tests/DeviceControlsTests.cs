@@ -120,7 +120,8 @@ namespace DeviceManagement.Tests
                 var clockControl = new ClockControl(setting, new BindingList<InTransferingFormatTemplate>()) { Dock = DockStyle.Fill };
                 form.Controls.Add(clockControl);
                 form.Show();
-                WaitFor(() => clockControl.ClockState == ClockState.Connected);
+                // The connect worker hands each template's Add to the screen thread, which may run it after Connected is set.
+                WaitFor(() => clockControl.ClockState == ClockState.Connected && clockControl.InDeviceInTransferingFormatTemplates.Any());
                 Assert.Equal(5, Assert.Single(clockControl.InDeviceInTransferingFormatTemplates).PersonId);
 
                 var applied = false;
