@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -237,12 +238,12 @@ namespace DeviceManagement.Controls
                 {
                     _firmwareVer = 0;
                     var versionStr = Device.GetFirmwareVersion();
-                    // The first three characters of the version string are skipped before parsing.
-                    // If parsing fails, _firmwareVer stays 0 and the older-version branch is
-                    // taken.
+                    // The first three characters of the version string are skipped before parsing,
+                    // with a dot as the decimal separator whatever the culture. If parsing fails,
+                    // _firmwareVer stays 0 and the older-version branch is taken.
                     if (!string.IsNullOrEmpty(versionStr))
                         float.TryParse(versionStr.Substring(3,
-                            versionStr.Length - 3).Trim(), out _firmwareVer);
+                            versionStr.Length - 3).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out _firmwareVer);
                     // Baud rate and serial are read and changed only from firmware 2.7 on. Below
                     // that, both controls are disabled, and OkmButtonClick then skips them.
                     if (_firmwareVer >= 2.7)
@@ -423,6 +424,14 @@ namespace DeviceManagement.Controls
             {
                 SensorsParameterLabel.Text = MainResource.ConnectionFailedTryAgain;
             }
+            try
+            {
+                Device.Disconnect();
+            }
+            catch
+            {
+                Refresh();
+            }
             ApplySensorsParametersButton.Enabled = false;
 
             Enabled = true;
@@ -559,15 +568,17 @@ namespace DeviceManagement.Controls
                     Device.Sensor.SetRotateImage(_rotateImage);
                     Device.Sensor.SaveSystemParameters();
                     Device.DisconnectFromSensor();
+                    Device.Disconnect();
                 }
                 else
                     throw new Exception("Connecting to sensor Failed");
             }
             catch (Exception)
             {
-                // A failure ends here silently, and RunWorkerCompleted still shows the success
-                // message.
-                Device.DisconnectFromSensor();
+                // A failure is passed on to RunWorkerCompleted, which reports it.
+                try { Device.DisconnectFromSensor(); }
+                finally { Device.Disconnect(); }
+                throw;
             }
         }
 
@@ -583,7 +594,7 @@ namespace DeviceManagement.Controls
         /// </summary>
         private void RotateTemplatesBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show(MainResource.OperationCompletedSuccessfullyStr);
+            MessageBox.Show(e.Error != null ? e.Error.Message : MainResource.OperationCompletedSuccessfullyStr);
             OKmButton.Enabled = true;
             _isWorkerBussy = false;
             Close();

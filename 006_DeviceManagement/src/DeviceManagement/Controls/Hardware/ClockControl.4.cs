@@ -122,7 +122,15 @@ namespace DeviceManagement.Controls.Hardware
                                 }
 
                                 _fingerprintModel.Persons.Add(fingerprint.Person);
-                                _fingerprintModel.SaveChanges();
+                                try
+                                {
+                                    _fingerprintModel.SaveChanges();
+                                }
+                                catch
+                                {
+                                    _fingerprintModel.Entry(fingerprint.Person).State = EntityState.Detached;
+                                    throw;
+                                }
                             }
 
                         }
@@ -309,9 +317,8 @@ namespace DeviceManagement.Controls.Hardware
                         if (_enrollMode == SensorEnrollMode.EnrollOneTemplate || _enrollMode == SensorEnrollMode.EnrollTwoTemplates)
                         {
 
-                            // A PersonId above the Int32 range throws here. This escapes to the
-                            // outer catch and stops the rest of the copy.
-                            userId1 = Convert.ToInt32(fingerprint.PersonId);
+                            // The PersonId is kept as a 64-bit value.
+                            userId1 = Convert.ToInt64(fingerprint.PersonId);
                             if (fingerprint.CardNumber == null || string.Compare(fingerprint.CardNumber, "0") == 0)
                             {
                                 fingerprint.CardNumber = fingerprint.PersonId.ToString();
@@ -398,7 +405,7 @@ namespace DeviceManagement.Controls.Hardware
                         }
                         else
                         {
-                            userId1 = Convert.ToInt32(fingerprint.PersonId);
+                            userId1 = Convert.ToInt64(fingerprint.PersonId);
                             if (fingerprint.FingerNumber != -1)
                             {
                                 if (fingerprint.CardNumber == null || string.Compare(fingerprint.CardNumber, "0") == 0)
@@ -446,9 +453,9 @@ namespace DeviceManagement.Controls.Hardware
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, ClockSetting.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // The button states are refreshed even when the copy stopped on an exception.
             UpdateControlButtonsAbility(null, null, null, true);
@@ -557,7 +564,7 @@ namespace DeviceManagement.Controls.Hardware
                         // "1234" becomes "0000001234". Ten or more characters are left as they
                         // are. Padding runs after the duplicate check above, so that check
                         // compares the unpadded numbers.
-                        if (fingerPrintToCopy.Person.CardNumber.Length < 10)
+                        if (fingerPrintToCopy.Person.CardNumber != null && fingerPrintToCopy.Person.CardNumber.Length < 10)
                         {
                             var help = string.Empty;
                             for (var j = 0; j < 10 - fingerPrintToCopy.Person.CardNumber.Length; j++)

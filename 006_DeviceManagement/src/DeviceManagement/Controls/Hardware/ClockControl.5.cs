@@ -172,11 +172,6 @@ namespace DeviceManagement.Controls.Hardware
                                 matcher.RotateTemplate(template, template.Length);
                             }
 
-                            // This call and the next one pass identical arguments, so the device
-                            // receives the same template twice in a row.
-                            ClockDeviceControl.EnrollByTemplate(Convert.ToInt64(fingerprint_.Person.Perno),
-                                   fingerprint_.FingerPrint.FingerNumber,
-                                    template, 0,_enrollMode);
                             ClockDeviceControl.EnrollByTemplate(Convert.ToInt64(fingerprint_.Person.Perno),
                                    fingerprint_.FingerPrint.FingerNumber,
                                     template, 0, _enrollMode);
@@ -247,7 +242,7 @@ namespace DeviceManagement.Controls.Hardware
             // employee record still be added.
             if (Fingers.Count > 0 && Fingers[0].FingerNumber >= 0)
             {
-                for (i = 0; i < Fingers.Count(); i += 2)
+                for (i = 0; i + 1 < Fingers.Count(); i += 2)
                 {
                     byte quality = 0;
                     byte[] templateImage = new byte[0];
