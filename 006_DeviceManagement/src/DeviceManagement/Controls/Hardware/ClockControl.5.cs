@@ -198,7 +198,7 @@ namespace DeviceManagement.Controls.Hardware
                 CloseTab(this, e);
             }
         }
-        private void ChangeChangeEnrollModeButtonClick(object sender, EventArgs e)
+        private void CancelChangeEnrollModeButtonClick(object sender, EventArgs e)
         {
             ChangeEnrollModeButton.Visible = false;
             ChangeEnrollModeTableLayoutPanel.Visible = false;

@@ -503,7 +503,7 @@ namespace DeviceManagement.Controls.Hardware
             resources.ApplyResources(this.CancelChangeEnrollModeButton, "CancelChangeEnrollModeButton");
             this.CancelChangeEnrollModeButton.Name = "CancelChangeEnrollModeButton";
             this.CancelChangeEnrollModeButton.UseVisualStyleBackColor = true;
-            this.CancelChangeEnrollModeButton.Click += new System.EventHandler(this.ChangeChangeEnrollModeButtonClick);
+            this.CancelChangeEnrollModeButton.Click += new System.EventHandler(this.CancelChangeEnrollModeButtonClick);
             // 
             // label1
             // 
