@@ -454,7 +454,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             }
         }
 
-        private void ChangeChangeEnrollModeButtonClick(object sender, EventArgs e)
+        private void CancelChangeEnrollModeButtonClick(object sender, EventArgs e)
         {
             ChangeEnrollModeButton.Visible = false;
 

@@ -377,7 +377,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             resources.ApplyResources(this.CancelChangeEnrollModeButton, "CancelChangeEnrollModeButton");
             this.CancelChangeEnrollModeButton.Name = "CancelChangeEnrollModeButton";
             this.CancelChangeEnrollModeButton.UseVisualStyleBackColor = true;
-            this.CancelChangeEnrollModeButton.Click += new System.EventHandler(this.ChangeChangeEnrollModeButtonClick);
+            this.CancelChangeEnrollModeButton.Click += new System.EventHandler(this.CancelChangeEnrollModeButtonClick);
             // 
             // label1
             // 
