@@ -49,7 +49,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
         /// Makes the progress bar visible with one step per fingerprint queued for deletion. An
         /// empty queue gives a maximum of zero.
         /// </summary>
-        private void be()
+        private void ShowDeleteProgressBar()
         {
             progressBar.Visible = true;
             progressBar.Maximum = _mustDeleteFingerprints.Count;
