@@ -32,26 +32,26 @@ namespace DeviceManagement.Controls.Messages
                 {
                     case MessageType.ErrorExistedFaceOnDatabase:
                     {
-                        string reforWarning = string.Empty;
-                        reforWarning += message.Key.ToString();
-                        reforWarning += " : اطلاعات چهره شخص مورد نظر در پایگاه داده ها موجود است";
-                        list.Add(reforWarning);
+                        string warning = string.Empty;
+                        warning += message.Key.ToString();
+                        warning += " : اطلاعات چهره شخص مورد نظر در پایگاه داده ها موجود است";
+                        list.Add(warning);
                     }
                         break;
                     case MessageType.ErrorOutNumberedFingerPrintOnDatabase:
                     {
-                        string reforWarning = string.Empty;
-                        reforWarning += message.Key.ToString();
-                        reforWarning += " : تعداد حداکثر تعداد اثر انگشت برای این شماره انگشت در پایگاه داده ها موجود است";
-                        list.Add(reforWarning);
+                        string warning = string.Empty;
+                        warning += message.Key.ToString();
+                        warning += " : تعداد حداکثر تعداد اثر انگشت برای این شماره انگشت در پایگاه داده ها موجود است";
+                        list.Add(warning);
                     }
                         break;
                     case MessageType.ErrorExistedPersonInfoOnDatabase:
                     {
-                        string reforWarning = string.Empty;
-                        reforWarning += message.Key.ToString();
-                        reforWarning += " : اطلاعات پرسنلی برای شخص مورد نظر موجود است";
-                        list.Add(reforWarning);
+                        string warning = string.Empty;
+                        warning += message.Key.ToString();
+                        warning += " : اطلاعات پرسنلی برای شخص مورد نظر موجود است";
+                        list.Add(warning);
                     }
                         break;
                   
@@ -80,46 +80,46 @@ namespace DeviceManagement.Controls.Messages
                 {
                     case MessageType.ErrorCanNotAddFingerPrintToThisDevice:
                         {
-                            string reforWarning = string.Empty;
-                            reforWarning += message.Key.ToString();
-                            reforWarning += " : انتقال اثر انگشت به ساعت مورد نظر امکان پذیر نیست";
-                            list.Add(reforWarning);
+                            string warning = string.Empty;
+                            warning += message.Key.ToString();
+                            warning += " : انتقال اثر انگشت به ساعت مورد نظر امکان پذیر نیست";
+                            list.Add(warning);
                         }
                         break;
                     // Adds a second line saying that only personal data and card number will be
                     // transferred.
                     case MessageType.ErrorCanNotAddFingerPrintToThisDeviceJustCanAddPersonInfoAndCardNumber:
                         {
-                            string reforWarning = string.Empty;
-                            reforWarning += message.Key.ToString();
-                            reforWarning += " : انتقال اثر انگشت به ساعت مورد نظر امکان پذیر نیست";
-                            list.Add(reforWarning);
-                            reforWarning = "(فقط اطلاعات پرسنلی و شماره کارت انتقال خواهد یافت)";
-                            list.Add(reforWarning);
+                            string warning = string.Empty;
+                            warning += message.Key.ToString();
+                            warning += " : انتقال اثر انگشت به ساعت مورد نظر امکان پذیر نیست";
+                            list.Add(warning);
+                            warning = "(فقط اطلاعات پرسنلی و شماره کارت انتقال خواهد یافت)";
+                            list.Add(warning);
                         }
                         break;
                     case MessageType.ErrorCanNotAddFacePrintToThisDevice:
                         {
-                            string reforWarning = string.Empty;
-                            reforWarning += message.Key.ToString();
-                            reforWarning += " : انتقال اطلاعات چهره به ساعت مورد نظر امکان پذیر نیست";
-                            list.Add(reforWarning);
+                            string warning = string.Empty;
+                            warning += message.Key.ToString();
+                            warning += " : انتقال اطلاعات چهره به ساعت مورد نظر امکان پذیر نیست";
+                            list.Add(warning);
                         }
                         break;
                     case MessageType.ErrorCanNotTransferToDevicePersonHasNoCardNumberWhenDumpingBasedOnCardNumber:
                         {
-                            string reforWarning = string.Empty;
-                            reforWarning += message.Key.ToString();
-                            reforWarning += " : مبنای تخلیه بر اساس شماره کارت است و فرد مورد نظر شماره کارت معتبری ندارد";
-                            list.Add(reforWarning);
+                            string warning = string.Empty;
+                            warning += message.Key.ToString();
+                            warning += " : مبنای تخلیه بر اساس شماره کارت است و فرد مورد نظر شماره کارت معتبری ندارد";
+                            list.Add(warning);
                         }
                         break;
                     case MessageType.ErrorCanNotTransferToDeviceBecauseThisTemplateExistedOnDeviceAndDidNotSavedYet:
                         {
-                            string reforWarning = string.Empty;
-                            reforWarning += message.Key.ToString();
-                            reforWarning += " : این الگو بر روی ساعت موجود است و هنوز تغییرات آن بر روی ساعت اعمال نشده است";
-                            list.Add(reforWarning);
+                            string warning = string.Empty;
+                            warning += message.Key.ToString();
+                            warning += " : این الگو بر روی ساعت موجود است و هنوز تغییرات آن بر روی ساعت اعمال نشده است";
+                            list.Add(warning);
                         }
                         break;
 
