@@ -75,7 +75,7 @@ namespace DeviceManagement.UserAndPermission.Utility
     /// </summary>
     static string Convert_3_Digits(string STemp)
     {
-      string Rudora = "";
+      string result = "";
       string T = "";
       long Sadgan = 0, Dahgan = 0, Yakan = 0, NewNo = 0;
 
@@ -95,7 +95,7 @@ namespace DeviceManagement.UserAndPermission.Utility
       Dahgan = NewNo / 10;
       Yakan = NewNo % 10;
 
-      Rudora = "";
+      result = "";
       switch (Sadgan)
       {
 
@@ -130,7 +130,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           T = "";
           break;
       }
-      Rudora += T;
+      result += T;
       switch (Dahgan)
       {
         case 1:
@@ -208,7 +208,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           break;
       };
 
-      Rudora += T;
+      result += T;
       switch (Yakan)
       {
         case 0:
@@ -218,7 +218,7 @@ namespace DeviceManagement.UserAndPermission.Utility
             T = "";
           else if (Sadgan != 0 && Dahgan == 0 && Yakan == 0)
           {
-            Rudora = "";
+            result = "";
             switch (Sadgan)
             {
               case 1:
@@ -288,7 +288,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           break;
       }
 
-      return (Rudora + T);
+      return (result + T);
     }
     /// <summary>
     /// Ordinal variant of the method above. Hundreds and tens are built the same way, and the teen
@@ -296,7 +296,7 @@ namespace DeviceManagement.UserAndPermission.Utility
     /// </summary>
     static string Convert_3_Digits(string STemp, bool forCheck)
     {
-      string Rudora = "";
+      string result = "";
       string T = "";
       long Sadgan = 0, Dahgan = 0, Yakan = 0, NewNo = 0;
 
@@ -315,7 +315,7 @@ namespace DeviceManagement.UserAndPermission.Utility
       Dahgan = NewNo / 10;
       Yakan = NewNo % 10;
 
-      Rudora = "";
+      result = "";
       switch (Sadgan)
       {
 
@@ -350,7 +350,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           T = "";
           break;
       }
-      Rudora += T;
+      result += T;
       switch (Dahgan)
       {
         case 1:
@@ -426,7 +426,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           break;
       };
 
-      Rudora += T;
+      result += T;
       switch (Yakan)
       {
         case 0:
@@ -434,7 +434,7 @@ namespace DeviceManagement.UserAndPermission.Utility
             T = "";
           else if (Sadgan != 0 && Dahgan == 0 && Yakan == 0)
           {
-            Rudora = "";
+            result = "";
             switch (Sadgan)
             {
               case 1:
@@ -504,7 +504,7 @@ namespace DeviceManagement.UserAndPermission.Utility
           break;
       }
 
-      return (Rudora + T);
+      return (result + T);
     }
     /// <summary>
     /// Characters for which CheckKeys returns true.
