@@ -358,9 +358,9 @@ namespace DeviceManagement.Controls.Hardware
             {
                 // Groups the pending fingerprints by person, ordered by finger number and index,
                 // so the stored templates of each person are read from the clock only once.
-                var tmp9 = _mustCopy2DeviceFingerprints.OrderBy(f => f.Person.Perno).ThenBy(f => f.FingerPrint.FingerNumber).ThenBy(f => f.FingerIndex).GroupBy(g => g.Person.Perno);
+                var templatesByPerson = _mustCopy2DeviceFingerprints.OrderBy(f => f.Person.Perno).ThenBy(f => f.FingerPrint.FingerNumber).ThenBy(f => f.FingerIndex).GroupBy(g => g.Person.Perno);
                 Dictionary<long, List<byte[]>> list = new Dictionary<long, List<byte[]>>();
-                foreach (var s in tmp9)
+                foreach (var s in templatesByPerson)
                 {
                     try
                     {
@@ -373,7 +373,7 @@ namespace DeviceManagement.Controls.Hardware
                     catch { }
 
                 }
-                foreach (var template in tmp9)
+                foreach (var template in templatesByPerson)
                 {
                     // Persons whose templates could not be read are not pre-filtered and go
                     // straight to enrolment.
