@@ -657,47 +657,47 @@ namespace DeviceManagement.Controls.Clocks
             switch (verifyStyle)
             {
                 case (ZkVerifyStyle)132:
-                    return (IdentificationMode)2;
+                    return IdentificationMode.CardOnly;
                 case (ZkVerifyStyle)140:
-                    return (IdentificationMode)12;
+                    return IdentificationMode.CardAndPassword;
                 case (ZkVerifyStyle)141:
-                    return (IdentificationMode)3;
+                    return IdentificationMode.Password;
                 case (ZkVerifyStyle)142:
-                    return (IdentificationMode)2;
+                    return IdentificationMode.CardOnly;
                 case (ZkVerifyStyle)143:
-                    return (IdentificationMode)1;
+                    return IdentificationMode.FaceOnly;
                 case (ZkVerifyStyle)144:
-                    return (IdentificationMode)1;
+                    return IdentificationMode.FaceOnly;
                 case (ZkVerifyStyle)145:
-                    return (IdentificationMode)11;
+                    return IdentificationMode.FaceAndPassword;
                 case (ZkVerifyStyle)146:
-                    return (IdentificationMode)10;
+                    return IdentificationMode.FaceAndCard;
                 case (ZkVerifyStyle)147:
-                    return (IdentificationMode)10;
+                    return IdentificationMode.FaceAndCard;
                 case (ZkVerifyStyle)128:
-                    return (IdentificationMode)31;
+                    return IdentificationMode.FaceOrCardOrPassword;
                 case (ZkVerifyStyle)133:
-                    return (IdentificationMode)3;
+                    return IdentificationMode.Password;
                 case (ZkVerifyStyle)134:
-                    return (IdentificationMode)2;
+                    return IdentificationMode.CardOnly;
                 case (ZkVerifyStyle)136:
-                    return (IdentificationMode)5;
+                    return IdentificationMode.UserId;
                 case (ZkVerifyStyle)137:
-                    return (IdentificationMode)3;
+                    return IdentificationMode.Password;
                 case (ZkVerifyStyle)139:
-                    return (IdentificationMode)12;
+                    return IdentificationMode.CardAndPassword;
                 case (ZkVerifyStyle)130:
-                    return (IdentificationMode)5;
+                    return IdentificationMode.UserId;
                 case (ZkVerifyStyle)131:
-                    return (IdentificationMode)3;
+                    return IdentificationMode.Password;
                 case (ZkVerifyStyle)129:
-                    return (IdentificationMode)2;
+                    return IdentificationMode.CardOnly;
                 case (ZkVerifyStyle)135:
-                    return (IdentificationMode)32;
+                    return IdentificationMode.FaceAndPasswordAndCard;
                 case (ZkVerifyStyle)0:
-                    return (IdentificationMode)31;
+                    return IdentificationMode.FaceOrCardOrPassword;
                 default:
-                    return (IdentificationMode)31;
+                    return IdentificationMode.FaceOrCardOrPassword;
             }
         }
 
@@ -709,45 +709,45 @@ namespace DeviceManagement.Controls.Clocks
         {
             switch (identificationMode)
             {
-                case (IdentificationMode)23:
+                case IdentificationMode.FingerPrintOrFaceOrCardOrPassword:
                     return (ZkVerifyStyle)0;
-                case (IdentificationMode)0:
+                case IdentificationMode.FingerPrintOnly:
                     return (ZkVerifyStyle)132;
-                case (IdentificationMode)5:
+                case IdentificationMode.UserId:
                     return (ZkVerifyStyle)130;
-                case (IdentificationMode)3:
+                case IdentificationMode.Password:
                     return (ZkVerifyStyle)131;
-                case (IdentificationMode)2:
+                case IdentificationMode.CardOnly:
                     return (ZkVerifyStyle)132;
-                case (IdentificationMode)1:
+                case IdentificationMode.FaceOnly:
                     return (ZkVerifyStyle)143;
-                case (IdentificationMode)7:
+                case IdentificationMode.FingerPrintAndCard:
                     return (ZkVerifyStyle)132;
-                case (IdentificationMode)16:
+                case IdentificationMode.FingerPrintOrPassword:
                     return (ZkVerifyStyle)131;
-                case (IdentificationMode)14:
+                case IdentificationMode.FingerPrintOrCard:
                     return (ZkVerifyStyle)132;
-                case (IdentificationMode)9:
+                case IdentificationMode.FingerPrintAndUserId:
                     return (ZkVerifyStyle)130;
-                case (IdentificationMode)8:
+                case IdentificationMode.FingerPrintAndPassword:
                     return (ZkVerifyStyle)131;
-                case (IdentificationMode)12:
+                case IdentificationMode.CardAndPassword:
                     return (ZkVerifyStyle)139;
-                case (IdentificationMode)19:
+                case IdentificationMode.FingerPrintAndPasswordAndCard:
                     return (ZkVerifyStyle)139;
-                case (IdentificationMode)21:
+                case IdentificationMode.FingerPrintAndPasswordAndUserId:
                     return (ZkVerifyStyle)131;
-                case (IdentificationMode)24:
+                case IdentificationMode.FingerPrintAndCarNumberOrUserId:
                     return (ZkVerifyStyle)132;
-                case (IdentificationMode)6:
+                case IdentificationMode.FingerPrintAndFace:
                     return (ZkVerifyStyle)143;
-                case (IdentificationMode)11:
+                case IdentificationMode.FaceAndPassword:
                     return (ZkVerifyStyle)145;
-                case (IdentificationMode)10:
+                case IdentificationMode.FaceAndCard:
                     return (ZkVerifyStyle)146;
-                case (IdentificationMode)17:
+                case IdentificationMode.FingerPrintAndFaceAndCard:
                     return (ZkVerifyStyle)146;
-                case (IdentificationMode)31:
+                case IdentificationMode.FaceOrCardOrPassword:
                     return (ZkVerifyStyle)0;
                 default:
                     return (ZkVerifyStyle)128;
