@@ -1072,7 +1072,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 							{
 								// publiclyVisible is true so the buffer of this stream can be read
 								// back by the clock library if needed.
-								MemoryStream imageStream = new MemoryStream(person.PersonelImage, 0, (int)person.PersonelImage.Length, true, true);
+								MemoryStream imageStream = new MemoryStream(person.PersonelImage, 0, person.PersonelImage.Length, true, true);
 								if (!_clock.SendUserPicture(person.Perno, imageStream))
 								{
 									// Removes the user just written when the picture upload fails,
@@ -1608,7 +1608,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 				case Enums.ClockDeviceType.ST_Shine:
 					if (!IsClockInPcMode)
 						IsClockInPcMode = Clock.WaitForPcControlStShine(true, true, false);
-					num = _clock.Sensor.GetUserTemplatesCount(Convert.ToInt32((int)fingerPrint.Person.Perno));
+					num = _clock.Sensor.GetUserTemplatesCount((int)fingerPrint.Person.Perno);
 					// Deletes the highest template slot; a count of 4 deletes index 3. On
 					// ST_Shine, a successful delete also removes the user record outside PC mode.
 					deleteFingerResult = _clock.Sensor.DeleteTemplate((int)fingerPrint.Person.Perno, num - 1);
@@ -1620,7 +1620,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 					}
 					break;
 				default:
-					int num1 = _clock.Sensor.GetUserTemplatesCount(Convert.ToInt32((int)fingerPrint.Person.Perno));
+					int num1 = _clock.Sensor.GetUserTemplatesCount((int)fingerPrint.Person.Perno);
 					_clock.Sensor.DeleteTemplate((int)fingerPrint.Person.Perno, num1 - 1);
 					// Two-template modes store a finger as two slots, so the one below is removed
 					// too; a count of 4 deletes 3 and then 2.
