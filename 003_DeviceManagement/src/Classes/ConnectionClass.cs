@@ -45,7 +45,7 @@ namespace DeviceManagement.Classes
                         return false; // "کاربر انتخاب شده غیر فعال می باشد"
                     default:
                         Entity.User user = fingerModel.Users.FirstOrDefault(item => item.UserName == UserAndPermission.Variables.CL_Variable.MainUser.Username);
-                        UserAndPermission.Variables.CL_Variable.MainUser.Id = (long)user.UserAccountId;
+                        UserAndPermission.Variables.CL_Variable.MainUser.Id = user.UserAccountId;
                         UserAndPermission.Variables.CL_Variable.MainUser.UserPermission = ulong.Parse(UserAndPermission.Utility.CL_Tools.Decrypt(user.UserPermission, UserAndPermission.Variables.CL_Variable.MainUser.Id.ToString()));
                         break;
                 }
