@@ -403,12 +403,12 @@ namespace DeviceManagement
             if (clockList.ShowDialog() != DialogResult.OK) return;
             foreach (var clock in clockList.clockSettingCollectionViewer1.SelectedItems)
             {
-                if (!ClockOwnerList.SetClock(((ClockDevice)clock).Id, OwnerType.ManagementForm))
+                if (!ClockOwnerList.SetClock(clock.Id, OwnerType.ManagementForm))
                 {
-                    DeviceManagement.MessageBoxes.BRIRARIAMessageBoxOk.Show(((ClockDevice)clock).Name + Environment.NewLine + MainResource.ClockIsBusy, MainResource.Alert, MessageBoxButtons.OK);
+                    DeviceManagement.MessageBoxes.BRIRARIAMessageBoxOk.Show(clock.Name + Environment.NewLine + MainResource.ClockIsBusy, MainResource.Alert, MessageBoxButtons.OK);
                     continue;
                 }
-                ClockControl clk = clockManagerControl.AddClock((ClockDevice)clock, _fingFaceContext, this._fingerprints, DataBaseTemplates.InTransferingFormatTemplatesToShow);
+                ClockControl clk = clockManagerControl.AddClock(clock, _fingFaceContext, this._fingerprints, DataBaseTemplates.InTransferingFormatTemplatesToShow);
                 CopyTemplatesToDeviceStartTask(clk);
             }
 
