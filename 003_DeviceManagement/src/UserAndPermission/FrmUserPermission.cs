@@ -278,7 +278,7 @@ namespace DeviceManagement.UserAndPermission
                                     .GroupPermission, tempgroupid.ToString());
 
 
-                        ulong permissionValue = (ulong)UInt64.Parse(grouppermision);
+                        ulong permissionValue = UInt64.Parse(grouppermision);
 
 
 
