@@ -578,7 +578,7 @@ namespace DeviceManagement.Controls.Hardware
                 temp.GetIoImage = fp.Person.GetIoImage;
                 temp.IsIoAllowed = fp.Person.IsIoAllowed;
                 temp.LastName = fp.Person.LastName.Replace("\b", string.Empty).Trim();
-                temp.Manager = (bool)fp.Person.Manager;
+                temp.Manager = fp.Person.Manager;
                 // An empty card number is sent as "0".
                 temp.CardId = string.IsNullOrEmpty(fp.Person.CardNumber) ? "0" : fp.Person.CardNumber;
                 temp.ManagerPassword = fp.Person.ManagerPassword;
