@@ -280,7 +280,7 @@ namespace DeviceManagement.Controls.Hardware
             }
             else
             {
-                em.Templates.Add(new TemplateRecord { FingerIndex = (short)255, Template1 = new byte[0], Template2 = new byte[0], Quality = 0, TemplateImage = null });
+                em.Templates.Add(new TemplateRecord { FingerIndex = 255, Template1 = new byte[0], Template2 = new byte[0], Quality = 0, TemplateImage = null });
             }
 
             HdlcFullPersonItemResults result;
