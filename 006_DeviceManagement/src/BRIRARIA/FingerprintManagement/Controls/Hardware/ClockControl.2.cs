@@ -518,7 +518,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
             try
             {
                 ClockState = newState;
-                ((TabPage)((object)Parent)).ImageIndex = (int)ClockState;
+                ((TabPage)Parent).ImageIndex = (int)ClockState;
             }
             catch (Exception)
             {
