@@ -293,7 +293,7 @@ namespace BRIRARIA.FingerprintManagement.Controls
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.Name).ToList() : source.OrderBy((ClockSetting c) => c.Name).ToList());
 				break;
 			case 1:
-				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? (object)source.OrderByDescending((ClockSetting c) => c.ConnectionType.ToString()).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionType.ToString()).ToList());
+				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.ConnectionType.ToString()).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionType.ToString()).ToList());
 				break;
 			case 2:
 				_bindingSource.DataSource = ((!_isDesc.Equals(true)) ? source.OrderByDescending((ClockSetting c) => c.ConnectionString).ToList() : source.OrderBy((ClockSetting c) => c.ConnectionString).ToList());
