@@ -212,14 +212,12 @@ namespace BRIRARIA.FingerDataAccess.Other
         /// </summary>
         public static byte[] GetBytes(string str)
         {
-            byte[] bytes = Encoding.ASCII.GetBytes(str);
-            return bytes;
+            return Encoding.ASCII.GetBytes(str);
         }
 
         public static string GetString(byte[] bytes)
         {
-            string str = Encoding.ASCII.GetString(bytes);
-            return str;
+            return Encoding.ASCII.GetString(bytes);
         }
         public Bitmap StatusImage { get; set; }
         public InTransferingFormatTemplate()
