@@ -554,15 +554,13 @@ namespace BRIRARIA.FingerDataAccess.Other
 				case Enums.ClockDeviceType.ST_Vision:
 					int clockCapacity = _clock.ReadSensorCapacity();
 					int clockFreeCapacity = _clock.ReadSensorFreeCapacity();
-					int figerPrintCount = clockCapacity - clockFreeCapacity;
-					return figerPrintCount;
+					return clockCapacity - clockFreeCapacity;
 				case Enums.ClockDeviceType.ST_Shine:
 					try
 					{
 						if (!IsClockInPcMode)
 							IsClockInPcMode = _clock.WaitForPcControlStShine(true, true, false);
-						int shineZkCount = _clock.Sensor.GetEnrolledFingerprintTemplatesCount();
-						return shineZkCount;
+						return _clock.Sensor.GetEnrolledFingerprintTemplatesCount();
 					}
 					catch (Exception)
 					{
@@ -670,8 +668,7 @@ namespace BRIRARIA.FingerDataAccess.Other
 
 		public SensorRecord EnrollZk(long perno, int fingerNo, EnrollOptions enrollOptions)
 		{
-			var record = _clock.Sensor.EnrollByScan(Convert.ToInt32(perno), enrollOptions);
-			return record;
+			return _clock.Sensor.EnrollByScan(Convert.ToInt32(perno), enrollOptions);
 		}
 
 		/// <summary>Completed Enroll</summary>
