@@ -647,8 +647,7 @@ namespace BRIRARIA.Common
         /// </summary>
         public object Clone()
         {
-            GroupBase result = CreateInstance(Name, this);
-            return result;
+            return CreateInstance(Name, this);
         }
 
         protected virtual GroupBase CreateInstance(string name)
