@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace BRIRARIA.FingerprintManagement.Controls.Hardware
-{
-    public partial class ClockControl : UserControl
-    {
-    }
-}
