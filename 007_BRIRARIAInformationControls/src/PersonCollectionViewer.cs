@@ -131,16 +131,13 @@ namespace BRIRARIA.Information.Controls
         {
             get
             {
-                // _selectedItems is a cache shared by Rows, SelectedItems and SelectAll, so Rows
-                // rebuilds it from every row in the grid on each read.
-                _selectedItems = null;
-                if (_selectedItems == null)
+                // _selectedItems is shared by Rows, SelectedItems and SelectAll, so Rows builds it
+                // anew from every row in the grid on each read, as SelectedItems does from the
+                // selected rows.
+                _selectedItems = new List<Person>();
+                foreach (DataGridViewRow item in PeopleDataGridView.Rows)
                 {
-                    _selectedItems = new List<Person>();
-                    foreach (DataGridViewRow item in PeopleDataGridView.Rows)
-                    {
-                        _selectedItems.Add(item.DataBoundItem as Person);
-                    }
+                    _selectedItems.Add(item.DataBoundItem as Person);
                 }
                 return _selectedItems;
             }
