@@ -232,10 +232,20 @@ namespace DeviceManagement.Tests
             DefineClock("Gate", "ST_PRO", "127.0.0.82");
             var form = OpenDevices(1);
             var clock = AddClock(form, "Gate");
+            // Card rows (none here), then finger rows: the grid shows what the template type filter picks.
+            Func<int, int, bool> filter = (index, rows) =>
+            {
+                Get<ComboBox>(form, "comboFilterByTemplateType").SelectedIndex = index;
+                return WaitFor(() => DataBaseTemplates.InTransferingFormatTemplatesToShow.Count == rows);
+            };
+            Assert.True(filter(3, 0) && filter(1, 1));
             Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(31);
             Call(form, "DownloadClockButtonClick");
             Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 31)));
             Apply(clock);
+            // Cancel pending cancels the tasks that ran; a filter chosen after it runs on its own token.
+            Call(form, "btnCancel_Click");
+            Assert.True(filter(3, 0) && filter(1, 1));
             form.Close();
 
             var again = AddClock(OpenDevices(1), "Gate");

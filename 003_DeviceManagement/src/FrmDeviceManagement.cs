@@ -29,8 +29,7 @@ namespace DeviceManagement
         /// </summary>
         private readonly Dictionary<Controls.Other.TaskType, Task> _taskList = new Dictionary<Controls.Other.TaskType, Task>();
         /// <summary>
-        /// The dictionary is keyed by Task.Id, but the task bodies read it by position with
-        /// ElementAt.
+        /// The dictionary is keyed by Task.Id, and the task bodies read it by that key.
         /// </summary>
         private readonly Dictionary<int, CancellationTokenSource> _cancellationTokenList = new Dictionary<int, CancellationTokenSource>();
         private int _pcFoundedRowsCount;
@@ -766,7 +765,7 @@ namespace DeviceManagement
                 ProgressBarSet(DataBaseTemplates.RemoveItemsList.Count + DataBaseTemplates.SaveToDataBaseList.Count);
                 foreach (var data in DataBaseTemplates.RemoveItemsList)
                 {
-                    var cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                    var cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                     cancelToken.Value.Token.ThrowIfCancellationRequested();
                     if (data.TemplateType == TemplateType.Finger)
                     {
@@ -798,7 +797,7 @@ namespace DeviceManagement
                 foreach (var data in DataBaseTemplates.SaveToDataBaseList)
                 {
                     {
-                        var cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                        var cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
                         // The person is matched by Perno. An unknown Perno inserts the incoming
                         // Person, and a known one is updated in place.
@@ -956,7 +955,7 @@ namespace DeviceManagement
                 {
                     // A cancellation here lands in the empty catch below. Nothing is sent to the
                     // clock from this run, but rows already added to the clock's list stay there.
-                    _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                    _cancellationTokenList.First(c => c.Key == tokenIndex).Value.Token.ThrowIfCancellationRequested();
                     var inGridData = this.PCfingerPrintCollectionViewer1.SelectedItems[i];
                     var item = DataBaseTemplates.InTransferingFormatTemplatesInDataBase.FirstOrDefault(
                         transferingFormatTemplate => transferingFormatTemplate.Id == inGridData.Id);
@@ -1194,21 +1193,22 @@ namespace DeviceManagement
                 // end, so a filter request is ignored. Filter values are 0 for all templates, 1
                 // finger, 2 face and 3 card. Palm rows appear only under 0.
                 if (_isLoading) return;
-                this.Invoke((MethodInvoker)(() =>
+                this.BeginInvoke((MethodInvoker)(() =>
                 {
                     DataBaseTemplates.InTransferingFormatTemplatesToShow.Clear();
                 }));
-                var cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                var cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                 cancelToken.Value.Token.ThrowIfCancellationRequested();
                 if (DataBaseTemplates.SearchFilterIndex == 0)
                 {
                     foreach (InTransferingFormatTemplate inTransferingFormatTemplate in DataBaseTemplates.InTransferingFormatTemplatesInDataBase)
                     {
-                        cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                        cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
-                        // Invoke waits for the UI thread on every row because the shown list is
-                        // bound to the grid.
-                        this.Invoke((MethodInvoker)(() =>
+                        // The shown list is bound to the grid, so each row is queued to the UI
+                        // thread. Nothing waits for it: the UI thread may be waiting for this task
+                        // in CancelSingleTask.
+                        this.BeginInvoke((MethodInvoker)(() =>
                         {
                             DataBaseTemplates.InTransferingFormatTemplatesToShow.Add(inTransferingFormatTemplate);
                         }));
@@ -1218,11 +1218,11 @@ namespace DeviceManagement
                 {
                     foreach (InTransferingFormatTemplate inTransferingFormatTemplate in DataBaseTemplates.InTransferingFormatTemplatesInDataBase)
                     {
-                        cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                        cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
                         if (inTransferingFormatTemplate.TemplateType == TemplateType.Finger)
                         {
-                            this.Invoke((MethodInvoker)(() =>
+                            this.BeginInvoke((MethodInvoker)(() =>
                             {
                                 DataBaseTemplates.InTransferingFormatTemplatesToShow.Add(inTransferingFormatTemplate);
                             }));
@@ -1233,11 +1233,11 @@ namespace DeviceManagement
                 {
                     foreach (InTransferingFormatTemplate inTransferingFormatTemplate in DataBaseTemplates.InTransferingFormatTemplatesInDataBase)
                     {
-                        cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                        cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
                         if (inTransferingFormatTemplate.TemplateType == TemplateType.Face)
                         {
-                            this.Invoke((MethodInvoker)(() =>
+                            this.BeginInvoke((MethodInvoker)(() =>
                             {
                                 DataBaseTemplates.InTransferingFormatTemplatesToShow.Add(inTransferingFormatTemplate);
                             }));
@@ -1248,11 +1248,11 @@ namespace DeviceManagement
                 {
                     foreach (InTransferingFormatTemplate inTransferingFormatTemplate in DataBaseTemplates.InTransferingFormatTemplatesInDataBase)
                     {
-                        cancelToken = _cancellationTokenList.ElementAt(tokenIndex);
+                        cancelToken = _cancellationTokenList.First(c => c.Key == tokenIndex);
                         cancelToken.Value.Token.ThrowIfCancellationRequested();
                         if (inTransferingFormatTemplate.TemplateType == TemplateType.PersonalInfo)
                         {
-                            this.Invoke((MethodInvoker)(() =>
+                            this.BeginInvoke((MethodInvoker)(() =>
                             {
                                 DataBaseTemplates.InTransferingFormatTemplatesToShow.Add(inTransferingFormatTemplate);
 
@@ -1298,7 +1298,7 @@ namespace DeviceManagement
             {
                 // This check is outside the per-person try, so cancellation ends the whole load
                 // and reaches the caller as OperationCanceledException.
-                _cancellationTokenList.ElementAt(tokenIndex).Value.Token.ThrowIfCancellationRequested();
+                _cancellationTokenList.First(c => c.Key == tokenIndex).Value.Token.ThrowIfCancellationRequested();
                 // Print collections that are null are filled with explicit queries by Perno.
                 if (person.FingerPrints == null)
                     person.FingerPrints = _fingFaceContext.FingerPrints.Where(fingerPrint => fingerPrint.Person.Perno == person.Perno).ToList();
@@ -1478,15 +1478,16 @@ namespace DeviceManagement
         {
             PCfingerPrintCollectionViewer1.DisableRefresh();
             CancelSingleTask(DeviceManagement.Controls.Other.TaskType.SaveToDataBase);
-            // The count is read before the new source is added, so cancelIndex is the position the
-            // source takes in _cancellationTokenList, and the task body reads it back with
-            // ElementAt. CancelSingleTask has already removed the previous task of this type,
-            // which is why Add with the same TaskType key does not throw.
-            int cancelIndex = _cancellationTokenList.Count;
+            // cancelIndex is set to the task's Id, the key its source is added under, before the
+            // task starts, and the task body reads the source back by that key. CancelSingleTask
+            // has already removed the previous task of this type, which is why Add with the same
+            // TaskType key does not throw.
+            int cancelIndex = 0;
             var source = new CancellationTokenSource();
             // The task is not given the token. Cancellation only takes effect where the body calls
             // ThrowIfCancellationRequested.
             Task task = new Task((() => SaveInTransferingFormatTemplatesToDataBase(cancelIndex)));
+            cancelIndex = task.Id;
             _taskList.Add(DeviceManagement.Controls.Other.TaskType.SaveToDataBase, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
@@ -1495,9 +1496,10 @@ namespace DeviceManagement
         private void LoadFromDataBaseStartTask()
         {
             CancelSingleTask(DeviceManagement.Controls.Other.TaskType.LoadFromDataBase);
-            int cancelIndex = _cancellationTokenList.Count;
+            int cancelIndex = 0;
             var source = new CancellationTokenSource();
             var task = new Task((() => LoadFromDb(cancelIndex)));
+            cancelIndex = task.Id;
             _taskList.Add(DeviceManagement.Controls.Other.TaskType.LoadFromDataBase, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
@@ -1507,9 +1509,10 @@ namespace DeviceManagement
         {
             int comboBoxFilterIndex = comboFilterByTemplateType.SelectedIndex;
             CancelSingleTask(DeviceManagement.Controls.Other.TaskType.ShowTemplates);
-            int cancelIndex = _cancellationTokenList.Count;
+            int cancelIndex = 0;
             var source = new CancellationTokenSource();
             var task = new Task((() => ShowTemplatesByFilter(cancelIndex, comboBoxFilterIndex)));
+            cancelIndex = task.Id;
             _taskList.Add(DeviceManagement.Controls.Other.TaskType.ShowTemplates, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
@@ -1518,9 +1521,10 @@ namespace DeviceManagement
         private void CopyTemplatesToDeviceStartTask(ClockControl clock)
         {
             CancelSingleTask(DeviceManagement.Controls.Other.TaskType.CopyTemplatesToDevice);
-            int cancelIndex = _cancellationTokenList.Count;
+            int cancelIndex = 0;
             var source = new CancellationTokenSource();
             var task = new Task((() => CopyTemplatesToDevice(clock, cancelIndex)));
+            cancelIndex = task.Id;
             _taskList.Add(DeviceManagement.Controls.Other.TaskType.CopyTemplatesToDevice, task);
             _cancellationTokenList.Add(task.Id, source);
             task.Start();
