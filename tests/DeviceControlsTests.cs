@@ -97,6 +97,26 @@ namespace DeviceManagement.Tests
             Assert.False(StPro("10.1.2.3").TestConnection());
         }
 
+        [Fact]
+        public void FaceClocks_ListEveryUserOnTheClock()
+        {
+            foreach (var ip in new[] { "127.0.0.65", "127.0.0.66" })
+            {
+                var setting = new ClockDevice { Ip = ip, ConnectionType = ConnectionType.IP };
+                var parameter = new ClockPararmeter { Connection = new TCPIPConnection(ip, 4370, 1000, 1000), ClockDevice = setting };
+                IClock clock = ip.EndsWith("65") ? (IClock)new FaceZkClock(parameter) : new FingFaceZkClock(parameter);
+                Assert.True(clock.TestConnection());
+                foreach (var perno in new long[] { 1, 2, 3, 4 })
+                    Assert.True(clock.SendToDevice(Finger(perno, 1, 5)));
+
+                // The device's whole list arrives at once; every user in it is converted, not just the first.
+                var users = new List<InTransferingFormatTemplate>();
+                var ended = false;
+                Assert.True(clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.Face));
+                Assert.Equal(new long[] { 1, 2, 3, 4 }, users.Select(u => u.PersonId).Distinct().OrderBy(id => id));
+            }
+        }
+
         private static void WaitFor(Func<bool> done)
         {
             var end = DateTime.Now.AddSeconds(20);

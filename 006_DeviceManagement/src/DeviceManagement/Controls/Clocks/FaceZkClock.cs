@@ -167,7 +167,7 @@ namespace DeviceManagement.Controls.Clocks
         /// <summary>
         /// The device read runs on a worker task that fills stFaceUserInfoList, while this thread
         /// polls that list. It takes the first entry, removes it and converts it into one or more
-        /// template rows. The loop ends when the worker's call returns true.
+        /// template rows. The loop ends when the worker's call has returned and the list is drained.
         /// </summary>
         public bool GetUserListAsync(
             ref List<InTransferingFormatTemplate> users,
@@ -185,7 +185,7 @@ namespace DeviceManagement.Controls.Clocks
             {
                 isEndedFaceDevice = _faceDevice.GetUserListAsync(ref stFaceUserInfoList);
             });
-            while (!isEndedFaceDevice)
+            while (!isEndedFaceDevice || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
             {
 
                 if (stFaceUserInfoList != null)
@@ -204,9 +204,10 @@ namespace DeviceManagement.Controls.Clocks
                                 rangeStFaceUserInfo, dumpingBasedOn, clockModel);
                             foreach (var transferingFormatTemplate in transferingFormatTemplateList)
                             {
-                                users.Add(transferingFormatTemplate);
+                                lock (users) users.Add(transferingFormatTemplate);
                             }
                         }
+                        else stFaceUserInfoList.RemoveAt(0);
                     }
             }
 

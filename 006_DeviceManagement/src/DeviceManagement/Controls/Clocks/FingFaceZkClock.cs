@@ -109,7 +109,7 @@ namespace DeviceManagement.Controls.Clocks
             List<StFaceFingerUserInfo> stFaceUserInfoList = new List<StFaceFingerUserInfo>();
             bool isEndedFaceDevice = false;
             Task.Factory.StartNew(() => isEndedFaceDevice = _faceFingerDevice.GetUserListAsync(ref stFaceUserInfoList));
-            while (!isEndedFaceDevice)
+            while (!isEndedFaceDevice || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
             {
                 if (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0)
                 {
@@ -121,9 +121,10 @@ namespace DeviceManagement.Controls.Clocks
                         var list = (StFaceFingerUserInfoToInTransferingFormatTemplate(oToCopyStFace, dumpingBasedOn, clockModel));
                         foreach (var inTransferingFormatTemplate in list)
                         {
-                            users.Add(inTransferingFormatTemplate);
+                            lock (users) users.Add(inTransferingFormatTemplate);
                         }
                     }
+                    else stFaceUserInfoList.RemoveAt(0);
                 }
             }
             return true;
