@@ -191,7 +191,7 @@ namespace DeviceManagement.Controls.Clocks
                     TemplateType = 0
                 };
 
-                users.Add(inTransferingFormatTemplate);
+                lock (users) users.Add(inTransferingFormatTemplate);
             }
 
             return true;

@@ -280,7 +280,7 @@ namespace DeviceManagement.Controls.Clocks
                                     Image = null,
                                     TemplateFace = null
                                 };
-                                users.Add(inTransferingFormatTemplatereciveTemplate);
+                                lock (users) users.Add(inTransferingFormatTemplatereciveTemplate);
                                 fingerIndex++;
                                 validFpNumber++;
 
@@ -312,7 +312,7 @@ namespace DeviceManagement.Controls.Clocks
                                 Quality = 0,
                                 Identification = IdentificationMode.FingerPrintOrFaceOrCardOrPassword
                             };
-                            users.Add(inTransferingFormatTemplatereciveTemplate);
+                            lock (users) users.Add(inTransferingFormatTemplatereciveTemplate);
                             fingerIndex++;
                         }
 

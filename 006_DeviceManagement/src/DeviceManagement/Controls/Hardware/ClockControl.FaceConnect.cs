@@ -294,6 +294,7 @@ namespace DeviceManagement.Controls.Hardware
                                         // The reader task writes IsEnded, isEndedC and
                                         // temporaryTemplates while the loop below reads them; the
                                         // loop ends only after this call returns true or throws.
+                                        // The clocks add to temporaryTemplates under its lock.
                                         try
                                         {
                                             IsEnded = _faceDevice.GetUserListAsync(ref temporaryTemplates, ref isEndedC,
@@ -333,7 +334,8 @@ namespace DeviceManagement.Controls.Hardware
                                             // to the UI thread and only then removed, so the list
                                             // that the reader task fills stays the hand-off buffer
                                             // between the two threads.
-                                            var temp = temporaryTemplates.First();
+                                            InTransferingFormatTemplate temp;
+                                            lock (temporaryTemplates) temp = temporaryTemplates.First();
                                             this.BeginInvoke((MethodInvoker)(() =>
                                             {
                                                 // The Id is set on the UI thread at the moment of
@@ -342,7 +344,7 @@ namespace DeviceManagement.Controls.Hardware
                                                 temp.Id = InDeviceInTransferingFormatTemplates.Count;
                                                 InDeviceInTransferingFormatTemplates.Add(temp);
                                             }));
-                                            temporaryTemplates.Remove(temp);
+                                            lock (temporaryTemplates) temporaryTemplates.Remove(temp);
                                         }
                                     }
                                     if (isListFailed)
