@@ -295,22 +295,29 @@ namespace DeviceManagement.Tests
             DefineClock("Gate", "ST_PRO", "127.0.0.83");
             var form = OpenDevices(1);
             var clock = AddClock(form, "Gate");
-            SelectClockRows(clock, 41);
-            Answering(DialogResult.OK, () =>
+            // Uploaded twice: the second copy goes to the next free index, with the template the
+            // clock holds at its own index.
+            foreach (var count in new[] { 1, 2 })
             {
-                Call(form, "UploadClockButtonClick");
-                Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
-                Call(form, "BtnApplyChangesClick");
-                Assert.True(WaitFor(() =>
+                SelectClockRows(clock, 41);
+                Answering(DialogResult.OK, () =>
                 {
+                    Call(form, "UploadClockButtonClick");
+                    Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
+                    Call(form, "BtnApplyChangesClick");
+                    // The save task reloads the grid after saving; the next upload starts after it ends.
+                    var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
+                    Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+                    Application.DoEvents();
                     using (var model = ConnectionClass.CreateDataModel())
-                        return model.FingerPrints.Any(f => f.Person.Perno == 41);
-                }));
-            });
+                        Assert.Equal(count, model.FingerPrints.Count(f => f.Person.Perno == 41));
+                });
+            }
             using (var model = ConnectionClass.CreateDataModel())
             {
-                var stored = model.FingerPrints.Include("Person").Single(f => f.Person.Perno == 41);
-                Assert.Equal(new byte[] { 7, 7 }, stored.Template);
+                var stored = model.FingerPrints.Include("Person").Where(f => f.Person.Perno == 41).OrderBy(f => f.FingerIndex).ToList();
+                Assert.Equal(new[] { 0, 1 }, stored.Select(f => f.FingerIndex));
+                Assert.All(stored, f => Assert.Equal(new byte[] { 7, 7 }, f.Template));
             }
         }
 

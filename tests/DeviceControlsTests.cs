@@ -81,6 +81,19 @@ namespace DeviceManagement.Tests
             Assert.True(clock.GetFingerPrintTemplate(ref second));
             Assert.Equal(new byte[] { 4, 5, 6 }, second.TemplateFing);
 
+            // Copy to PC, run twice: a finger whose person already has index 0 in the database is
+            // saved at index 1 with the template the clock holds at its own index 0.
+            var inDataBase = DeviceManagement.Controls.Other.DataBaseTemplates.InTransferingFormatTemplatesInDataBase;
+            var toSave = DeviceManagement.Controls.Other.DataBaseTemplates.SaveToDataBaseList;
+            inDataBase.Add(new InTransferingFormatTemplate { Person = new Person { Perno = 15 }, TemplateType = TemplateType.Finger });
+            foreach (var run in new[] { 1, 2 })
+                clock.SendTemplatesToDataBaseStartTask(new List<InTransferingFormatTemplate> { users.Single(u => u.PersonId == 15 && u.FingerIndex == 0) });
+            WaitFor(() => toSave.Count == 2);
+            Assert.All(toSave, copy => Assert.Equal(new byte[] { 1, 2, 3 }, copy.TemplateFing));
+            Assert.Equal(1, toSave[0].FingerIndex);
+            inDataBase.Clear();
+            toSave.Clear();
+
             Assert.True(clock.DeleteFingerTemplate(15, 0));
             Assert.False(clock.DeleteFingerTemplate(15, 5));
             Assert.True(clock.DeleteUser(16));

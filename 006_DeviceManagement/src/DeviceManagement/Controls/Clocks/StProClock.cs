@@ -318,7 +318,7 @@ namespace DeviceManagement.Controls.Clocks
             CancellationTokenSource cancelTokenSource = new System.Threading.CancellationTokenSource();
             CancellationToken _cancellationToken = cancelTokenSource.Token;
             var task = new Task(() => SendTemplatesToDataBase(templatesList, _cancellationToken));
-            _taskList.Add(TaskType.CopyTemplatesToPc, task);
+            _taskList[TaskType.CopyTemplatesToPc] = task;
             _cancellationTokenList.Add(task.Id, cancelTokenSource);
             // Cancelled through DisposeAllRunningTasks.
             task.Start();
@@ -352,7 +352,11 @@ namespace DeviceManagement.Controls.Clocks
 
                     if (recordInTransferingFormatTemplate.TemplateType == TemplateType.Finger && recordInTransferingFormatTemplate.TemplateFing == null)
                     {
+                        // Read at the clock's own index, not the database index the check gave.
+                        var databaseIndex = recordInTransferingFormatTemplate.FingerIndex;
+                        recordInTransferingFormatTemplate.FingerIndex = tempraryRecordInTransferingFormatTemplate.FingerIndex;
                         var answer = GetFingerPrintTemplate(ref recordInTransferingFormatTemplate);
+                        recordInTransferingFormatTemplate.FingerIndex = databaseIndex;
                     }
 
                     // Both lists change together under the shared lock. Later duplicate checks

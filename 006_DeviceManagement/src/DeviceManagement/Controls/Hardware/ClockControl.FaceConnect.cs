@@ -581,8 +581,13 @@ namespace DeviceManagement.Controls.Hardware
                             userCodeInPc.TemplateFing == null)
                         {
                             // The template is fetched only for fingerprint users whose data did
-                            // not come with the user list; the result is ignored.
+                            // not come with the user list; the result is ignored. It is read at the
+                            // clock's own index: the check above may have moved FingerIndex on to
+                            // the next free index in the database.
+                            var databaseIndex = userCodeInPc.FingerIndex;
+                            userCodeInPc.FingerIndex = template.FingerIndex;
                             var result = _faceDevice.GetFingerPrintTemplate(ref userCodeInPc);
+                            userCodeInPc.FingerIndex = databaseIndex;
                         }
                         lock (_dataBaseTemplatesLock)
                         {
