@@ -238,6 +238,23 @@ namespace DeviceManagement.Tests
             var items = ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems.OfType<ToolStripMenuItem>().ToList();
             Assert.False(items.Single(i => i.Text == "Users and permissions").Enabled);
             Assert.True(items.Single(i => i.Text == "Define persons").Enabled);
+
+            // A permission save the database refuses is reported, and not as done.
+            CL_Variable.MainUser = new CL_UserAccount { Id = 1, Username = "tester", UserPermission = ulong.MaxValue };
+            form = Open(new UserAndPermission.FrmUserPermission());
+            tabs = Get<TabControl>(form, "userAndPermisionTabControl");
+            tabs.SelectedIndex = 2;
+            tabs.SelectedIndex = 0;
+            SelectRow(Get<DataGridView>(form, "usersShortdataGridView"), r => (string)r.Cells[0].Value == "sara");
+            var first = Get<DataGridView>(form, "permissionsDataGridView").Rows[0];
+            first.Cells[1].Value = !(bool)first.Cells[1].Value;
+            form.GetType().GetMethod("PermissionsDataGridViewCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, new DataGridViewCellEventArgs(1, 0) });
+            using (var model = ConnectionClass.CreateDataModel())
+                model.Database.ExecuteSqlCommand("create trigger refuse before update on Users begin select raise(abort, 'refused'); end");
+            var rejected = Accept(form);
+            Assert.Equal(2, rejected.Count); // the failure and its details
+            Assert.DoesNotContain(rejected, text => text.Contains(MainResource.UpdateComplete));
         }
 
         [Fact]

@@ -1155,6 +1155,7 @@ namespace DeviceManagement.UserAndPermission
                         {
                             MessageBox.Show("cant update db");
                             MessageBox.Show(e.ToString());
+                            return false;
                         }
 
                         _fingerprintModelInternal.SaveChanges();
@@ -1186,6 +1187,7 @@ namespace DeviceManagement.UserAndPermission
                         {
                             MessageBox.Show("cant update db");
                             MessageBox.Show(e.ToString());
+                            return false;
                         }
                         break;
                     }

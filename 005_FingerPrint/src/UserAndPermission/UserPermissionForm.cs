@@ -1859,6 +1859,7 @@ namespace FingerPrint.UserAndPermission
                     {
                         MessageBox.Show("cant update db");
                         MessageBox.Show(ex.ToString());
+                        return false;
                     }
 
                     break;
@@ -1879,6 +1880,7 @@ namespace FingerPrint.UserAndPermission
                     {
                         MessageBox.Show("cant update db");
                         MessageBox.Show(ex.ToString());
+                        return false;
                     }
                     _fingerprintModelInternal.SaveChanges();
                     break;
