@@ -155,6 +155,31 @@ namespace DeviceManagement.Tests
             }
         }
 
+        [Fact]
+        public void AssignClocks_ASavedClockListIsNotAppliedToTheNextPersonSaved()
+        {
+            SeedPersonsAndClocks();
+            var form = Open(new FrmAssignClockToPerson());
+            // Person 1 gets both clocks picked in the clock list, and is saved.
+            Answering(DialogResult.OK, () => Call(form, "SelectClockButton_Click"),
+                box => ((ClockListForm)box).clockSettingCollectionViewer1.SelectAll());
+            Assert.Empty(Answering(DialogResult.OK, () => Call(form, "SaveButton_Click")));
+
+            // Person 2 is found, then put on clock "Gate" from the clock tab, and saved.
+            Get<ComboBox>(form, "SelectNameComboBox").SelectedIndex = 0;
+            Type(form, "FindTextBox", "22");
+            Assert.Equal(2, Get<PersonCollectionViewer>(form, "PersonCollectionViewer").Current.Perno);
+            Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            Answering(DialogResult.OK, () => Call(form, "SelectPersonButton_Click"),
+                box => ((FrmPersonList)box).personCollectionViewer1.SelectAll());
+            Assert.Empty(Answering(DialogResult.OK, () => Call(form, "SaveButton_Click")));
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                Assert.Equal(new[] { "Gate" }, model.Persons.Single(p => p.Perno == 2).ClockDevices.Select(c => c.Name).ToArray());
+                Assert.Equal(2, model.Persons.Single(p => p.Perno == 1).ClockDevices.Count);
+            }
+        }
+
         private static void SelectRow(DataGridView grid, Func<DataGridViewRow, bool> match)
         {
             grid.ClearSelection();

@@ -228,8 +228,9 @@ namespace DeviceManagement
 			var clockList = new List<ClockDevice>();
 		    if (_clockListForm != null)
 		    {
-                // clockList holds the selection left in the most recent clock dialog. If that
-                // dialog was never opened, the list stays empty and the loop adds nothing.
+                // clockList holds the selection left in the most recent clock dialog since the
+                // last save. If none was opened since, the list stays empty and the loop adds
+                // nothing.
                 clockList = _clockListForm.clockSettingCollectionViewer1.SelectedItems;
 
             }
@@ -254,6 +255,7 @@ namespace DeviceManagement
 			SaveChanges();
 			_isSaved = true;
 			_isDeleted = false;
+			_clockListForm = null;
 			SaveButton.Enabled = false;
 			RefreshData();
 		}

@@ -281,6 +281,7 @@ namespace FingerPrint
             SaveChanges();
             _isSaved = true;
             _isDeleted = false;
+            _clockListForm = null;
             SaveButton.Enabled = false;
             // Rebinds both lists from the context, so the grids show what was just written.
             RefreshData();

@@ -18,7 +18,7 @@ namespace DeviceManagement.Tabs
     {
         /// <summary>
         /// _clockListForm is kept after its dialog closes because SaveButton_Click reads its
-        /// selection again.
+        /// selection again; the save drops it.
         /// </summary>
         private ClockListForm _clockListForm;
         private Person _person;
@@ -188,8 +188,8 @@ namespace DeviceManagement.Tabs
         {
             var selectedClocks = new List<ClockDevice>();
 
-            // If the clock dialog was never opened, selectedClocks stays empty and only the
-            // pending changes are saved.
+            // If no clock dialog was opened since the last save, selectedClocks stays empty and
+            // only the pending changes are saved.
             if (_clockListForm != null)
             {
                 selectedClocks = _clockListForm.clockSettingCollectionViewer1.SelectedItems;
@@ -213,6 +213,7 @@ namespace DeviceManagement.Tabs
             _isSaved = true;
             // After a save, removals may be re-applied from a later clock selection again.
             _isDeleted = false;
+            _clockListForm = null;
             SaveButton.Enabled = false;
         }
 

@@ -270,6 +270,7 @@ namespace FingerPrint.Tabs
             SaveChanges();
             _isSaved = true;
             _isDeleted = false;
+            _clockListForm = null;
             SaveButton.Enabled = false;
         }
 
