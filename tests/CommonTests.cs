@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
 using System.ComponentModel;
+using System.Reflection;
 using BRIRARIA.Common;
 using BRIRARIA.Common.Controls;
 using Xunit;
+using static DeviceManagement.Tests.FormDriver;
 
 namespace DeviceManagement.Tests
 {
@@ -91,6 +93,13 @@ namespace DeviceManagement.Tests
             Assert.Equal(new DateTime(2024, 2, 29), BRIRARIADateTime.StringToDate("2024/02/31", true, true, true, false, false, false));
             Assert.Null(BRIRARIADateTime.StringToDate("1403/13/01", true, true, false, true, false, false));
             Assert.Throws<FormatException>(() => BRIRARIADateTime.StringToDate("1403/13/01", true, true, false, true, true, false));
+
+            // The date editor keeps its date when it is switched to the Gregorian calendar.
+            var editor = new DateEditor { IncludeCentury = true, Value = date.Date };
+            Assert.Equal("1403/01/01", editor.Text);
+            editor.IsPersianCalendar = false;
+            Assert.Equal("2024/03/20", editor.Text);
+            Assert.Equal(date.Date, editor.Value);
         }
 
         [Fact]
@@ -110,6 +119,12 @@ namespace DeviceManagement.Tests
             editor.Value = new TimeRange { BeginTime = new DateTime(2020, 1, 1, 8, 30, 0), EndTime = new DateTime(2020, 1, 1, 17, 5, 0) };
             Assert.Equal(new TimeSpan(8, 30, 0), editor.Value.BeginTime.TimeOfDay);
             Assert.Equal(new TimeSpan(17, 5, 0), editor.Value.EndTime.TimeOfDay);
+
+            // A time that can't be read keeps the focus in the editor; nothing is thrown.
+            Get<TimeEditor>(editor, "BeginTimeEditor").Text = "99:99";
+            var validating = new CancelEventArgs();
+            typeof(TimeRangeEditor).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { validating });
+            Assert.True(validating.Cancel);
         }
     }
 }

@@ -84,8 +84,9 @@ namespace BRIRARIA.Common.Controls
         public bool IsPersianCalendar
         {
             get { return _isPersianCalendar; }
-            set { _isPersianCalendar = value;
-            UpdateDate();
+            set { UpdateDate();
+            _isPersianCalendar = value;
+            UpdateText();
             }
         }
         
@@ -184,8 +185,8 @@ namespace BRIRARIA.Common.Controls
         }
 
         /// <summary>
-        /// Cancels validation, keeping focus here, on a bad date, then rethrows wrapped with the
-        /// cause.
+        /// Cancels validation, keeping focus here, on a bad date; OnLeave reports it as
+        /// ShowErrorMessage and RaiseException ask.
         /// </summary>
         protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
         {
@@ -193,10 +194,9 @@ namespace BRIRARIA.Common.Controls
             {
                 UpdateDate();
             }
-            catch (Exception exp)
+            catch (Exception)
             {
                 e.Cancel = true;
-                throw new Exception("DateEditor, invalid date", exp);
 
             }
             base.OnValidating(e);

@@ -288,8 +288,7 @@ namespace BRIRARIA.Common.Controls
         }
 
         /// <summary>
-        /// Cancels validation, so focus stays here, when either time fails to parse, and rethrows
-        /// wrapped with the cause as inner exception.
+        /// Cancels validation, so focus stays here, when either time fails to parse.
         /// </summary>
         protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
         {
@@ -297,10 +296,9 @@ namespace BRIRARIA.Common.Controls
             {
                 UpdateTime();
             }
-            catch (Exception exp)
+            catch (Exception)
             {
                 e.Cancel = true;
-                throw new Exception("TimeRangeEditor, invalid time", exp);
             }
             base.OnValidating(e);
         }
