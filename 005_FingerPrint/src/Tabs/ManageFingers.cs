@@ -80,9 +80,9 @@ namespace FingerPrint.Tabs
         }
 
         /// <summary>
-        /// Saves pending edits through the shared context. On any failure the context is dropped
-        /// and a new one created, so edits that failed to save are discarded and not retried on the
-        /// next click.
+        /// Saves pending edits through the shared context. On any failure the error is marked on
+        /// the Apply button, and the context is dropped and a new one created, so edits that failed
+        /// to save are discarded and not retried on the next click.
         /// </summary>
         private void BtnApplyChangesClick(object sender, EventArgs e)
         {
@@ -103,9 +103,9 @@ namespace FingerPrint.Tabs
                 {
                     _faceInternalModel.SaveChanges();
                 }
-               catch (Exception)
+               catch (Exception ex)
                 {
-
+                    ManageErrorProvider.SetError(btnApplyChanges, ex.Message);
                     // A context whose save failed still tracks the rejected changes; a fresh one
                     // starts with none.
                     _faceInternalModel.Dispose();
