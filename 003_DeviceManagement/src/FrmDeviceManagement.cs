@@ -1055,14 +1055,16 @@ namespace DeviceManagement
                             inTransferingFormatTemplates.Add(newInTransferingFormatTemplate);
                             // The clock's list is bound, so it is changed on the UI thread. It is
                             // changed under the lock so the duplicate checks for the next row see
-                            // this one.
+                            // this one. The wait also ends on cancellation: the UI thread may be
+                            // waiting for this task in CancelSingleTask.
                             lock (FrmDeviceManagement.InDeviceInTransferingFormatTemplatesLockObject)
                             {
-                                this.Invoke((MethodInvoker)(() =>
+                                var added = this.BeginInvoke((MethodInvoker)(() =>
                                 {
                                     clock.InDeviceInTransferingFormatTemplates.Add(
                                         newInTransferingFormatTemplate);
                                 }));
+                                WaitHandle.WaitAny(new[] { added.AsyncWaitHandle, _cancellationTokenList.First(c => c.Key == tokenIndex).Value.Token.WaitHandle });
                             }
                         }
                     }
