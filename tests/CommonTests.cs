@@ -100,6 +100,11 @@ namespace DeviceManagement.Tests
             editor.IsPersianCalendar = false;
             Assert.Equal("2024/03/20", editor.Text);
             Assert.Equal(date.Date, editor.Value);
+
+            // A year-less editor gives back the year of the date it was given, not the current one.
+            var monthAndDay = new DateEditor { IncludeYear = false, Value = new DateTime(2019, 5, 3) };
+            Assert.Equal(new DateTime(2019, 5, 3), monthAndDay.Value);
+            monthAndDay.IncludeYear = true;
         }
 
         [Fact]

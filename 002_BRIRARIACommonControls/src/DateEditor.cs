@@ -134,8 +134,8 @@ namespace BRIRARIA.Common.Controls
         }
 
         /// <summary>
-        /// Any text change, including our own reformatting in UpdateText, marks the box as
-        /// modified.
+        /// Any text change marks the box as modified; UpdateText clears the mark after its own
+        /// reformatting.
         /// </summary>
         protected override void OnTextChanged(System.EventArgs e)
         {
@@ -154,7 +154,10 @@ namespace BRIRARIA.Common.Controls
         private void UpdateText()
         {
             if (_value != null)
+            {
                 this.Text = BRIRARIADateTime.FormatDate((DateTime)_value, _includeCentury, _includeYear, _autoCorrect, _isPersianCalendar);
+                this.Modified = false;
+            }
         }
 
         protected override void OnLeave(EventArgs e)
