@@ -167,7 +167,8 @@ namespace DeviceManagement.Controls.Clocks
         /// <summary>
         /// The device read runs on a worker task that fills stFaceUserInfoList, while this thread
         /// polls that list. It takes the first entry, removes it and converts it into one or more
-        /// template rows. The loop ends when the worker's call has returned and the list is drained.
+        /// template rows. The loop ends when the worker's call has returned or failed and the list
+        /// is drained; a failed device read is then raised to the caller.
         /// </summary>
         public bool GetUserListAsync(
             ref List<InTransferingFormatTemplate> users,
@@ -179,13 +180,13 @@ namespace DeviceManagement.Controls.Clocks
             ClockState = ClockStates.LoadingUserList;
             var stFaceUserInfoList = new List<StFaceUserInfo>();
             var isEndedFaceDevice = false;
-            // The task is not awaited. Completion is seen only through isEndedFaceDevice, which
-            // the worker sets.
-            Task.Factory.StartNew(() =>
+            // Completion is seen through isEndedFaceDevice, which the worker sets, or through the
+            // worker's fault, which is raised to the caller once the list is drained.
+            var readTask = Task.Factory.StartNew(() =>
             {
                 isEndedFaceDevice = _faceDevice.GetUserListAsync(ref stFaceUserInfoList);
             });
-            while (!isEndedFaceDevice || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
+            while (!(isEndedFaceDevice || readTask.IsFaulted) || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
             {
 
                 if (stFaceUserInfoList != null)
@@ -210,6 +211,7 @@ namespace DeviceManagement.Controls.Clocks
                         else stFaceUserInfoList.RemoveAt(0);
                     }
             }
+            readTask.Wait();
 
             return true;
         }

@@ -108,8 +108,8 @@ namespace DeviceManagement.Controls.Clocks
         {
             List<StFaceFingerUserInfo> stFaceUserInfoList = new List<StFaceFingerUserInfo>();
             bool isEndedFaceDevice = false;
-            Task.Factory.StartNew(() => isEndedFaceDevice = _faceFingerDevice.GetUserListAsync(ref stFaceUserInfoList));
-            while (!isEndedFaceDevice || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
+            var readTask = Task.Factory.StartNew(() => isEndedFaceDevice = _faceFingerDevice.GetUserListAsync(ref stFaceUserInfoList));
+            while (!(isEndedFaceDevice || readTask.IsFaulted) || (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0))
             {
                 if (stFaceUserInfoList != null && stFaceUserInfoList.Count > 0)
                 {
@@ -127,6 +127,7 @@ namespace DeviceManagement.Controls.Clocks
                     else stFaceUserInfoList.RemoveAt(0);
                 }
             }
+            readTask.Wait();
             return true;
         }
 
