@@ -127,6 +127,27 @@ namespace DeviceManagement.Tests
                 var ended = false;
                 Assert.True(clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.Face));
                 Assert.Equal(new long[] { 1, 2, 3, 4 }, users.Select(u => u.PersonId).Distinct().OrderBy(id => id));
+                if (ip.EndsWith("66"))
+                {
+                    // A user sent for face and password comes back so.
+                    var facePassword = Finger(5, 1, 5);
+                    facePassword.Person.IdentificationMode = IdentificationMode.FaceAndPassword;
+                    Assert.True(clock.SendToDevice(facePassword));
+                    users.Clear();
+                    clock.GetUserListAsync(ref users, ref ended, DumpingBasedOn.PersonalCode, null, ClockDeviceType.Face);
+                    Assert.Equal(IdentificationMode.FaceAndPassword, users.Single(u => u.PersonId == 5).Person.IdentificationMode);
+                }
+
+                // A clock that does not answer fails the read instead of keeping the caller waiting.
+                var away = new ClockPararmeter { Connection = new TCPIPConnection("10.1.2.3", 4370, 1000, 1000), ClockDevice = new ClockDevice { Ip = "10.1.2.3", ConnectionType = ConnectionType.IP } };
+                IClock awayClock = ip.EndsWith("65") ? (IClock)new FaceZkClock(away) : new FingFaceZkClock(away);
+                var read = System.Threading.Tasks.Task.Run(() =>
+                {
+                    var none = new List<InTransferingFormatTemplate>();
+                    var noneEnded = false;
+                    return awayClock.GetUserListAsync(ref none, ref noneEnded, DumpingBasedOn.PersonalCode, null, ClockDeviceType.Face);
+                });
+                Assert.Throws<AggregateException>(() => read.Wait(TimeSpan.FromSeconds(20)));
             }
         }
 

@@ -549,6 +549,7 @@ namespace DeviceManagement.Controls.Clocks
                 case IdentificationMode.CardOrPassword: return ZkVerifyStyle.CardOrPassword;
                 case IdentificationMode.CardOnly: return ZkVerifyStyle.CardOnly;
                 case IdentificationMode.FaceOnly: return ZkVerifyStyle.FaceOrPalm;
+                case IdentificationMode.FaceAndPassword: return ZkVerifyStyle.FaceAndPassword;
                 case IdentificationMode.FingerPrintOrCard: return ZkVerifyStyle.FingerOrCard;
                 case IdentificationMode.FingerPrintOrPalm: return ZkVerifyStyle.FingerOrPalm;
                 case IdentificationMode.FaceAndPalm: return ZkVerifyStyle.FaceAndPalm;
