@@ -185,10 +185,29 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
-        public void DataAccessUpdateOfAnItemSavesTheSharedContextWithoutRecursing()
+        public void DataAccessUpdateOfAnItemSavesTheSharedContextAndRaisesARefusedSave()
         {
-            DataAccess.FingerprintContext = null;
-            DataAccess.Update(new object());
+            var file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf");
+            try
+            {
+                using (var first = new BRIRARIA.FingerDataAccess.FingFaceContext("data source=" + file + ";", "System.Data.SqlServerCe.4.0"))
+                using (var second = new BRIRARIA.FingerDataAccess.FingFaceContext("data source=" + file + ";", "System.Data.SqlServerCe.4.0"))
+                {
+                    first.Persons.Add(new Person { Perno = 3, FirstName = "A", LastName = "B", CardNumber = "3", Section = new Section { Id = 1, Name = "none" } });
+                    DataAccess.FingerprintContext = first;
+                    DataAccess.Update(new object());
+                    Assert.Equal(1, second.Persons.Count());
+
+                    // A first name past its 255 characters is refused, and the caller hears of it.
+                    second.Persons.Add(new Person { Perno = 4, FirstName = new string('C', 256), LastName = "D", CardNumber = "4", Section = second.Sections.First() });
+                    Assert.ThrowsAny<Exception>(() => DataAccess.Update(second));
+                }
+            }
+            finally
+            {
+                DataAccess.FingerprintContext = null;
+                System.IO.File.Delete(file);
+            }
         }
     }
 }

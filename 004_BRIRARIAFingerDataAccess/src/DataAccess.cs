@@ -29,6 +29,7 @@ namespace BRIRARIA.FingerDataAccess
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -23,8 +23,7 @@ namespace BRIRARIA.FingerDataAccess.Other
         }
 
         /// <summary>
-        /// Any failure from SaveChanges is swallowed, so callers get no signal that pending changes
-        /// were not written.
+        /// A failure from SaveChanges is raised to the caller, as in Create.
         /// </summary>
         public static void Update(FingFaceContext fingerDbModel)
         {
@@ -34,6 +33,7 @@ namespace BRIRARIA.FingerDataAccess.Other
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
