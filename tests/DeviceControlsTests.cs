@@ -94,6 +94,13 @@ namespace DeviceManagement.Tests
             inDataBase.Clear();
             toSave.Clear();
 
+            // A finger whose template the clock does not give is not saved without one.
+            var unread = Finger(18, 1);
+            unread.TemplateFing = null;
+            ((StProClock)StPro("10.1.2.3")).SendTemplatesToDataBase(new List<InTransferingFormatTemplate> { unread }, System.Threading.CancellationToken.None);
+            Assert.Empty(toSave);
+            inDataBase.Clear();
+
             Assert.True(clock.DeleteFingerTemplate(15, 0));
             Assert.False(clock.DeleteFingerTemplate(15, 5));
             Assert.True(clock.DeleteUser(16));

@@ -344,6 +344,7 @@ namespace DeviceManagement.Controls.Clocks
 
                 if (recordInTransferingFormatTemplate != null)
                 {
+                    var answer = true;
                     if (_clockSetting.MoveEmployeeImage)
                     {
                         var personelImage = GetPersonelImage(recordInTransferingFormatTemplate.Person.Perno);
@@ -355,18 +356,20 @@ namespace DeviceManagement.Controls.Clocks
                         // Read at the clock's own index, not the database index the check gave.
                         var databaseIndex = recordInTransferingFormatTemplate.FingerIndex;
                         recordInTransferingFormatTemplate.FingerIndex = tempraryRecordInTransferingFormatTemplate.FingerIndex;
-                        var answer = GetFingerPrintTemplate(ref recordInTransferingFormatTemplate);
+                        answer = GetFingerPrintTemplate(ref recordInTransferingFormatTemplate);
                         recordInTransferingFormatTemplate.FingerIndex = databaseIndex;
                     }
 
                     // Both lists change together under the shared lock. Later duplicate checks
                     // read the in-database list, so records added in this run count as existing.
-                    lock (DataBaseTemplates.DataBaseTemplatesLock)
-                    {
-                        recordInTransferingFormatTemplate.HaveToBeSaved = true;
-                        DataBaseTemplates.SaveToDataBaseList.Add(recordInTransferingFormatTemplate);
-                        DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Add(recordInTransferingFormatTemplate);
-                    }
+                    // A finger whose template could not be read is not saved.
+                    if (answer)
+                        lock (DataBaseTemplates.DataBaseTemplatesLock)
+                        {
+                            recordInTransferingFormatTemplate.HaveToBeSaved = true;
+                            DataBaseTemplates.SaveToDataBaseList.Add(recordInTransferingFormatTemplate);
+                            DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Add(recordInTransferingFormatTemplate);
+                        }
                 }
 
                 token.ThrowIfCancellationRequested();
