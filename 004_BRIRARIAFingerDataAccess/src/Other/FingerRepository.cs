@@ -465,8 +465,8 @@ namespace BRIRARIA.FingerDataAccess.Other
         }
 
         /// <summary>
-        /// Removal from current happens after each attempt regardless of its result, so a failed
-        /// delete is not retried.
+        /// A finger leaves current only when its delete did not throw, so a failed delete is
+        /// retried on the next sync.
         /// </summary>
         public void DeleteFingerprintsFromClock(ClockDevice clock, Clock device)
         {
@@ -480,10 +480,11 @@ namespace BRIRARIA.FingerDataAccess.Other
                 {
                     break;
                 }
+                var deleted = false;
                 try
                 {
                     SensorRecord result = device.Sensor.DeleteTemplate((int)finger.Person.Perno, finger.Template);                               
-
+                    deleted = true;
                 }
                 catch (ConnectionSendCommandException)
                 {
@@ -495,7 +496,7 @@ namespace BRIRARIA.FingerDataAccess.Other
                 _completedWork++;
                 ReportProgress(100 * _completedWork / _totalWork, finger);
 
-                if (_clockCurrentFingerprints.ContainsKey(clock))
+                if (deleted && _clockCurrentFingerprints.ContainsKey(clock))
                 {
                     _clockCurrentFingerprints[clock].Remove(finger);                    
                 }
