@@ -469,9 +469,8 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                         try
                         {
                             // Every null must be replaced before the column becomes NOT NULL, or
-                            // the ALTER fails on existing rows. Note that this sets the flag to
-                            // false on every row, not just the null ones.
-                            this.Database.ExecuteSqlCommand("UPDATE Person SET IsRelayAllowed = 'False'");
+                            // the ALTER fails on existing rows. Rows already set keep their flag.
+                            this.Database.ExecuteSqlCommand("UPDATE Person SET IsRelayAllowed = 'False' WHERE IsRelayAllowed IS NULL");
                             this.Database.ExecuteSqlCommand("ALTER TABLE Person ALTER COLUMN IsRelayAllowed BIT NOT NULL");
                         }
                         catch (Exception)
@@ -496,7 +495,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                     {
                         try
                         {
-                            this.Database.ExecuteSqlCommand("UPDATE ClockSetting SET MoveEmployeeImage = 'False'");
+                            this.Database.ExecuteSqlCommand("UPDATE ClockSetting SET MoveEmployeeImage = 'False' WHERE MoveEmployeeImage IS NULL");
                             this.Database.ExecuteSqlCommand("ALTER TABLE ClockSetting ALTER COLUMN MoveEmployeeImage BIT NOT NULL");
                         }
                         catch (Exception)
@@ -516,7 +515,7 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                     {
                         try
                         {
-                            this.Database.ExecuteSqlCommand("UPDATE ClockSetting SET MoveFingerprintImage = 'False'");
+                            this.Database.ExecuteSqlCommand("UPDATE ClockSetting SET MoveFingerprintImage = 'False' WHERE MoveFingerprintImage IS NULL");
                             this.Database.ExecuteSqlCommand("ALTER TABLE ClockSetting ALTER COLUMN MoveFingerprintImage BIT NOT NULL");
                         }
                         catch (Exception)
