@@ -179,6 +179,8 @@ namespace BRIRARIA.FingerDataAccess
             }
             finally
             {
+                sqlparam.Dispose();
+                cmdAddMembersToRole.Dispose();
                 connection.Dispose();
             }
 

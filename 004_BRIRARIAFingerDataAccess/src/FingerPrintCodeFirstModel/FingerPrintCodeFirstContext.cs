@@ -594,6 +594,8 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
             }
             finally
             {
+                adapter.Dispose();
+                command.Dispose();
                 connection.Dispose();
             }
 
