@@ -258,6 +258,45 @@ namespace DeviceManagement.Tests
         }
 
         [Fact]
+        public void Download_ToAClockKeyedByCardRefusesAPersonWithoutACardAndSendsTheOthers()
+        {
+            SeedPerson(34, "", 1);
+            SeedPerson(35, "3500", 2);
+            SeedPerson(36, "X6", 3);
+            DefineClock("Door", "ST_PRO", "127.0.0.89");
+            using (var model = ConnectionClass.CreateDataModel())
+            {
+                model.ClockDevices.Single(c => c.Name == "Door").DumpingBasedOn = DumpingBasedOn.CardNumber;
+                model.SaveChanges();
+            }
+            var form = OpenDevices(3);
+            var clock = AddClock(form, "Door");
+            var viewer = Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1");
+            viewer.SelectPerson(34);
+            viewer.SelectPerson(35);
+            var refusals = new List<string>();
+            Answering(DialogResult.OK, () =>
+            {
+                Call(form, "DownloadClockButtonClick");
+                Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 3500)));
+                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
+                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+            }, box => refusals.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+            Assert.DoesNotContain(clock.InDeviceInTransferingFormatTemplates, t => t.CardNumber == string.Empty);
+            Assert.StartsWith("34 : ", Assert.Single(refusals));
+
+            // A card that is no number ends the copy, and the error is shown.
+            Get<DataGridView>(viewer, "FingerprintsDataGridView").ClearSelection();
+            viewer.SelectPerson(36);
+            Assert.Single(Answering(DialogResult.OK, () =>
+            {
+                Call(form, "DownloadClockButtonClick");
+                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
+                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+            }));
+        }
+
+        [Fact]
         public void Closing_WithADownloadWaitingAsksWhetherToApplyIt()
         {
             SeedPerson(32, "3200", 1);

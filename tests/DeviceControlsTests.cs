@@ -145,6 +145,21 @@ namespace DeviceManagement.Tests
                     Assert.Equal(IdentificationMode.FaceAndPassword, users.Single(u => u.PersonId == 5).Person.IdentificationMode);
                 }
 
+                // Dumping by card number, a user with no card is refused with its message, not
+                // with an exception.
+                setting.DumpingBasedOn = DumpingBasedOn.CardNumber;
+                var noCard = Finger(9, 1, 5);
+                noCard.Person.CardNumber = string.Empty;
+                noCard.Id = 900;
+                DeviceManagement.Controls.Other.DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Add(noCard);
+                var refusals = new List<string>();
+                FormDriver.Answering(DialogResult.OK, () => clock.ReciveTemplatesFromDataBase(new List<InTransferingFormatTemplate> { noCard }, System.Threading.CancellationToken.None),
+                    box => refusals.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+                refusals.AddRange(DeviceManagement.Controls.Messages.MessageBoxManager.Messages.Select(m => m.Key + " : " + m.Value));
+                Assert.StartsWith("9 : ", Assert.Single(refusals));
+                DeviceManagement.Controls.Messages.MessageBoxManager.Messages.Clear();
+                DeviceManagement.Controls.Other.DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Clear();
+
                 // A clock that does not answer fails the read instead of keeping the caller waiting.
                 var away = new ClockPararmeter { Connection = new TCPIPConnection("10.1.2.3", 4370, 1000, 1000), ClockDevice = new ClockDevice { Ip = "10.1.2.3", ConnectionType = ConnectionType.IP } };
                 IClock awayClock = ip.EndsWith("65") ? (IClock)new FaceZkClock(away) : new FingFaceZkClock(away);

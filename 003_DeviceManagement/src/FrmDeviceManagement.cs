@@ -955,6 +955,7 @@ namespace DeviceManagement
                 {
                     // A cancellation here lands in the empty catch below. Nothing is sent to the
                     // clock from this run, but rows already added to the clock's list stay there.
+                    // Any other failure is shown.
                     _cancellationTokenList.First(c => c.Key == tokenIndex).Value.Token.ThrowIfCancellationRequested();
                     var inGridData = this.PCfingerPrintCollectionViewer1.SelectedItems[i];
                     var item = DataBaseTemplates.InTransferingFormatTemplatesInDataBase.FirstOrDefault(
@@ -1002,13 +1003,15 @@ namespace DeviceManagement
                             };
                         // For clocks keyed by card number, a person whose Perno differs from
                         // CardNumber is replaced in the copy by a new Person whose Perno is the
-                        // card number. The database person is not changed. A non-numeric
-                        // CardNumber makes Convert.ToInt64 throw, and the outer catch ends the
-                        // copy without sending anything.
+                        // card number. The database person is not changed. An empty CardNumber
+                        // is left to the check below, which refuses it with its message; a
+                        // non-numeric one makes Convert.ToInt64 throw, and the outer catch shows
+                        // the error and ends the copy without sending anything.
                         if (clock.ClockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                         {
                             if (newInTransferingFormatTemplate.Person.Perno.ToString() !=
-                                newInTransferingFormatTemplate.Person.CardNumber)
+                                newInTransferingFormatTemplate.Person.CardNumber &&
+                                newInTransferingFormatTemplate.Person.CardNumber != string.Empty)
                             {
                                 var p = new Person()
                                 {
@@ -1076,8 +1079,12 @@ namespace DeviceManagement
                 // This is called even when no row was sent.
                 MessageBoxManager.CopyTemplatesToDevice();
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
             }
         }
 

@@ -367,10 +367,11 @@ namespace DeviceManagement.Controls.Clocks
                     // When dumping by card number, the clock user Id must be the card number. The
                     // Person is replaced by a copy whose Perno is the parsed card number, leaving
                     // the database Person unchanged. Convert.ToInt64 throws on a non-numeric card.
-                    // A null card gives 0.
+                    // A null card gives 0; an empty one is left to the no-card check.
                     if (_clockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                     {
-                        if (newRangeTransferingFormatTemplate.Person.Perno.ToString() != newRangeTransferingFormatTemplate.Person.CardNumber)
+                        if (newRangeTransferingFormatTemplate.Person.Perno.ToString() != newRangeTransferingFormatTemplate.Person.CardNumber
+                            && newRangeTransferingFormatTemplate.Person.CardNumber != string.Empty)
                         {
                             var tempPerson = new Person
                             {

@@ -249,7 +249,8 @@ namespace DeviceManagement.Controls.Clocks
                     };
                     if (_clockSetting.DumpingBasedOn == DumpingBasedOn.CardNumber)
                     {
-                        if (newInTransferingFormatTemplate.Person.Perno.ToString() != newInTransferingFormatTemplate.Person.CardNumber)
+                        if (newInTransferingFormatTemplate.Person.Perno.ToString() != newInTransferingFormatTemplate.Person.CardNumber
+                            && newInTransferingFormatTemplate.Person.CardNumber != string.Empty)
                         {
                             Person p = new Person()
                             {
