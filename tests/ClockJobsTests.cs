@@ -357,7 +357,19 @@ namespace DeviceManagement.Tests
                 var stored = model.FingerPrints.Include("Person").Where(f => f.Person.Perno == 41).OrderBy(f => f.FingerIndex).ToList();
                 Assert.Equal(new[] { 0, 1 }, stored.Select(f => f.FingerIndex));
                 Assert.All(stored, f => Assert.Equal(new byte[] { 7, 7 }, f.Template));
+                // A save the database refuses is shown, not passed over.
+                model.Database.ExecuteSqlCommand("create trigger refuse before insert on FingerPrints begin select raise(abort, 'refused'); end");
             }
+            SelectClockRows(clock, 41);
+            var shown = Answering(DialogResult.OK, () =>
+            {
+                Call(form, "UploadClockButtonClick");
+                Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
+                Call(form, "BtnApplyChangesClick");
+                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
+                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+            });
+            Assert.Single(shown);
         }
 
         [Fact]

@@ -916,15 +916,20 @@ namespace DeviceManagement
                 // part-way through the loops leaves the database as it was.
                 _fingFaceContext.SaveChanges();
             }
-            catch (Exception)
+            catch (OperationCanceledException)
             {
+                return false;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
                 return false;
             }
             finally
             {
                 // This runs on success, failure and cancellation alike. Both pending lists are
                 // cleared and the grid is reloaded from the database, so edits that were not saved
-                // are dropped, not kept for a retry.
+                // are dropped, not kept for a retry; a failure is shown first.
                 ProgressBarEnd();
                 DataBaseTemplates.SaveToDataBaseList.Clear();
                 DataBaseTemplates.RemoveItemsList.Clear();
