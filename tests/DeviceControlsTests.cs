@@ -206,6 +206,22 @@ namespace DeviceManagement.Tests
                 clockControl.ApplyChanges();
                 WaitFor(() => applied);
                 Assert.True(applied);
+
+                // Apply while the worker is still busy leaves the screen usable, and nothing of
+                // that apply runs when the busy work ends.
+                var worker = FormDriver.Get<BackgroundWorker>(clockControl, "backgroundWorker");
+                var release = new System.Threading.ManualResetEvent(false);
+                DoWorkEventHandler busy = (sender, e) => release.WaitOne();
+                worker.DoWork += busy;
+                worker.RunWorkerAsync();
+                applied = false;
+                clockControl.ApplyChanges();
+                Assert.True(FormDriver.Get<Button>(clockControl, "DeviceApplyButton").Enabled);
+                release.Set();
+                WaitFor(() => !worker.IsBusy);
+                Application.DoEvents();
+                Assert.False(applied);
+                worker.DoWork -= busy;
             }
             var users = new List<InTransferingFormatTemplate>();
             var ended = false;

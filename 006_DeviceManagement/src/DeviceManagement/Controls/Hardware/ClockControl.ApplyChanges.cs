@@ -482,8 +482,15 @@ namespace DeviceManagement.Controls.Hardware
             }
             catch 
             {
+                // The worker is still busy (loading templates): the apply handlers come off it
+                // and the screen is left as it was, so Apply can be clicked again.
                 _clockBusyFace = false;
-
+                backgroundWorker.DoWork -= DoApplyDatas;
+                backgroundWorker.ProgressChanged -= DoApplyDatasProgressChanged;
+                backgroundWorker.RunWorkerCompleted -= DoApplyDatasCompleted;
+                SetClockButtonsState(false);
+                DeviceFindTableLayoutPanel.Enabled = true;
+                progressBar.Visible = false;
             }
         }
 
