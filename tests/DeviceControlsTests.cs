@@ -222,6 +222,15 @@ namespace DeviceManagement.Tests
                 Application.DoEvents();
                 Assert.False(applied);
                 worker.DoWork -= busy;
+
+                // A template that cannot be made ready for the clock is named, not dropped unseen.
+                clockControl.ClockSetting.Model = ClockDeviceType.ZK_ENCO;
+                var named = new List<string>();
+                FormDriver.Answering(DialogResult.OK,
+                    () => clockControl.CopyUserTemplatesToDevice(new List<FingerPrint> { new FingerPrint { Person = new Person { Perno = 8, CardNumber = "X8" }, Template = new byte[] { 1 } } }),
+                    box => named.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+                Assert.StartsWith("8 : ", Assert.Single(named));
+                clockControl.ClockSetting.Model = ClockDeviceType.ST_PRO;
             }
             var users = new List<InTransferingFormatTemplate>();
             var ended = false;

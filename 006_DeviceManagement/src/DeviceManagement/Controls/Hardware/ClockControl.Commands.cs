@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using DeviceManagement.Controls.Clocks;
+using DeviceManagement.Controls.Messages;
 using BRIRARIA.FingerDataAccess;
 using ClockDeviceType = BRIRARIA.FingerDataAccess.Enums.ClockDeviceType;
 using BRIRARIA.FingerDataAccess.Enums;
@@ -526,8 +527,7 @@ namespace DeviceManagement.Controls.Hardware
                         person.FingerPrints = null;
                         // In PersonID mode on these two models, the person sent to the device
                         // takes its card number as its Perno. A card number that is not numeric
-                        // throws here, and the catch below drops this template without any
-                        // message.
+                        // throws here, and the catch below drops this template with a message.
                         person.Perno = Convert.ToInt64(f.Person.CardNumber);
                         person.Section = f.Person.Section;
                         person.PersonelImage = f.Person.PersonelImage;
@@ -579,8 +579,11 @@ namespace DeviceManagement.Controls.Hardware
                 }
                 catch (Exception)
                 {
+                    MessageBoxManager.Messages.Add(new KeyValuePair<long, MessageType>(f.Perno, MessageType.ErrorCanNotAddFingerPrintToThisDevice));
                 }
             }
+            // Templates that could not be prepared are named in one box.
+            MessageBoxManager.CopyTemplatesToDevice();
             // The Busy check only runs after the list has been built. When busy, nothing is sent
             // to the device.
             if (Busy)
