@@ -423,7 +423,8 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
 
 
                             // This second conversion has no catch here. A non-numeric card number
-                            // throws and is handled by the outer catch, which ends the whole copy.
+                            // throws and is handled by the outer catch, which shows the error and
+                            // ends the whole copy.
                             long helpCarNumber = Convert.ToInt64(fingerprint.Person.CardNumber);
                             fingerprint.Person.CardNumber = helpCarNumber.ToString();
                             var p = _fingerprintModel.People.FirstOrDefault(person => person.Perno == helpCarNumber);
@@ -450,7 +451,7 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                             {
                                 // SingleOrDefault throws if more than one stored person shares
                                 // this card number. That throw also ends the batch through the
-                                // outer catch.
+                                // outer catch, which shows it.
                                 var fp = _fingerprintModel.People.SingleOrDefault(x => x.CardNumber == fingerprint.Person.CardNumber);
                                 newPerson.CardNumber = fingerprint.Person.CardNumber;
                                 newPerson.Perno = fingerprint.Person.Perno;
@@ -706,9 +707,9 @@ namespace BRIRARIA.FingerprintManagement.Controls.Hardware
                 #endregion
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ShowMessage(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
 
