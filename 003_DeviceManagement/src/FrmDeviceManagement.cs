@@ -922,7 +922,7 @@ namespace DeviceManagement
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString());
+                MessageBox.Show(ex.GetBaseException().Message);
                 return false;
             }
             finally
@@ -1089,7 +1089,7 @@ namespace DeviceManagement
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.ToString());
+                MessageBox.Show(ex.GetBaseException().Message);
             }
         }
 
