@@ -177,7 +177,14 @@ namespace DeviceManagement.Tests
             {
                 Assert.Equal(new[] { "Gate" }, model.Persons.Single(p => p.Perno == 2).ClockDevices.Select(c => c.Name).ToArray());
                 Assert.Equal(2, model.Persons.Single(p => p.Perno == 1).ClockDevices.Count);
+                model.Database.ExecuteSqlCommand("create trigger refuse before insert on PersonClockDevices begin select raise(abort, 'refused'); end");
             }
+
+            // A save the database refuses is shown, and Save stays on with the change pending.
+            Answering(DialogResult.OK, () => Call(form, "SelectClockButton_Click"),
+                box => ((ClockListForm)box).clockSettingCollectionViewer1.SelectAll());
+            Assert.Contains("refused", Assert.Single(Answering(DialogResult.OK, () => Call(form, "SaveButton_Click"))));
+            Assert.True(Get<Button>(form, "SaveButton").Enabled);
         }
 
         private static void SelectRow(DataGridView grid, Func<DataGridViewRow, bool> match)

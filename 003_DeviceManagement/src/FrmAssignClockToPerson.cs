@@ -251,8 +251,9 @@ namespace DeviceManagement
 			}
 			#endregion
 
-			// Save first, then reset the flags and reload both lists from the context.
-			SaveChanges();
+			// Save first, then reset the flags and reload both lists from the context. A refused
+			// save leaves them as they are.
+			if (!SaveChanges()) return;
 			_isSaved = true;
 			_isDeleted = false;
 			_clockListForm = null;
@@ -260,9 +261,19 @@ namespace DeviceManagement
 			RefreshData();
 		}
 
-		private void SaveChanges()
+		/// <summary>A refused save is shown, and false keeps the changes pending.</summary>
+		private bool SaveChanges()
 		{
-			DataAccess.Update(fingerInternalModel);
+			try
+			{
+				DataAccess.Update(fingerInternalModel);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				BRIRARIAMessageBoxOk.Show(ex.GetBaseException().Message, MainResource.Alert, MessageBoxButtons.OK);
+				return false;
+			}
 		}
 
 		private void PersonCollectionViewerUpdateRecords()

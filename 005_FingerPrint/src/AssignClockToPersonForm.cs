@@ -278,7 +278,7 @@ namespace FingerPrint
                     }
                 }
             }      
-            SaveChanges();
+            if (!SaveChanges()) return;
             _isSaved = true;
             _isDeleted = false;
             _clockListForm = null;
@@ -288,9 +288,19 @@ namespace FingerPrint
 
         }
 
-        private void SaveChanges()
+        /// <summary>A refused save is shown, and false keeps the changes pending.</summary>
+        private bool SaveChanges()
         {
-            DataAccess.Update(fingerInternalModel);
+            try
+            {
+                DataAccess.Update(fingerInternalModel);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                BRIRARIAMessageBoxOk.Show(ex.GetBaseException().Message, MainResource.Alert, MessageBoxButtons.OK);
+                return false;
+            }
         }
 
         private void PersonCollectionViewerUpdateRecords()

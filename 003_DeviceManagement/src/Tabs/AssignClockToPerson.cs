@@ -209,7 +209,7 @@ namespace DeviceManagement.Tabs
                 }
             }
             
-            SaveChanges();
+            if (!SaveChanges()) return;
             _isSaved = true;
             // After a save, removals may be re-applied from a later clock selection again.
             _isDeleted = false;
@@ -217,9 +217,19 @@ namespace DeviceManagement.Tabs
             SaveButton.Enabled = false;
         }
 
-        private void SaveChanges()
+        /// <summary>A refused save is shown, and false keeps the changes pending.</summary>
+        private bool SaveChanges()
         {
-            DataAccess.Update(fingerInternalModel);
+            try
+            {
+                DataAccess.Update(fingerInternalModel);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBoxes.BRIRARIAMessageBoxOk.Show(ex.GetBaseException().Message, MainResource.Alert, MessageBoxButtons.OK);
+                return false;
+            }
         }
 
         private void PersonCollectionViewerUpdateRecords()

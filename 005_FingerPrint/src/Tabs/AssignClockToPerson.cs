@@ -267,16 +267,26 @@ namespace FingerPrint.Tabs
 
             // The flags are reset only after the save, so a failing save leaves the screen marked
             // unsaved.
-            SaveChanges();
+            if (!SaveChanges()) return;
             _isSaved = true;
             _isDeleted = false;
             _clockListForm = null;
             SaveButton.Enabled = false;
         }
 
-        private void SaveChanges()
+        /// <summary>A refused save is shown, and false keeps the changes pending.</summary>
+        private bool SaveChanges()
         {
-            DataAccess.Update(fingerInternalModel);
+            try
+            {
+                DataAccess.Update(fingerInternalModel);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                BRIRARIAMessageBoxOk.Show(ex.GetBaseException().Message, MainResource.Alert, MessageBoxButtons.OK);
+                return false;
+            }
         }
 
         private new void PersonCollectionViewerUpdateRecords()
