@@ -170,6 +170,13 @@ namespace DeviceManagement.Tests
             return form;
         }
 
+        /// <summary>Waits until every task the screen has started has ended.</summary>
+        private static void WaitForTasks(FrmDeviceManagement form)
+        {
+            var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
+            Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+        }
+
         /// <summary>Add clock: picks the named clock in the clock list and waits for its tab.</summary>
         private static ClockControl AddClock(FrmDeviceManagement form, string name, ClockState state = ClockState.Connected)
         {
@@ -279,9 +286,8 @@ namespace DeviceManagement.Tests
             {
                 Call(form, "DownloadClockButtonClick");
                 Assert.True(WaitFor(() => clock.InDeviceInTransferingFormatTemplates.Any(t => t.PersonId == 3500)));
-                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
-                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
-            }, box => refusals.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+                WaitForTasks(form);
+            }, box => refusals.AddRange(MessageLines(box)));
             Assert.DoesNotContain(clock.InDeviceInTransferingFormatTemplates, t => t.CardNumber == string.Empty);
             Assert.StartsWith("34 : ", Assert.Single(refusals));
 
@@ -291,8 +297,7 @@ namespace DeviceManagement.Tests
             Assert.Single(Answering(DialogResult.OK, () =>
             {
                 Call(form, "DownloadClockButtonClick");
-                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
-                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+                WaitForTasks(form);
             }));
         }
 
@@ -345,8 +350,7 @@ namespace DeviceManagement.Tests
                     Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
                     Call(form, "BtnApplyChangesClick");
                     // The save task reloads the grid after saving; the next upload starts after it ends.
-                    var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
-                    Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+                    WaitForTasks(form);
                     Application.DoEvents();
                     using (var model = ConnectionClass.CreateDataModel())
                         Assert.Equal(count, model.FingerPrints.Count(f => f.Person.Perno == 41));
@@ -366,8 +370,7 @@ namespace DeviceManagement.Tests
                 Call(form, "UploadClockButtonClick");
                 Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
                 Call(form, "BtnApplyChangesClick");
-                var tasks = Get<Dictionary<TaskType, System.Threading.Tasks.Task>>(form, "_taskList").Values;
-                Assert.True(WaitFor(() => tasks.All(task => task.IsCompleted)));
+                WaitForTasks(form);
             });
             Assert.Single(shown);
         }

@@ -154,7 +154,7 @@ namespace DeviceManagement.Tests
                 DeviceManagement.Controls.Other.DataBaseTemplates.InTransferingFormatTemplatesInDataBase.Add(noCard);
                 var refusals = new List<string>();
                 FormDriver.Answering(DialogResult.OK, () => clock.ReciveTemplatesFromDataBase(new List<InTransferingFormatTemplate> { noCard }, System.Threading.CancellationToken.None),
-                    box => refusals.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+                    box => refusals.AddRange(FormDriver.MessageLines(box)));
                 refusals.AddRange(DeviceManagement.Controls.Messages.MessageBoxManager.Messages.Select(m => m.Key + " : " + m.Value));
                 Assert.StartsWith("9 : ", Assert.Single(refusals));
                 DeviceManagement.Controls.Messages.MessageBoxManager.Messages.Clear();
@@ -228,7 +228,7 @@ namespace DeviceManagement.Tests
                 var named = new List<string>();
                 FormDriver.Answering(DialogResult.OK,
                     () => clockControl.CopyUserTemplatesToDevice(new List<FingerPrint> { new FingerPrint { Person = new Person { Perno = 8, CardNumber = "X8" }, Template = new byte[] { 1 } } }),
-                    box => named.AddRange(box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>())));
+                    box => named.AddRange(FormDriver.MessageLines(box)));
                 Assert.StartsWith("8 : ", Assert.Single(named));
                 clockControl.ClockSetting.Model = ClockDeviceType.ST_PRO;
             }

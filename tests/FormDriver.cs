@@ -36,6 +36,12 @@ namespace DeviceManagement.Tests
             return control.Text + "|" + string.Join("|", control.Controls.Cast<Control>().Select(Texts));
         }
 
+        /// <summary>The lines of a message box that lists them (the per-person transfer errors).</summary>
+        public static IEnumerable<string> MessageLines(Form box)
+        {
+            return box.Controls.Find("listBoxMessages", true).OfType<ListBox>().SelectMany(list => list.Items.Cast<string>());
+        }
+
         /// <summary>
         /// Runs action; each modal box it shows (the program's message boxes, FrmGenMessage, the pick
         /// lists) is first given to onShown, then closed with answer. Returns the boxes' texts.
