@@ -373,6 +373,12 @@ namespace DeviceManagement.Tests
                 WaitForTasks(form);
             });
             Assert.Single(shown);
+            // The refused rows are not left in the screen's context for its next save to write.
+            using (var model = ConnectionClass.CreateDataModel())
+                model.Database.ExecuteSqlCommand("drop trigger refuse");
+            Get<BRIRARIA.FingerDataAccess.FingFaceContext>(form, "_fingFaceContext").SaveChanges();
+            using (var model = ConnectionClass.CreateDataModel())
+                Assert.Equal(2, model.FingerPrints.Count(f => f.Person.Perno == 41));
         }
 
         [Fact]

@@ -918,10 +918,12 @@ namespace DeviceManagement
             }
             catch (OperationCanceledException)
             {
+                UndoUnsavedChanges();
                 return false;
             }
             catch (Exception ex)
             {
+                UndoUnsavedChanges();
                 MessageBox.Show(ex.GetBaseException().Message);
                 return false;
             }
@@ -937,6 +939,20 @@ namespace DeviceManagement
                 UpdateControlButtonsAbility(null, null, false);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Takes the changes a cancelled or failed save left in the shared context back out, so a
+        /// later SaveChanges (such as the card number change) does not write them.
+        /// </summary>
+        private void UndoUnsavedChanges()
+        {
+            foreach (var entry in _fingFaceContext.ChangeTracker.Entries().Where(en => en.State != System.Data.Entity.EntityState.Unchanged).ToList())
+            {
+                if (entry.State == System.Data.Entity.EntityState.Modified)
+                    entry.CurrentValues.SetValues(entry.OriginalValues);
+                entry.State = entry.State == System.Data.Entity.EntityState.Added ? System.Data.Entity.EntityState.Detached : System.Data.Entity.EntityState.Unchanged;
+            }
         }
 
         private void CopyTemplatesToDevice(ClockControl clock, int tokenIndex)
