@@ -1129,9 +1129,9 @@ namespace BRIRARIA.FingerDataAccess.FingerPrintCodeFirstModel
                         }
 
 
-                        this.Database.ExecuteSqlCommand("Alter table PersonClockAssign add column Clock int null");
+                        this.Database.ExecuteSqlCommand("Alter table PersonClockAssign add Clock int null");
                         this.Database.ExecuteSqlCommand("Update PersonClockAssign set Clock = Clocks_ID");
-                        this.Database.ExecuteSqlCommand("Alter table PersonClockAssign add column Perno bigint null");
+                        this.Database.ExecuteSqlCommand("Alter table PersonClockAssign add Perno bigint null");
                         this.Database.ExecuteSqlCommand("Update PersonClockAssign set Perno = Persons_Perno");
                         try
                         {
