@@ -415,6 +415,11 @@ namespace FingerPrint.Tabs
                 LastName = personCollectionViewer.Current.LastName,
                 Description = personCollectionViewer.Current.Description
             };
+            if (persons.IsDuplicatePersonWithPerno(_fingerInternalModel))
+            {
+                BRIRARIAMessageBoxOk.Show(MainResource.PernoIsDuplicate, MainResource.Alert, MessageBoxButtons.OK);
+                return;
+            }
             try
             {
                 var oldPerson = personCollectionViewer.Current;
