@@ -105,6 +105,10 @@ namespace DeviceManagement.Tests
             Assert.True(st.IsActive);
             Assert.Equal(ClockDeviceType.Face, face.Model);
             Assert.Equal(DetectionType.FacePrint, face.DetectionType);
+            // An editor with no clock set takes a tone choice without failing.
+            var empty = new DeviceManagement.Controls.ClockSettingEditor { Value = null };
+            Get<ComboBox>(empty, "IsToneComboBox").SelectedIndex = 1;
+            empty.Dispose();
         }
 
         [Fact]

@@ -511,10 +511,12 @@ namespace DeviceManagement.Controls
 
         /// <summary>
         /// Writes straight into the bound setting, so the tone choice is kept as soon as it
-        /// changes.
+        /// changes. With no clock set there is nothing to write.
         /// </summary>
         private void IsToneComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
+            if (_value == null)
+                return;
             if (IsToneComboBox.SelectedIndex == 0)
                 _value.IsTone = false;
             else
