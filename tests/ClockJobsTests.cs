@@ -373,16 +373,24 @@ namespace DeviceManagement.Tests
             {
                 Call(form, "UploadClockButtonClick");
                 Assert.True(WaitFor(() => DataBaseTemplates.SaveToDataBaseList.Any(t => t.PersonId == 41)));
+                Get<DeviceManagement.Controls.FingerprintCollectionViewer>(form, "PCfingerPrintCollectionViewer1").SelectPerson(40);
+                Call(form, "PcDeleteButtonClick");
                 Call(form, "BtnApplyChangesClick");
                 WaitForTasks(form);
             });
             Assert.Single(shown);
-            // The refused rows are not left in the screen's context for its next save to write.
+            // The refused copy and removal are not left in the screen's context: the reloaded list
+            // still holds the print, and the screen's next save writes neither.
+            Application.DoEvents();
+            Assert.Contains(DataBaseTemplates.InTransferingFormatTemplatesInDataBase, t => t.PersonId == 40 && t.FingerNumber == 1);
             using (var model = ConnectionClass.CreateDataModel())
                 model.Database.ExecuteSqlCommand("drop trigger refuse");
             Get<BRIRARIA.FingerDataAccess.FingFaceContext>(form, "_fingFaceContext").SaveChanges();
             using (var model = ConnectionClass.CreateDataModel())
+            {
                 Assert.Equal(2, model.FingerPrints.Count(f => f.Person.Perno == 41));
+                Assert.Equal(1, model.FingerPrints.Count(f => f.Person.Perno == 40));
+            }
         }
 
         [Fact]

@@ -923,8 +923,8 @@ namespace DeviceManagement
             }
             catch (Exception ex)
             {
-                UndoUnsavedChanges();
                 MessageBox.Show(ex.GetBaseException().Message);
+                UndoUnsavedChanges();
                 return false;
             }
             finally
@@ -943,15 +943,18 @@ namespace DeviceManagement
 
         /// <summary>
         /// Takes the changes a cancelled or failed save left in the shared context back out, so a
-        /// later SaveChanges (such as the card number change) does not write them.
+        /// later SaveChanges (such as the card number change) does not write them: added rows are
+        /// let go, and removed or edited rows are read back from the database with their links.
         /// </summary>
         private void UndoUnsavedChanges()
         {
+            var objectContext = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)_fingFaceContext).ObjectContext;
             foreach (var entry in _fingFaceContext.ChangeTracker.Entries().Where(en => en.State != System.Data.Entity.EntityState.Unchanged).ToList())
             {
-                if (entry.State == System.Data.Entity.EntityState.Modified)
-                    entry.CurrentValues.SetValues(entry.OriginalValues);
-                entry.State = entry.State == System.Data.Entity.EntityState.Added ? System.Data.Entity.EntityState.Detached : System.Data.Entity.EntityState.Unchanged;
+                if (entry.State == System.Data.Entity.EntityState.Added)
+                    entry.State = System.Data.Entity.EntityState.Detached;
+                else
+                    objectContext.Refresh(System.Data.Entity.Core.Objects.RefreshMode.StoreWins, entry.Entity);
             }
         }
 
